@@ -1,0 +1,666 @@
+#pragma warning disable 1699
+
+namespace ixteNor
+{
+    internal sealed partial class _ixteNorEvents_EventProvider : _ixteNorEvents_Event, System.IDisposable
+    {
+        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        private System.Collections.ArrayList m_aEventSinkHelpers;
+
+        private void Init ()
+        {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint pTmpConnectionPoint = null;
+            System.Guid tmpGUID = new System.Guid (new byte[] {
+                                                   0xea, 0xd0, 0x96, 0xf7, 
+                                                   0x21, 0xca, 0x45, 0x40, 
+                                                   0x97, 0xb0, 0x57, 0xc2, 
+                                                   0xed, 0xeb, 0x1f, 0xb8});
+            m_ConnectionPointContainer.FindConnectionPoint (
+                ref tmpGUID, out pTmpConnectionPoint);
+            m_ConnectionPoint = 
+                (System.Runtime.InteropServices.ComTypes.IConnectionPoint)
+                pTmpConnectionPoint;
+            m_aEventSinkHelpers = new System.Collections.ArrayList ();
+        }
+
+        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+
+        public void add_OnStartConversion (_ixteNorEvents_OnStartConversionEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnStartConversionDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnStartConversion (_ixteNorEvents_OnStartConversionEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnStartConversionDelegate != null &&
+                            tmpSinkHelper.m_OnStartConversionDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnStartCollectingData (_ixteNorEvents_OnStartCollectingDataEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnStartCollectingDataDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnStartCollectingData (_ixteNorEvents_OnStartCollectingDataEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnStartCollectingDataDelegate != null &&
+                            tmpSinkHelper.m_OnStartCollectingDataDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnStartProcessingData (_ixteNorEvents_OnStartProcessingDataEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnStartProcessingDataDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnStartProcessingData (_ixteNorEvents_OnStartProcessingDataEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnStartProcessingDataDelegate != null &&
+                            tmpSinkHelper.m_OnStartProcessingDataDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnStartSwfWriting (_ixteNorEvents_OnStartSwfWritingEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnStartSwfWritingDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnStartSwfWriting (_ixteNorEvents_OnStartSwfWritingEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnStartSwfWritingDelegate != null &&
+                            tmpSinkHelper.m_OnStartSwfWritingDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnSlideProgressChanged (_ixteNorEvents_OnSlideProgressChangedEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnSlideProgressChangedDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnSlideProgressChanged (_ixteNorEvents_OnSlideProgressChangedEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnSlideProgressChangedDelegate != null &&
+                            tmpSinkHelper.m_OnSlideProgressChangedDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnSlideItemProgressChanged (_ixteNorEvents_OnSlideItemProgressChangedEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnSlideItemProgressChangedDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnSlideItemProgressChanged (_ixteNorEvents_OnSlideItemProgressChangedEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnSlideItemProgressChangedDelegate != null &&
+                            tmpSinkHelper.m_OnSlideItemProgressChangedDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnStartProcessingVideo (_ixteNorEvents_OnStartProcessingVideoEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnStartProcessingVideoDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnStartProcessingVideo (_ixteNorEvents_OnStartProcessingVideoEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnStartProcessingVideoDelegate != null &&
+                            tmpSinkHelper.m_OnStartProcessingVideoDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnVideoProgressChanged (_ixteNorEvents_OnVideoProgressChangedEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnVideoProgressChangedDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnVideoProgressChanged (_ixteNorEvents_OnVideoProgressChangedEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnVideoProgressChangedDelegate != null &&
+                            tmpSinkHelper.m_OnVideoProgressChangedDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnFinishProcessingVideo (_ixteNorEvents_OnFinishProcessingVideoEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnFinishProcessingVideoDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnFinishProcessingVideo (_ixteNorEvents_OnFinishProcessingVideoEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnFinishProcessingVideoDelegate != null &&
+                            tmpSinkHelper.m_OnFinishProcessingVideoDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnFinishCollectingData (_ixteNorEvents_OnFinishCollectingDataEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnFinishCollectingDataDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnFinishCollectingData (_ixteNorEvents_OnFinishCollectingDataEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnFinishCollectingDataDelegate != null &&
+                            tmpSinkHelper.m_OnFinishCollectingDataDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnFinishProcessingData (_ixteNorEvents_OnFinishProcessingDataEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnFinishProcessingDataDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnFinishProcessingData (_ixteNorEvents_OnFinishProcessingDataEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnFinishProcessingDataDelegate != null &&
+                            tmpSinkHelper.m_OnFinishProcessingDataDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnFinishSwfWriting (_ixteNorEvents_OnFinishSwfWritingEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnFinishSwfWritingDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnFinishSwfWriting (_ixteNorEvents_OnFinishSwfWritingEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnFinishSwfWritingDelegate != null &&
+                            tmpSinkHelper.m_OnFinishSwfWritingDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnFinishConversion (_ixteNorEvents_OnFinishConversionEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnFinishConversionDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnFinishConversion (_ixteNorEvents_OnFinishConversionEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnFinishConversionDelegate != null &&
+                            tmpSinkHelper.m_OnFinishConversionDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public void add_OnIdle (_ixteNorEvents_OnIdleEventHandler handler)
+        {
+            lock (this) {
+                if (m_ConnectionPoint == null)
+                {
+                    Init ();
+                }
+                _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
+                int cookie = 0;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
+                tmpSinkHelper.m_dwCookie = cookie;
+                
+                tmpSinkHelper.m_OnIdleDelegate = handler;
+                
+                m_aEventSinkHelpers.Add (tmpSinkHelper);
+            }
+        }
+        public void remove_OnIdle (_ixteNorEvents_OnIdleEventHandler handler)
+        {
+            lock (this) {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int helperCount = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < helperCount; ++i) 
+                    {
+                        _ixteNorEvents_SinkHelper tmpSinkHelper = 
+                            (_ixteNorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        if (tmpSinkHelper.m_OnIdleDelegate != null &&
+                            tmpSinkHelper.m_OnIdleDelegate.Equals (handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt (i);
+                            m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
+                            if (helperCount <= 1) {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public _ixteNorEvents_EventProvider(object scope) 
+        {
+            m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)scope;
+        }
+
+        public void Dispose() 
+        { 
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null); 
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}
+
+namespace ixteNor
+{
+    public enum ActivatedComponents
+    {
+        AC_AS3_CONVERSION = 0,
+        AC_AS2_CONVERSION = 1,
+        AC_AS3_PLAYERS = 2,
+        AC_AS2_PLAYERS = 3,
+    }
+}

@@ -1,0 +1,19 @@
+namespace ixteNor
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// 4288 is the same flag set written elsewhere as 0x10c0.
+    /// </summary>
+    [TypeLibType((short) 4288), ComImport, Guid("86185356-EC5B-4C44-8AB5-3D55D2EB56AB")]
+    public interface PasswordSettings
+    {
+        /// <summary>
+        /// Stored and read back as a BSTR in the presentation settings.
+        /// </summary>
+        [DispId(1)]
+        string Password { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(1)] set; }
+    }
+}

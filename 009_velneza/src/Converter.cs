@@ -1,0 +1,102 @@
+using System;
+
+namespace velneza
+{
+    /// <summary>
+    /// This sample shows you how to handle conversion events
+    /// </summary>
+    class Converter
+    {
+        /// <summary>
+        /// All handlers route output through here so the destination can be changed in one place.
+        /// </summary>
+        private static void PrintMessage(String message)
+        {
+            Console.WriteLine(message);
+        }
+
+        /// <summary>
+        /// Left empty so idle notifications produce no console output.
+        /// </summary>
+        private static void fs_OnIdle()
+        {
+            //Do noting
+        }
+
+        private static void fs_OnFinishProcessingVideo()
+        {
+            PrintMessage("Video processing finished");
+        }
+
+        private static void fs_OnVideoProgressChanged(Double progress)
+        {
+            // progress is a fraction scaled to percent and truncated, not rounded: 0.999 prints
+            // 99%, 1.0 prints 100%.
+            PrintMessage("Video processing progress " + (int)(progress * 100) + "%");
+        }
+
+        private static void fs_OnStartProcessingVideo()
+        {
+            PrintMessage("Video processing started");
+        }
+
+        private static void fs_OnSlideProgressChanged(Int32 slideIndex, Int32 totalSlides)
+        {
+            // slideIndex is zero-based, so adding one shows the first slide as "1 / totalSlides".
+            PrintMessage("Processing slide " + (slideIndex + 1) + " / " + totalSlides);
+        }
+
+        private static void fs_OnSlideItemProgressChanged(Int32 slideItemIndex, Int32 totalSlideItems)
+        {
+            // Item indices are also zero-based; the two-space indent nests item lines under their
+            // slide line.
+            PrintMessage("  Processing slide item " + (slideItemIndex + 1) + " / " + totalSlideItems);
+        }
+
+        private static void fs_OnFinishSwfWriting()
+        {
+            PrintMessage("SWF file writing finished");
+        }
+
+        /// <summary>
+        /// filePath is accepted to match the event signature but is not printed.
+        /// </summary>
+        private static void fs_OnStartSwfWriting(String filePath)
+        {
+            PrintMessage("SWF file writing started");
+        }
+
+        private static void fs_OnFinishCollectingData()
+        {
+            PrintMessage("Data collecting finished");
+        }
+
+        private static void fs_OnStartCollectingData()
+        {
+            PrintMessage("Data collecting started");
+        }
+
+        private static void fs_OnStartProcessingData()
+        {
+            PrintMessage("Data processing started");
+        }
+
+        private static void fs_OnFinishProcessingData()
+        {
+            PrintMessage("Data processing finished");
+        }
+
+        private static void fs_OnFinishConversion()
+        {
+            PrintMessage("Conversion finished");
+        }
+
+        /// <summary>
+        /// The conversion mode is accepted but not reported.
+        /// </summary>
+        private static void fs_OnStartConversion(ixteNor.ConversionMode cm)
+        {
+            PrintMessage("Conversion started");
+        }
+    }
+}

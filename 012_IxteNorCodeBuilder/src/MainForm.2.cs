@@ -1,0 +1,993 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ixteNor;
+using WMPLib;
+
+namespace IxteNor.CodeBuilder
+{
+	public partial class MainForm : Form
+	{
+        private int minSwfVersion = Constants.MIN_SWF_VERSION;
+
+		private void UpdateNavigationSettings()
+		{
+			NavigationSettings navigation = ISpringConverter.Settings.Navigation;
+			PlaybackSettings playback = ISpringConverter.Settings.Playback;
+			checkBoxAdvanveMouseClick.Checked = DataHelpers.GetBoolean(navigation.AdvanceOnMouseClick);
+			if (checkBoxAdvanveMouseClick.Checked)
+			{
+				radioButtonNextSlide.Enabled = true;
+				radioButtonNextStep.Enabled = true;
+			}
+			else
+			{
+				radioButtonNextSlide.Enabled = false;
+				radioButtonNextStep.Enabled = false;
+			}
+			if (navigation.AdvanceType == MouseClickAdvanceType.mcatSlide)
+			{
+				radioButtonNextSlide.Checked = true;
+			}
+			else if (navigation.AdvanceType == MouseClickAdvanceType.mcatStep)
+			{
+				radioButtonNextStep.Checked = true;
+			}
+			bool flag = DataHelpers.GetBoolean(navigation.KeyboardEnabled);
+			checkBoxEnableKeyboardNavigation.Checked = flag;
+			buttonKeysLoad.Enabled = flag;
+			buttonKeysSave.Enabled = flag;
+			buttonKeysReset.Enabled = flag;
+			checkBoxEnableAnimation.Checked = DataHelpers.GetBoolean(playback.EnableAnimationEffects);
+			checkBoxEnableTransition.Checked = DataHelpers.GetBoolean(playback.EnableTransitionEffects);
+			checkBoxAutoStart.Checked = DataHelpers.GetBoolean(playback.AutoStart);
+			checkBoxAutoStep.Checked = DataHelpers.GetBoolean(playback.AutomaticStepAdvance);
+			if (checkBoxAutoStep.Checked)
+			{
+				textBoxAutoStepTime.Enabled = true;
+				labelAutoStepTime.Enabled = true;
+			}
+			else
+			{
+				textBoxAutoStepTime.Enabled = false;
+				labelAutoStepTime.Enabled = false;
+			}
+			textBoxAutoStepTime.Text = string.Format("{0:F}", playback.StepAdvanceTime);
+			checkBoxSlideChangeAuto.Checked = DataHelpers.GetBoolean(playback.ChangeSlidesAutomatically);
+			checkBoxSlideUseMinTime.Checked = DataHelpers.GetBoolean(playback.UseMinimalSlideDuration);
+			if (checkBoxSlideUseMinTime.Checked)
+			{
+				textBoxSlideMinTime.Enabled = true;
+				labelSlideMinTime.Enabled = true;
+			}
+			else
+			{
+				textBoxSlideMinTime.Enabled = false;
+				labelSlideMinTime.Enabled = false;
+			}
+			textBoxSlideMinTime.Text = string.Format("{0:F}", playback.MinimalSlideDuration);
+			checkBoxLoop.Checked = DataHelpers.GetBoolean(playback.LoopPresentation);
+			checkBoxResumePlayback.Checked = DataHelpers.GetBoolean(playback.ResumePresentationPlayback);
+			checkBoxEnableHyperlinks.Checked = DataHelpers.GetBoolean(navigation.EnableHyperlinks);
+			if (checkBoxEnableHyperlinks.Checked)
+			{
+				labelHyperlinksTargets.Enabled = true;
+				comboBoxHyperlinksTargets.Enabled = true;
+			}
+			else
+			{
+				labelHyperlinksTargets.Enabled = false;
+				comboBoxHyperlinksTargets.Enabled = false;
+			}
+			string text = navigation.HyperlinksTarget;
+			int num = 0;
+			bool flag2 = false;
+			foreach (string item in comboBoxHyperlinksTargets.Items)
+			{
+				// A stored target can be shorter than the combo item text, so containment is used
+				// and the first matching item wins. An unmatched value is shown as free text.
+				if (item.Contains(text))
+				{
+				    flag2 = true;
+					break;
+				}
+				num++;
+			}
+			if (flag2)
+			{
+				comboBoxHyperlinksTargets.SelectedIndex = num;
+			}
+			else
+			{
+				comboBoxHyperlinksTargets.Text = text;
+			}
+		}
+
+		private void UpdateMiscellaneousSettings()
+		{
+			trackBarCpuLimit.Value = ISpringConverter.Settings.CpuLimit;
+			labelCpuLimit.Text = string.Format("{0} %", ISpringConverter.Settings.CpuLimit);
+			// Background audio belongs to the opened presentation, so it is read only when one is
+			// open.
+			if (ISpringConverter.iSPresentationConverter.PresentationOpened)
+			{
+				textBoxAudioFile.Text = ISpringConverter.Presentation.BackgroundAudio.SourceFile;
+				checkBoxAudioLoop.Checked = DataHelpers.GetBoolean(ISpringConverter.Presentation.BackgroundAudio.LoopAudio);
+			}
+			UpdateBackgroundAudioControls();
+			UpdateGenerateDescriptionXmlControls(checkBoxGenerateXml.Enabled && checkBoxGenerateXml.Checked);
+			UpdateGenerateLogFileControls(checkBoxLogFile.Enabled && checkBoxLogFile.Checked);
+			checkBoxPreserveCompleteInfo.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.PreserveCompletePresentationInfo);
+		}
+
+		private void UpdateGenerateDescriptionXmlControls(bool enabled)
+		{
+			string text = "";
+			if (enabled)
+			{
+				// The description XML is placed beside the output file. When disabled, an empty
+				// name turns it off.
+				text = Path.Combine(Path.GetDirectoryName(ISpringConverter.OutputFileName), Constants.Strings.XML_DESCRIPTION_FILE_NAME);
+			}
+			if (ISpringConverter.iSPresentationConverter.PresentationOpened)
+			{
+				ISpringConverter.iSPresentationConverter.Presentation.XmlContentFile = text;
+			}
+			textBoxXmlFileName.Text = text;
+			textBoxXmlFileName.Enabled = enabled;
+			buttonXmlFileBrowse.Enabled = enabled;
+		}
+
+		private void UpdateGenerateLogFileControls(bool enabled)
+		{
+			string text = "";
+			if (enabled)
+			{
+				// The log file is placed beside the output file. When disabled, an empty name
+				// turns logging off.
+				text = Path.Combine(Path.GetDirectoryName(ISpringConverter.OutputFileName), Constants.Strings.LOG_FILE_NAME);
+			}
+			ISpringConverter.Settings.LogFile = text;
+			textBoxLogFileName.Text = text;
+			textBoxLogFileName.Enabled = enabled;
+			buttonLogFileBrowse.Enabled = enabled;
+		}
+
+		private void UpdateBackgroundAudioControls()
+		{
+			bool flag = File.Exists(textBoxAudioFile.Text);
+			buttonAudioPlayStop.Enabled = flag;
+			// The button shows Stop only while audio plays and the file still exists.
+			buttonAudioPlayStop.Text = _soundPlaying && flag ? Lng.LABEL_STOP : Lng.LABEL_PLAY;
+			buttonAudioRemove.Enabled = flag;
+			checkBoxAudioLoop.Enabled = flag;
+		}
+
+		private void UpdatePluginSettings()
+		{
+			as3ConnectorCb.Checked = false;
+			jsConnectorCb.Checked = false;
+			foreach (CorePlugin item in ISpringConverter.Settings.Playback.Player.CorePlugins)
+			{
+				// Plugin names are compared with the string form of the built-in plugin types.
+				if (item.Name == DataHelpers.GetString(BuiltInPluginType.bptJavaScriptAPI))
+				{
+					jsConnectorCb.Checked = true;
+				}
+			    else if (item.Name == DataHelpers.GetString(BuiltInPluginType.bptActionScript3API))
+				{
+					as3ConnectorCb.Checked = true;
+				}
+			}
+		}
+
+		private void UpdateThumbnailSettings()
+		{
+			for (int i = 0; i < comboBoxThumbFileFormat.Items.Count; i++)
+			{
+				if (string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), ISpringConverter.ThumbParams.Extension) == 0)
+				{
+					comboBoxThumbFileFormat.SelectedIndex = i;
+					break;
+				}
+			}
+			// Quality applies only to JPG. The value is still loaded so it is shown when the
+			// format changes.
+			if (ISpringConverter.ThumbParams.Extension == Constants.Extensions.JPG)
+			{
+				trackBarThumbQuality.Enabled = true;
+				labelThumbQuality.Enabled = true;
+				trackBarThumbQuality.Value = DataHelpers.GetInt(ISpringConverter.ThumbParams.Quality);
+				labelThumbQuality.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Quality);
+			}
+			else
+			{
+				trackBarThumbQuality.Enabled = false;
+				labelThumbQuality.Enabled = false;
+				trackBarThumbQuality.Value = DataHelpers.GetInt(ISpringConverter.ThumbParams.Quality);
+				labelThumbQuality.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Quality);
+			}
+			textBoxThumbPrefix.Text = ISpringConverter.ThumbParams.Prefix;
+			textBoxThumbWidth.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Width);
+			textBoxThumbHeight.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Height);
+		}
+
+		private void GenerateAvailableSkinsList()
+		{
+			// With no skin selected, the match is made on the skin Id against the "none" skin id.
+			// Otherwise the previously shown name is matched again after the list is rebuilt.
+			int selectedIndex = comboBoxPlayerSkin.SelectedIndex;
+			string text = (selectedIndex == -1) ? Constants.NONE_SKIN_ID : comboBoxPlayerSkin.Text;
+			comboBoxPlayerSkin.Items.Clear();
+			int num = 0;
+			foreach (ixteNor.Skin skin in ISpringConverter.iSPresentationConverter.Skins)
+			{
+				comboBoxPlayerSkin.Items.Add(skin.Name);
+				string Left = (selectedIndex == -1) ? skin.Id : skin.Name;
+				if (Left == text)
+				{
+					comboBoxPlayerSkin.SelectedIndex = num;
+				}
+				num++;
+			}
+		}
+
+		private void OnSkinChanged()
+		{
+			ISpringConverter.SkinName = SkinName;
+			UpdateTargetFlashVersion();
+		}
+
+		private void ResetSkinSettings()
+		{
+			comboBoxPlayerSkin.Items.Clear();
+			comboBoxFlashVersion.Items.Clear();
+			GenerateAvailableSkinsList();
+			UpdateTargetFlashVersion();
+		}
+
+		private string GetSwfVersionString(int i)
+		{
+			return string.Format("Version {0}", DataHelpers.GetString(i));
+		}
+
+		private void UpdateTargetFlashVersion()
+		{
+			// The skins collection is read here as 1-based, so the list index is shifted by one
+			// and checked against 1..Count. With nothing selected, num is 0 and the previous
+			// minSwfVersion is kept.
+			int num = comboBoxPlayerSkin.SelectedIndex + 1;
+			if (num > 0 && num <= ISpringConverter.iSPresentationConverter.Skins.Count)
+			{
+				minSwfVersion = ISpringConverter.iSPresentationConverter.Skins[num].SwfVersion;
+				ISpringConverter.CodeGenerator.MinSwfVersion = minSwfVersion;
+			}
+			comboBoxFlashVersion.Items.Clear();
+			int num2 = 0;
+			int swfVersion = ISpringConverter.Settings.SwfVersion;
+			int num3 = minSwfVersion;
+			int num4 = Constants.MAX_SWF_VERSION;
+			for (int i = num3; i <= num4; i++)
+			{
+				if (i == swfVersion)
+				{
+					// The combo lists versions from minSwfVersion upward, so the item index is the
+					// offset from the minimum. For example, with a minimum of 8 and a configured
+					// version of 10, the index is 2. If the configured version is outside the
+					// range, the first item stays selected.
+					num2 = i - minSwfVersion;
+				}
+				string item = GetSwfVersionString(i);
+				comboBoxFlashVersion.Items.Add(item);
+			}
+			comboBoxFlashVersion.SelectedIndex = num2;
+		}
+
+		private void UpdateProtectionSettings()
+		{
+			if (!UpdateWatermark())
+			{
+				// When the watermark cannot be loaded, the setting is switched off so the checkbox
+				// matches.
+				ISpringConverter.Settings.Protection.Watermark.Enabled = false;
+			}
+			checkBoxWatermarkAdd.Checked = ISpringConverter.Settings.Protection.Watermark.Enabled;
+			if (!checkBoxWatermarkAdd.Checked)
+			{
+				axShockwaveFlashWatermark.Visible = false;
+			}
+			EnableWatermarkControls(ISpringConverter.Settings.Protection.Watermark.Enabled);
+			// A non-empty password is what turns password protection on.
+			EnablePasswordControls(ISpringConverter.Settings.Protection.PasswordSettings.Password != "");
+			pictureBoxWatermark.Refresh();
+			WatermarkAlignment alignment = ISpringConverter.Settings.Protection.Watermark.Alignment;
+			switch (alignment)
+			{
+			case WatermarkAlignment.waTopRight:
+				radioButtonWatermarkPosition2.Checked = true;
+				break;
+			case WatermarkAlignment.waLeft:
+				radioButtonWatermarkPosition3.Checked = true;
+				break;
+			case WatermarkAlignment.waCenter:
+				radioButtonWatermarkPosition4.Checked = true;
+				break;
+			case WatermarkAlignment.waRight:
+				radioButtonWatermarkPosition5.Checked = true;
+				break;
+			case WatermarkAlignment.waBottomLeft:
+				radioButtonWatermarkPosition6.Checked = true;
+				break;
+			case WatermarkAlignment.waBottomCenter:
+				radioButtonWatermarkPosition7.Checked = true;
+				break;
+			case WatermarkAlignment.waBottomRight:
+				radioButtonWatermarkPosition8.Checked = true;
+				break;
+			case WatermarkAlignment.waExactCenter:
+				radioButtonWatermarkPosition9.Checked = true;
+				break;
+			default:
+				radioButtonWatermarkPosition1.Checked = true;
+				break;
+			}
+			textBoxWatermarkOffsetX.Text = DataHelpers.GetString(ISpringConverter.Settings.Protection.Watermark.OffsetX);
+			textBoxWatermarkOffsetY.Text = DataHelpers.GetString(ISpringConverter.Settings.Protection.Watermark.OffsetY);
+			string clickURL = ISpringConverter.Settings.Protection.Watermark.ClickURL;
+			textBoxWatermarkWebpage.Text = clickURL;
+			if (clickURL != "")
+			{
+				checkBoxWatermarkOpenWebpage.Checked = true;
+				EnableWebPageControls(checkBoxWatermarkAdd.Checked);
+			}
+			else
+			{
+				checkBoxWatermarkOpenWebpage.Checked = false;
+				EnableWebPageControls(false);
+			}
+			// Transparency is stored as 0..1 and shown as a percentage, so 0.25 becomes 25.
+			trackBarWatermarkTransparency.Value = (int)(ISpringConverter.Settings.Protection.Watermark.Transparency * 100f);
+			UpdateWatermarkTransparencyLabel();
+			string value = ISpringConverter.Settings.Protection.Watermark.Target;
+			int num = 0;
+			bool flag = false;
+			foreach (string item in comboBoxWatermarkTarget.Items)
+			{
+				// Same containment matching as the hyperlink target: first item containing the
+				// value, otherwise free text.
+				if (item.Contains(value))
+				{
+				    flag = true;
+					break;
+				}
+				num++;
+			}
+			if (flag)
+			{
+				comboBoxWatermarkTarget.SelectedIndex = num;
+			}
+			else
+			{
+				comboBoxWatermarkTarget.Text = value;
+			}
+			bool flag2 = ISpringConverter.Settings.Protection.PasswordSettings.Password != "";
+			if (flag2)
+			{
+				checkBoxUsePassword.Checked = true;
+				textBoxPassword.Text = ISpringConverter.Settings.Protection.PasswordSettings.Password;
+			}
+			else
+			{
+				checkBoxUsePassword.Checked = false;
+				textBoxPassword.Text = "";
+			}
+			textBoxAllowedDomain.Text = ISpringConverter.Settings.Protection.AllowDomain;
+			textBoxRestrictedDomain.Text = ISpringConverter.Settings.Protection.RestrictedDomain;
+			// A null date means no restriction for that bound.
+			EnableDisplayAfterControls(ISpringConverter.Settings.Protection.TimeRestrictions.StartDate != null);
+			EnableDisplayUntilControls(ISpringConverter.Settings.Protection.TimeRestrictions.EndDate != null);
+			UpdateRestrictionTime();
+		}
+
+		private void UpdateWatermarkTransparencyLabel()
+		{
+			labelWatermarkCurrentTransparency.Text = string.Format("{0} %", (int)(ISpringConverter.Settings.Protection.Watermark.Transparency * 100f));
+		}
+
+		private void UpdateRestrictionTime()
+		{
+			textBoxDisplayAfter.Text = DataHelpers.DateToString(_restrictionStartTime);
+			textBoxDisplayUntil.Text = DataHelpers.DateToString(_restrictionEndTime);
+		}
+
+		public MainForm()
+		{
+            ShowSplashWindow();
+            InitializeComponent();
+			InitSoundPlayer();
+			InitCalendar();
+			InitConverter();
+			PrepareInterfaceControls();
+            DisablePresentationSettings();
+			UpdateAllSettings();
+            // Keeps the splash screen visible for at least one second after initialisation.
+            Thread.Sleep(TimeSpan.FromSeconds(1));
+			HideSplashWindow();
+			// The enabled state set during preparation is remembered, so later licence checks can
+			// combine it with PublicationAllowed.
+			_convertButtonEnabled = buttonConvert.Enabled;
+            comboBoxThumbFileFormat.SelectedIndex = 0;
+            // When the licence does not allow publishing, activation is offered at startup.
+            if(!PublicationAllowed())
+                ShowActivationWizard();
+		}
+
+		private void MainForm_Load(object sender, EventArgs e)
+		{
+			_handleCreated = true;
+		}
+
+		protected override void OnClosing(CancelEventArgs e)
+		{
+			// Releases the converter's resources before the form closes.
+			ISpringConverter.Clear();
+		}
+
+		internal iSConverter ISpringConverter
+		{
+			get
+			{
+				// Created on first use, so the events wired in InitConverter attach to the same
+				// instance.
+				if (_fsConverter == null)
+				{
+					_fsConverter = new iSConverter();
+				}
+				return _fsConverter;
+			}
+			set
+			{
+				_fsConverter = value;
+			}
+		}
+
+		public ProgressForm ProgressForm
+		{
+			get
+			{
+				if (_progressForm == null)
+				{
+					_progressForm = new ProgressForm();
+				}
+				return _progressForm;
+			}
+			set
+			{
+				_progressForm = value;
+			}
+		}
+
+		public string SettingsFileName
+		{
+			get
+			{
+				// Never returns null; an unset name reads as empty.
+				if (_settingsFileName == null)
+				{
+					_settingsFileName = "";
+				}
+				return _settingsFileName;
+			}
+			set
+			{
+				_settingsFileName = value;
+			}
+		}
+
+		public WindowsMediaPlayerClass Wmplayer
+		{
+			get
+			{
+				if (_wmplayer == null)
+				{
+					_wmplayer = new WindowsMediaPlayerClass();
+				}
+				return _wmplayer;
+			}
+			set
+			{
+				_wmplayer = value;
+			}
+		}
+
+		private void HideSplashWindow()
+		{
+			_splashForm.Hide();
+			Show();
+		}
+
+		private void ShowSplashWindow()
+		{
+			Hide();
+			_splashForm = new SplashForm();
+			_splashForm.Show();
+			// Lets the splash screen paint before the slower initialisation blocks the UI thread.
+			Application.DoEvents();
+		}
+
+		private void InitConverter()
+		{
+			ISpringConverter.FlashSpringEvent += fsConverter_FSMessage;
+			ISpringConverter.FlashSpringSlideProgress += ISpringConverter_FlashSpringSlideProgress;
+			ISpringConverter.FlashSpringItemProgress += ISpringConverter_FlashSpringItemProgress;
+			ISpringConverter.CodeGenerator.CodeUpdated += CodeGenerator_CodeUpdated;
+		}
+
+		private void CodeGenerator_CodeUpdated(object sender, EventArgs e)
+		{
+			if (!_handleCreated)
+			{
+				return;
+			}
+			// The converter may raise this event off the UI thread, so the update is marshalled
+			// with Invoke. Invoke needs a window handle, which is why nothing is done until
+			// MainForm_Load has set _handleCreated.
+			SimpleDelegate codeGeneratorUpdatedDelegate = (SimpleDelegate) delegate {
+				UpdateSourceCodePanel(sender);
+			};
+			Invoke(codeGeneratorUpdatedDelegate);
+		}
+
+		private void UpdateSourceCodePanel(object sender)
+		{
+			switch (tabControlSourceGenearator.SelectedIndex)
+			{
+			case 0:
+				richTextBoxConsoleCode.Text = (sender as SourceGenerator).Code;
+				break;
+			case 1:
+				richTextBoxSharpCode.Text = (sender as SourceGenerator).Code;
+				break;
+			case 2:
+				richTextBoxVisualBasicCode.Text = (sender as SourceGenerator).Code;
+				break;
+			}
+		}
+
+		private void ClearSourceCodePanel()
+		{
+			richTextBoxConsoleCode.Text = "";
+			richTextBoxSharpCode.Text = "";
+			richTextBoxVisualBasicCode.Text = "";
+		}
+
+		private void ISpringConverter_FlashSpringItemProgress(object sender, SingleEventArgs<double> e)
+		{
+			ProgressForm.UpdateItemProgress(e.Arg);
+		}
+
+		private void ISpringConverter_FlashSpringSlideProgress(object sender, SingleEventArgs<double> e)
+		{
+			if (!toolStripProgressBarConversion.Visible)
+			{
+				toolStripProgressBarConversion.Visible = true;
+			}
+			// e.Arg is a fraction from 0 to 1, scaled to the bar maximum. For example, 0.37 with a
+			// maximum of 100 gives 37.
+			toolStripProgressBarConversion.ProgressBar.Value = (int)Math.Round(e.Arg * (double)toolStripProgressBarConversion.ProgressBar.Maximum);
+			ProgressForm.UpdateSlideProgress(e.Arg);
+		}
+
+		private void wmplayer_EndOfStream(int Result)
+		{
+		}
+
+		private void wmplayer_PlayStateChange(int NewState)
+		{
+			switch ((WMPPlayState)NewState)
+			{
+			// Both a pause and the end of the media count as not playing, so the button label goes
+			// back to Play.
+			case WMPPlayState.wmppsPaused:
+			case WMPPlayState.wmppsMediaEnded:
+				_soundPlaying = false;
+				break;
+			case WMPPlayState.wmppsPlaying:
+				_soundPlaying = true;
+				break;
+			}
+			UpdateBackgroundAudioControls();
+		}
+
+		private void UpdateAllSettings()
+		{
+			UpdateGeneralSettings();
+			UpdateAppearanceSettings();
+			UpdateMediaSettings();
+			UpdateNavigationSettings();
+			UpdateMiscellaneousSettings();
+			UpdatePluginSettings();
+			UpdateThumbnailSettings();
+			UpdateProtectionSettings();
+		}
+
+		private void PrepareInterfaceControls()
+		{
+			EnableConvertButtonIfAllowed(enable: false);
+			string text = Lng.MAIN_FORM_TITLE;
+			// Placeholders in the localized title are filled with fixed values and the SDK
+			// version.
+			text = text.Replace("{AS_VERSION}", "2");
+			text = text.Replace("{X64}", "");
+		    text = text.Replace("{VERSION}", ISpringConverter.iSPresentationConverter.Version);
+		    Text = text;
+			comboBoxScreenResolution.Items.Clear();
+			for (int i = 0; i < Constants.ScreenResWidth.Length; i++)
+			{
+				string item = DataHelpers.GetString(Constants.ScreenResWidth[i]) + " x " + DataHelpers.GetString(Constants.ScreenResHeight[i]);
+				comboBoxScreenResolution.Items.Add(item);
+			}
+			// Index 2 is the default entry in the screen resolution list.
+			comboBoxScreenResolution.SelectedIndex = 2;
+			trackBarAudioBitrate.Minimum = 0;
+			// The track bars select indexes into the bitrate tables, so each maximum is the table
+			// length minus one.
+			trackBarAudioBitrate.Maximum = Constants.AudioBitrates.Length - 1;
+			trackBarVideoBitrate.Minimum = 0;
+			trackBarVideoBitrate.Maximum = Constants.VideoBitrates.Length - 1;
+			SettingsFileName = "";
+			saveFileDialogSettings.FileName = "";
+			openFileDialogPpt.Filter = GetPresenattionFileFilter();
+		}
+
+		private string GetPresenattionFileFilter()
+		{
+			// Version 2007 or later adds the Open XML and ODP extensions to the filter.
+			bool flag = ISpringConverter.iSPresentationConverter.PresentationVersionSupported >= 2007;
+			StringBuilder filters = new StringBuilder();
+			if (flag)
+			{
+				filters.Append(Lng.PRES_AND_SLIDESHOWS + " (*.ppt, *.pptx, *.pptm, *.pps, *.ppsx, *.odp)");
+				filters.Append("|*.ppt;*.pptx;*.pptm;*.pps;*.ppsx;*.odp");
+				filters.Append("|" + Lng.PRES + " (*.ppt, *.pptx, *.pptm, *.odp)");
+				filters.Append("|*.ppt*;*.pptx;*.pptm;*.odp");
+				filters.Append("|" + Lng.SLIDESHOWS + " (*.pps, *.ppsx)");
+				filters.Append("|*.pps;*.ppsx");
+			}
+			else
+			{
+				filters.Append("" + Lng.PRES_AND_SLIDESHOWS + " (*.ppt, *.pps)");
+				filters.Append("|*.ppt;*.pps");
+				filters.Append("|" + Lng.PRES + " (*.ppt)");
+				filters.Append("|*.ppt");
+				filters.Append("|" + Lng.SLIDESHOWS + " (*.pps)");
+				filters.Append("|*.pps");
+			}
+			filters.Append("|" + Lng.ALL_FILES);
+			filters.Append("|*.*");
+			return filters.ToString();
+		}
+
+		private void fsConverter_FSMessage(object sender, SingleEventArgs<string> e)
+		{
+			toolStripStatusLabel.Text = e.Arg;
+			ProgressForm.LogAddLine(e.Arg);
+		}
+
+		private void textBoxFileName_TextChanged(object sender, EventArgs e)
+		{
+			// Only typing by the user reopens the presentation. Programmatic Text assignments,
+			// such as the one in OpenPresentation, are ignored so they do not trigger a second
+			// open.
+			if (!(sender as TextBox).Focused)
+			{
+				return;
+			}
+			if (File.Exists(textBoxFileName.Text))
+			{
+				OpenPresentation(textBoxFileName.Text);
+			}
+			else
+			{
+				DisablePresentationSettings();
+			}
+		}
+
+		private void buttonBrowse_Click(object sender, EventArgs e)
+		{
+			new StringBuilder(Application.StartupPath);
+			if (openFileDialogPpt.ShowDialog(this) == DialogResult.OK)
+			{
+				OpenPresentation(openFileDialogPpt.FileName);
+			}
+		}
+
+		private void OpenPresentation(string fileName)
+		{
+			StopSound();
+			DisablePresentationSettings();
+			textBoxFileName.Text = fileName;
+			ISpringConverter.InputFileName = fileName;
+			// Advanced SmartArt processing is turned off while the presentation opens and is
+			// switched back on only after OpenPresentation returns true.
+			bool flag = ISpringConverter.Settings.Media.AdvancedSmartArtProcessing;
+			if (flag)
+			{
+				ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = false;
+			}
+			if (ISpringConverter.OpenPresentation())
+			{
+				if (flag)
+				{
+					ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = true;
+				}
+				EnablePresentationSettings();
+				OnModeChanged();
+			}
+		}
+
+		private void buttonConvert_Click(object sender, EventArgs e)
+		{
+			StopSound();
+			// With advanced SmartArt on, the presentation is opened again before running, because
+			// it was last opened with that flag off.
+			if (ISpringConverter.Settings.Media.AdvancedSmartArtProcessing)
+			{
+				ISpringConverter.OpenPresentation();
+			}
+			ISpringConverter.InputFileName = textBoxFileName.Text;
+			ISpringConverter.OutputFileName = textBoxOutput.Text;
+			if (ISpringConverter.ProcessType == ProcessType.Scan)
+			{
+				PresentationInfo presentationInfo = ISpringConverter.Presentation.Scan(PresentationScanFlag.pscanAll, ISpringConverter.Range);
+				ExternalResourcesForm externalResourcesForm = new ExternalResourcesForm(presentationInfo.ExternalResources);
+				externalResourcesForm.ShowDialog(this);
+			}
+			else
+			{
+				// A fresh progress form is created for each run, and its events are subscribed on
+				// that instance only.
+				ProgressForm = new ProgressForm();
+				ProgressForm.SetConverter(ISpringConverter);
+				ProgressForm.OpenOutputFolder += ProgressForm_OpenOutputFolder;
+				ProgressForm.CancelConversion += ProgressForm_CancelConversion;
+				ProgressForm.FormClosed += ProgressForm_FormClosed;
+				ProgressForm.StartPosition = FormStartPosition.CenterScreen;
+				ProgressForm.ShowDialog(this);
+			}
+		}
+
+		private void ProgressForm_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			toolStripProgressBarConversion.Visible = false;
+		}
+
+		private void ProgressForm_CancelConversion(object sender, EventArgs e)
+		{
+			ISpringConverter.iSPresentationConverter.CancelConversion(true);
+		}
+
+		private void ProgressForm_OpenOutputFolder(object sender, EventArgs e)
+		{
+			// The output is a folder in some modes and a file in others, so the folder itself is
+			// tried first and then the file's directory.
+			string outputFileName = ISpringConverter.OutputFileName;
+			if (Directory.Exists(outputFileName))
+			{
+				Process.Start(outputFileName);
+				return;
+			}
+			string directoryName = Path.GetDirectoryName(outputFileName);
+			if (Directory.Exists(directoryName))
+			{
+				Process.Start(directoryName);
+			}
+		}
+
+		private void UpdateConvertButton()
+		{
+			buttonConvert.Enabled = _convertButtonEnabled && PublicationAllowed();
+		}
+
+		private void EnableConvertButtonIfAllowed(bool enable)
+		{
+			_convertButtonEnabled = enable;
+			UpdateConvertButton();
+		}
+
+        private void OnModeChanged()
+        {
+            // The output name depends on the mode, process type and zip option, so it is
+            // recomputed before being shown.
+            ISpringConverter.UpdateOutputFileName();
+            textBoxOutput.Text = ISpringConverter.OutputFileName;
+            UpdateSourceCode();
+            if (ISpringConverter.ProcessType == ProcessType.Conversion)
+            {
+                checkBoxVerbose.Enabled = true;
+                checkBoxEventsCSharp.Enabled = true;
+                checkBoxEventsVBNet.Enabled = true;
+            }
+            else
+            {
+                checkBoxVerbose.Enabled = false;
+                checkBoxEventsCSharp.Enabled = false;
+                checkBoxEventsVBNet.Enabled = false;
+            }
+        }
+
+		private void radioButtonSolidFlash_CheckedChanged(object sender, EventArgs e)
+		{
+			// The Focused check skips CheckedChanged events raised when the radio buttons are set
+			// from code.
+			if ((sender as RadioButton).Focused)
+			{
+				// The process type is set before Mode, and OnModeChanged runs last so the output
+				// name and code reflect both.
+				setProcessType(ProcessType.Conversion);
+				ISpringConverter.Mode = Mode.Solid;
+				OnModeChanged();
+			}
+		}
+
+		private void radioButtonCompoud_CheckedChanged(object sender, EventArgs e)
+		{
+			if ((sender as RadioButton).Focused)
+			{
+				setProcessType(ProcessType.Conversion);
+				ISpringConverter.Mode = Mode.Compound;
+				OnModeChanged();
+			}
+		}
+
+		private void radioButtonStandaloneFlashSlides_CheckedChanged(object sender, EventArgs e)
+		{
+			if ((sender as RadioButton).Focused)
+			{
+				setProcessType(ProcessType.Conversion);
+				ISpringConverter.Mode = Mode.Standalone;
+				OnModeChanged();
+			}
+		}
+
+		private void radioButtonThumbnails_CheckedChanged(object sender, EventArgs e)
+		{
+			if ((sender as RadioButton).Focused)
+			{
+				setProcessType(ProcessType.Thumbnails);
+				OnModeChanged();
+			}
+		}
+
+		private void radioButtonScanPresentation_CheckedChanged(object sender, EventArgs e)
+		{
+			if ((sender as RadioButton).Focused)
+			{
+				setProcessType(ProcessType.Scan);
+				OnModeChanged();
+			}
+		}
+
+		private void buttonBrowseOutput_Click(object sender, EventArgs e)
+		{
+			// Standalone slides and thumbnails write into a folder, so only the other modes pick a
+			// single .swf or .exe file.
+			if (ISpringConverter.Mode != Mode.Standalone && ISpringConverter.ProcessType != ProcessType.Thumbnails)
+			{
+				if (ISpringConverter.Settings.GenerateExe)
+				{
+					saveFileDialogSwf.Filter = "Flash (*.exe)|*.exe";
+				}
+				else
+				{
+					saveFileDialogSwf.Filter = "Flash (*.swf)|*.swf";
+				}
+				saveFileDialogSwf.FileName = ISpringConverter.OutputFileName;
+				if (saveFileDialogSwf.ShowDialog(this) == DialogResult.OK)
+				{
+					textBoxOutput.Text = saveFileDialogSwf.FileName;
+				}
+			}
+			else
+			{
+				browseFolderDialog.SelectedPath = ISpringConverter.OutputFileName;
+				if (browseFolderDialog.ShowDialog(this) == DialogResult.OK)
+				{
+					textBoxOutput.Text = browseFolderDialog.SelectedPath;
+				}
+			}
+			// Whatever the dialog result, the converter is synced with the text box and the code
+			// is regenerated.
+			ISpringConverter.OutputFileName = textBoxOutput.Text;
+			UpdateSourceCode();
+		}
+
+        private void textBoxLicenseName_TextChanged(object sender, EventArgs e)
+        {
+            if (!(sender as Control).Focused)
+            {
+                return;
+            }
+            string text = (sender as TextBox).Text;
+            ISpringConverter.iSPresentationConverter.LicenseName = text;
+            // Licence fields feed the general settings and the generated sample code, so both are
+            // refreshed.
+            UpdateGeneralSettings();
+            UpdateSourceCode();
+        }
+
+		private void textBoxLicenseNumber_TextChanged(object sender, EventArgs e)
+		{
+			if (!(sender as Control).Focused)
+			{
+				return;
+			}
+			string text = (sender as TextBox).Text;
+			ISpringConverter.iSPresentationConverter.LicenseNumber = text;
+			UpdateGeneralSettings();
+			UpdateSourceCode();
+		}
+
+        private bool PublicationAllowed()
+        {
+            LicenseInfo licenseInfo = ISpringConverter.iSPresentationConverter as LicenseInfo;
+            // Publishing is allowed for a trial with days remaining, or for an activated licence.
+            return (licenseInfo.Trial && licenseInfo.DaysLeft > 0) ||
+                   ISpringConverter.iSPresentationConverter.Activated;
+        }
+
+        private void ShowActivationWizard()
+        {
+            try
+            {
+                // The path is built by concatenation, so InstallPath must already end with a
+                // directory separator.
+                string wizardPath = ISpringConverter.InstallPath + "activation.exe";
+                System.Diagnostics.Process wizardProc = new System.Diagnostics.Process();
+                wizardProc.StartInfo.FileName = wizardPath;
+                Enabled = false;
+                wizardProc.Start();
+                // This blocks the UI thread until the wizard exits. The form is disabled first so
+                // it takes no input meanwhile, and the licence is reloaded afterwards to pick up
+                // any activation.
+                wizardProc.WaitForExit();
+                (ISpringConverter.iSPresentationConverter as LicenseInfo).Reload();
+            }
+            catch (Exception ex)
+            {
+                Messages.ShowError(ex.Message, Lng.Messages.LAUNCH_ACTIVATION_WIZARD_FAILED);
+            }
+            // This runs on both the success and the failure path, so the form is always
+            // re-enabled.
+            Enabled = true;
+            Form form = this;
+            if (form != null)
+            {
+                form.Activate();
+            }
+            UpdateGeneralSettings();
+            UpdateConvertButton();
+            UpdateExecuteButton();
+        }
+
+        private void btnActivateLicense_Click(object sender, EventArgs e)
+        {
+            ShowActivationWizard();
+        }
+
+		private void checkBoxGenerateZip_CheckedChanged(object sender, EventArgs e)
+		{
+			if ((sender as Control).Focused)
+			{
+				bool @checked = (sender as CheckBox).Checked;
+				// Zipping changes the output name, so the mode-dependent refresh is rerun.
+				ISpringConverter.Settings.ZipOutput = @checked;
+				OnModeChanged();
+			}
+		}
+	}
+}

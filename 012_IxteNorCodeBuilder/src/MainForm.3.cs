@@ -1,0 +1,1053 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Xml.XPath;
+using System.IO;
+using ixteNor;
+
+ namespace IxteNor.CodeBuilder
+{	
+	public partial class MainForm : Form {
+
+		private void checkBoxGenerateEXE_CheckedChanged(object sender, EventArgs e)
+		{	
+			// Handlers act only when their control has focus, so values the code writes into
+			// controls do not re-enter the settings and start update loops.
+			if (!((Control)sender).Focused) return;
+			
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			ISpringConverter.Settings.GenerateExe = checkedValue;
+		
+			OnModeChanged();
+		}
+
+		private void textBoxTitle_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			string val = ((TextBox)sender).Text;
+			
+			((_PresentationConverter)ISpringConverter.iSPresentationConverter).Presentation.Title = val;
+
+			UpdateSourceCode();
+		}
+		
+		private void comboBoxFlashVersion_SelectedIndexChanged(object sender, EventArgs e)
+		{	
+			// A negative SelectedIndex means no selection and would give a version below
+			// minSwfVersion.
+			if (!((Control)sender).Focused || comboBoxFlashVersion.SelectedIndex < 0) return;
+
+			((_PresentationConverter)ISpringConverter.iSPresentationConverter).Settings.SwfVersion = minSwfVersion + comboBoxFlashVersion.SelectedIndex;
+			
+			UpdateSourceCode();
+		}
+		/// <summary>
+		/// This has no focus guard, so a programmatic check also clears the range and regenerates
+		/// the code.
+		/// </summary>
+		private void radioButtonExportAll_CheckedChanged(object sender, EventArgs e)
+		{	
+			bool checkedValue = ((RadioButton)sender).Checked;
+			
+			if (checkedValue)
+			{
+				// The range text is cleared before Range is read, so the converter gets the
+				// whole-presentation range.
+				textBoxExportRange.Text = "";
+				ISpringConverter.Range = Range;
+
+			    UpdateSourceCode();
+			}
+		}
+		
+		/// <summary>
+		/// Checking this radio only moves focus to the range box; the range is applied once text is
+		/// typed there.
+		/// </summary>
+		private void radioButtonExportRange_CheckedChanged(object sender, EventArgs e)
+		{	
+			bool checkedValue = ((RadioButton)sender).Checked;
+
+			if (checkedValue)
+				textBoxExportRange.Focus();	
+		}
+
+		private void textBoxExportRange_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+			
+			// Typing a range selects the range radio, so the range mode always matches the box
+			// text.
+			radioButtonExportRange.Checked = true;
+
+			ISpringConverter.Range = Range;
+
+            UpdateSourceCode();
+		}
+
+		private void textBoxWidth_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			int val = OnWidthChanged(sender, textBoxHeight);
+			
+			// The width is compared with NativeWidth to refresh the scale; the height box was
+			// already set by OnWidthChanged.
+			CalcScale(val, ISpringConverter.NativeWidth);
+
+			UpdateSourceCode();
+		}
+
+		/// <summary>
+		/// Sets the slide width and, if an aspect ratio is known, derives the height and shows it
+		/// in the other box.
+		/// </summary>
+		private int OnWidthChanged(object sender, TextBox targetHeightTextBox)
+		{	
+			int w = ValidateWidth(DataHelpers.GetInt(((TextBox)sender).Text));
+			
+			ISpringConverter.Presentation.SlideWidth = w;
+		
+			// A ratio of zero or below means proportions are not locked, so the height is left
+			// unchanged.
+			if (ISpringConverter.AspectRatio > 0)
+			{
+				// The height is truncated, not rounded. With a width of 1000 and a ratio of 1.5,
+				// 666.67 becomes 666.
+				int h = ValidateHeight((int)(w / ISpringConverter.AspectRatio));
+
+				ISpringConverter.Presentation.SlideHeight = h;
+
+				// The height box lacks focus here, so setting its text does not run
+				// textBoxHeight_TextChanged.
+				targetHeightTextBox.Text = DataHelpers.GetString(h);
+			}
+
+			return w;
+		}
+
+		private void textBoxHeight_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			int val = OnHeightChanged(sender, textBoxWidth);
+
+			CalcScale(val, ISpringConverter.NativeHeight);
+
+			UpdateSourceCode();
+		}
+
+		/// <summary>
+		/// Mirror of OnWidthChanged, but the derived width is rounded. With a height of 600 and a
+		/// ratio of 1.3333, 799.98 becomes 800.
+		/// </summary>
+		private int OnHeightChanged(object sender, TextBox target)
+		{	
+			int h = ValidateHeight(DataHelpers.GetInt(((TextBox)sender).Text));
+			
+			ISpringConverter.Presentation.SlideHeight = h;
+
+			if (ISpringConverter.AspectRatio > 0)
+			{
+				int w = ValidateWidth(DataHelpers.RoundInt(h * ISpringConverter.AspectRatio));
+
+				ISpringConverter.Presentation.SlideWidth = w;
+
+				target.Text = DataHelpers.GetString(w);
+			}
+
+			return h;
+		}
+
+		private void textBoxScale_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			double val = DataHelpers.GetDouble(((TextBox)sender).Text);
+			
+			// Scales below 1% are raised to 1%, so the slide size is never zero or negative.
+			if (val < 1) val = 1;
+
+			// The scale is a percentage of the native size. With NativeWidth 720 and 50, the width
+			// is 360, and the cast truncates any fraction.
+			int w = ValidateWidth((int)(double)(ISpringConverter.NativeWidth * val / 100));
+			int h = ValidateHeight((int)(double)(ISpringConverter.NativeHeight * val / 100));
+
+			ISpringConverter.Presentation.SlideWidth = w;
+			ISpringConverter.Presentation.SlideHeight = h;
+
+			// Both size boxes are refreshed to match. They lack focus, so their own handlers do
+			// not run.
+			textBoxWidth.Text = DataHelpers.GetString(w);
+			textBoxHeight.Text = DataHelpers.GetString(h);
+
+			UpdateSourceCode();
+		}
+
+		private void comboBoxPlayerSkin_SelectedIndexChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+			
+			OnSkinChanged();
+
+			UpdateSourceCode();
+		}		
+
+		/// <summary>
+		/// Opens the colour dialog on a click on the colour panel and stores the result in the
+		/// appearance settings.
+		/// </summary>
+		private void SelectBgColor(object sender, MouseEventArgs e)
+		{	
+			AppearanceSettings apSettings = ISpringConverter.Settings.Appearance;
+			
+			// BackgroundColor holds red in the low byte, green in bits 8–15 and blue in bits
+			// 16–23. The dialog is seeded opaque from that layout.
+			colorDialogBackground.Color = Color.FromArgb(255 , ((int)((apSettings.BackgroundColor & 0xff))),((int)(((uint)apSettings.BackgroundColor >> 8) & 0xff)),((int)(((uint)apSettings.BackgroundColor >> 16) & 0xff)));
+
+			if (colorDialogBackground.ShowDialog(this) == DialogResult.OK)
+			{
+				Color col = colorDialogBackground.Color;
+
+				((Panel)sender).BackColor = col;
+
+				// The value is rebuilt from zero in that layout. With R=0x12, G=0x34 and B=0x56
+				// the result is 0x563412.
+				apSettings.BackgroundColor = (uint)0;
+
+				apSettings.BackgroundColor = apSettings.BackgroundColor + (uint)col.R;
+				apSettings.BackgroundColor = apSettings.BackgroundColor + ((uint)col.G << 8);
+				apSettings.BackgroundColor = apSettings.BackgroundColor + ((uint)col.B << 16);
+
+				UpdateSourceCode();
+			}
+		}
+
+		private void textBoxFrameRate_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			var val = DataHelpers.GetInt(((TextBox)sender).Text);
+
+			// The frame rate is limited to 1–100 before it is stored.
+			ISpringConverter.Settings.Appearance.FrameRate = (float)ValidateNumber(val, 1, 100);
+			
+			UpdateSourceCode();
+		}
+
+		/// <summary>
+		/// Runs when focus leaves the box. Settings are refreshed first, then a true result from
+		/// ValidateNumericTextBox cancels the focus change, and the text is selected for editing.
+		/// </summary>
+		private void textBoxFrameRate_Validating(object sender, CancelEventArgs e)
+		{	
+			string tb_text = ((TextBox)sender).Text;
+
+			int min = 1;
+			int max = 100;
+
+			// The frame rate sits with the appearance settings, so the message uses the colour
+			// scheme caption.
+			string caption = Lng.Messages.CAPTION_COLOR_SCHEME;
+			string err_text = Lng.Messages.ERR_INVALID_NUMERIC;
+			string range_text = string.Format(Lng.Messages.INTEGER_0_1, min.ToString(), max.ToString(), Lng.Messages.ERR_CLOSEST_VALUE);
+			
+			UpdateAppearanceSettings();
+			
+			e.Cancel = ValidateNumericTextBox(tb_text, min, max, caption, err_text, range_text);
+			
+			((TextBox)sender).SelectAll();
+		}
+
+		private void checkBoxImageSmoothing_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			ISpringConverter.Settings.Appearance.SmoothImages = checkedValue;
+			
+			UpdateSourceCode();
+		}
+
+		private void checkBoxFullscreenMode_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			ISpringConverter.Settings.Appearance.FullScreen = checkedValue;
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxScreenResOptimiz_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+			
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			ISpringConverter.Settings.Appearance.OptimizeImagesForScreenResolution = checkedValue;
+			// The resolution list is only usable while optimisation is on.
+			comboBoxScreenResolution.Enabled = checkedValue;
+			
+			UpdateSourceCode();
+		}
+
+		private void comboBoxScreenResolution_SelectedIndexChanged(object sender, EventArgs e)
+		{	
+			if (!((ComboBox)sender).Focused) return;
+			
+			int index = ((ComboBox)sender).SelectedIndex;
+			
+			// The combo index selects matching entries in the width and height tables, so both
+			// tables must stay the same length and order as the combo items.
+			ISpringConverter.Settings.Appearance.ScreenWidth = Constants.ScreenResWidth[index];
+			ISpringConverter.Settings.Appearance.ScreenHeight = Constants.ScreenResHeight[index];
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxDisableMenu_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			ISpringConverter.Settings.Appearance.DisableMenu = ((CheckBox)sender).Checked;
+			
+			UpdateSourceCode();
+		}
+
+		private void checkBoxDisablePrinting_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			// If the converter rejects the value, the check box is reset from the stored setting,
+			// so the UI keeps showing what is in effect.
+			try
+			{
+				ISpringConverter.Settings.Appearance.DisablePrinting = ((CheckBox)sender).Checked;
+			}
+			catch
+			{
+				((CheckBox)sender).Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.DisablePrinting);
+			}
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxAddPreloader_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			try
+			{
+				ISpringConverter.Settings.Appearance.AddPreloader = ((CheckBox)sender).Checked;
+			}
+			catch
+			{
+				((CheckBox)sender).Checked = ISpringConverter.Settings.Appearance.AddPreloader;
+			}
+
+			// This is read after the possible reset, so the preloader list follows the value that
+			// was really applied.
+			comboBoxPreloader.Enabled = checkBoxAddPreloader.Checked;
+
+			UpdateSourceCode();
+		}
+
+		/// <summary>
+		/// Adds or removes the built-in JavaScript connector plugin. Plugins are matched by the
+		/// string form of the plugin type.
+		/// </summary>
+		private void jsConnectorCb_CheckedChanged(object sender, EventArgs e)
+		{	
+			if(!((CheckBox)sender).Focused) return;
+
+			try
+			{
+				if (((CheckBox)sender).Checked)
+					ISpringConverter.Settings.Playback.Player.CorePlugins.AddBuiltInPlugin(BuiltInPluginType.ExternalLessonInterfaceParadisoPlugin);
+				else
+					foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+						if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoPlugin))
+						{
+							plugin.Delete();
+							// Only the first plugin with that name is removed.
+							break;
+						}
+			}
+			catch
+			{
+				// On failure, the check box is reset to whether the plugin is actually in the
+				// list.
+				bool hasJsPlugin = false;
+				foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+					if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoPlugin))
+					{
+						hasJsPlugin = true;
+						break;
+					}
+
+				((CheckBox)sender).Checked = hasJsPlugin;
+			}
+
+			// The plugin string given to the converter is rebuilt after every change, whether it
+			// worked or not.
+			BuildPluginsList();
+
+            UpdateSourceCode();
+		}
+
+		/// <summary>
+		/// Same as the JavaScript connector handler, but for the AS3 connector plugin.
+		/// </summary>
+		private void as3ConnectorCb_CheckedChanged(object sender, EventArgs e)
+		{	
+			if(!((CheckBox)sender).Focused) return;
+
+			try
+			{
+				if (((CheckBox)sender).Checked)
+					ISpringConverter.Settings.Playback.Player.CorePlugins.AddBuiltInPlugin(BuiltInPluginType.ExternalLessonInterfaceParadisoAS3Plugin);
+				else
+					foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+						if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoAS3Plugin))
+						{
+							plugin.Delete();
+							break;
+						}
+			}
+			catch
+			{
+				bool hasJsPlugin = false;
+				foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+					if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoAS3Plugin))
+					{
+						hasJsPlugin = true;
+						break;
+					}
+
+				((CheckBox)sender).Checked = hasJsPlugin;
+			}
+
+			BuildPluginsList();
+
+			UpdateSourceCode();
+		}
+
+		/// <summary>
+		/// Builds a comma-separated list of ids for the core plugins. Plugins other than the two
+		/// connectors add an empty entry, so both connectors give "JS,AS3" with the ids of
+		/// Constants.BuiltInPlugins.
+		/// </summary>
+		private void BuildPluginsList()
+		{
+			string pluginsStr = "";
+
+			foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+			{
+				string id = "";
+
+				if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoPlugin))
+					id = Constants.BuiltInPlugins.JS_PLUGIN;
+				
+				else if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoAS3Plugin))
+					id = Constants.BuiltInPlugins.AS3_PLUGIN;
+
+				pluginsStr += "," + id;
+			}
+
+			// Removes the leading comma left by the loop. With no plugins the string stays empty.
+			if (pluginsStr != "")
+				pluginsStr = pluginsStr.Substring(1);
+
+			ISpringConverter.BuiltInPlugins = pluginsStr;
+		}
+
+		private void checkBoxExportSlideBgnd_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			try
+			{
+				ISpringConverter.Settings.Appearance.ExportSlideBackground = ((CheckBox)sender).Checked;
+			}
+			catch
+			{
+				((CheckBox)sender).Checked = ISpringConverter.Settings.Appearance.ExportSlideBackground;
+			}
+
+			UpdateSourceCode();
+		}
+
+		/// <summary>
+		/// The preview is refreshed even without focus, so programmatic selection also updates the
+		/// image.
+		/// </summary>
+		private void comboBoxPreloader_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (((Control)sender).Focused)
+			{
+				ISpringConverter.Settings.Appearance.PreloaderId = PreloaderId;
+				UpdateSourceCode();
+			}
+
+			updatePreloaderImage();
+		}
+		
+		private void updatePreloaderImage()
+		{
+			// An empty PreloaderId with the first item selected shows the preview of
+			// Preloaders[1]. Other items with an empty id clear the preview.
+			if (PreloaderId.Length > 0 || comboBoxPreloader.SelectedIndex == 0)
+			{
+				string selectedPreloaderId = PreloaderId.Length > 0 ? PreloaderId : ((_PresentationConverter)ISpringConverter.iSPresentationConverter).Preloaders[1].Id;
+				Preloader preloader = (Preloader)((_PresentationConverter)ISpringConverter.iSPresentationConverter).Preloaders[selectedPreloaderId];
+
+				Stream previewStream = File.OpenRead(preloader.PreviewPath);
+				Image previewImage = Image.FromStream(previewStream);
+				previewStream.Close();
+				preloaderPreviewBox.Image = previewImage;
+			}
+			else
+				preloaderPreviewBox.Image = null;
+		}
+
+		/// <summary>
+		/// Stores either the original audio bitrate or the one at the track bar position, then
+		/// regenerates the code.
+		/// </summary>
+		private void OnOffImageCompressionAndUpdate()
+		{
+			if(radioButtonKeepOriginalAudioQualityYes.Checked)
+				ISpringConverter.Settings.Media.AudioBitrate = AudioBitrateEnum.OriginalAudioBitrate;
+			else
+			{
+				int trackVal = trackBarAudioBitrate.Value;
+				// The track bar value indexes Constants.AudioBitrates, so the bar range must match
+				// that table.
+				var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
+
+				ISpringConverter.Settings.Media.AudioBitrate = audioBitrates;
+			}
+
+			UpdateSourceCode();
+		}
+		private void trackBarJpegQuality_Scroll(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			var value = DataHelpers.GetInt(((TrackBar)sender).Value);
+
+			// A quality of 0 marks the lossless modes. Only the qualities that are already
+			// non-zero take the new slider value, so moving the slider does not change the mode.
+			if (ISpringConverter.Settings.Media.ImageQuality > 0)
+				ISpringConverter.Settings.Media.ImageQuality = value;
+
+			if (ISpringConverter.Settings.Media.JpegImageQuality > 0)
+				ISpringConverter.Settings.Media.JpegImageQuality = value;
+
+			labelJpegQuality.Text = DataHelpers.GetString(ISpringConverter.Settings.Media.JpegImageQuality);
+
+			UpdateSourceCode();
+		}
+
+		private void radioButtonLosslessImageCompression_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((RadioButton)sender).Focused) return;
+
+			// Lossless sets both JPEG qualities to 0, which trackBarJpegQuality_Scroll relies on
+			// to leave them alone.
+			if (((RadioButton)sender).Checked)
+			{
+				ISpringConverter.Settings.Media.GifImageQuality = ISpringConverter.Settings.Media.GifImageQuality;
+				ISpringConverter.Settings.Media.ImageQuality = 0;
+				ISpringConverter.Settings.Media.JpegImageQuality = 0;
+			}
+
+			UpdateMediaSettings();
+
+			UpdateSourceCode();
+		}
+
+		private void radioButtonLossyImageCompression_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((RadioButton)sender).Focused) return;
+
+			ISpringConverter.Settings.Media.GifImageQuality = ISpringConverter.Settings.Media.GifImageQuality;
+			// Lossy mode sets both qualities from the slider.
+			ISpringConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
+			ISpringConverter.Settings.Media.ImageQuality = trackBarJpegQuality.Value;
+			
+			UpdateMediaSettings();
+
+			UpdateSourceCode();	
+		}
+
+		private void radioButtonSmartImageCompression_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((RadioButton)sender).Focused) return;
+
+			ISpringConverter.Settings.Media.GifImageQuality = ISpringConverter.Settings.Media.GifImageQuality;
+			// Smart mode keeps ImageQuality at 0 and uses the slider value only for JPEG quality.
+			ISpringConverter.Settings.Media.ImageQuality = 0;
+			ISpringConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
+			
+			UpdateMediaSettings();
+
+			UpdateSourceCode();	
+		}
+
+		/// <summary>
+		/// This has no focus guard. GIF quality changes only when lossy GIF mode is on (non-zero),
+		/// but the label always follows the slider.
+		/// </summary>
+		private void trackBarGifQuality_Scroll(object sender, EventArgs e)
+		{	
+			var value = DataHelpers.GetInt(((TrackBar)sender).Value);
+
+			if (ISpringConverter.Settings.Media.GifImageQuality > 0)
+			{
+				ISpringConverter.Settings.Media.GifImageQuality = value;
+                UpdateSourceCode();				
+			}
+			
+			labelGifQuality.Text = DataHelpers.GetString(trackBarGifQuality.Value);
+		}
+
+		private void radioButtonLossyGifCompression_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((RadioButton)sender).Focused) return;
+			
+			ISpringConverter.Settings.Media.GifImageQuality = trackBarGifQuality.Value;
+			
+			UpdateMediaSettings();
+
+			UpdateSourceCode();		
+		}
+
+		private void radioButtonLosslessGifCompression_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((RadioButton)sender).Focused) return;
+
+			if (((RadioButton)sender).Checked)
+				ISpringConverter.Settings.Media.GifImageQuality = 0;
+
+			UpdateMediaSettings();
+
+            UpdateSourceCode();
+		}
+
+		private void trackBarAudioBitrate_Scroll(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			var trackVal = ((TrackBar)sender).Value;
+			var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
+
+			ISpringConverter.Settings.Media.AudioBitrate = audioBitrates;
+
+			UpdateAudioBitrateLabel();
+
+            UpdateSourceCode();
+		}
+
+		private void trackBaVideoBitrate_Scroll(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			var trackVal = ((TrackBar)sender).Value;
+
+			// The track bar value indexes Constants.VideoBitrates directly.
+			ISpringConverter.Settings.Media.VideoBitrate = Constants.VideoBitrates[trackVal];
+			
+			UpdateVideoBitrateLabel();
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxKeepOriginalAudioQuality_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			if (((CheckBox)sender).Checked)
+				ISpringConverter.Settings.Media.AudioBitrate = AudioBitrateEnum.OriginalAudioBitrate;
+			else
+			{
+				var trackVal = trackBarAudioBitrate.Value;
+				var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
+
+				ISpringConverter.Settings.Media.AudioBitrate = audioBitrates;
+			}
+
+			UpdateMediaSettings();
+
+			UpdateSourceCode();		
+		}
+
+		private void checkBoxExportMovies_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+			
+			 ISpringConverter.Settings.Media.ExportEmbeddedFlash = checkedValue;
+			checkBoxExportMoviesSeparate.Enabled = checkedValue;
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxExportVideo_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			 ISpringConverter.Settings.Media.ExportVideo = checkedValue;
+			checkBoxExportVideoSeparate.Enabled = checkedValue;
+			comboBoxVideoPlayer.Enabled = checkedValue;
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxExportAudio_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			 ISpringConverter.Settings.Media.ExportAudio = checkedValue;
+			checkBoxExportAudioSeparate.Enabled = checkedValue;
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxExportVideoSeparate_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			 ISpringConverter.Settings.Media.StoreVideoExternally = checkedValue;
+
+			UpdateSourceCode();
+		}
+		private void checkBoxExportAudioSeparate_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			 ISpringConverter.Settings.Media.StoreAudioExternally = checkedValue;
+
+			UpdateSourceCode();
+		}
+		private void checkBoxExportMoviesSeparate_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			 ISpringConverter.Settings.Media.StoreFlashExternally = checkedValue;
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxRasterize_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			ISpringConverter.Settings.Media.RasterizeChartsAndGraphs = checkedValue;
+			
+			UpdateSourceCode();
+		}
+
+		private void checkBoxSmartArtProcessing_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+			
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			 ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = checkedValue;
+
+            UpdateSourceCode();
+		}
+
+		private void checkBoxSaveRasterSmartArtsAsPng_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((CheckBox)sender).Focused) return;
+			
+			bool checkedValue = ((CheckBox)sender).Checked;
+
+			 ISpringConverter.Settings.Media.SaveSmartArtObjectsAsPNG = checkedValue;
+			
+			UpdateSourceCode();
+		}
+
+		private void checkBoxAdvanceMouseClick_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (((CheckBox)sender).Focused)
+			{
+				ISpringConverter.Settings.Navigation.AdvanceOnMouseClick = ((CheckBox)sender).Checked;
+
+				UpdateSourceCode();
+			}
+
+			// Dependent navigation controls are refreshed even on programmatic changes, so their
+			// enabled state follows the box.
+			UpdateNavigationSettings();
+		}
+
+		private void radioButtonNextStep_CheckedChanged(object sender, EventArgs e)
+		{	
+			if(((RadioButton)sender).Focused)
+			{	
+				ISpringConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.AT_NextAnimationStep;
+
+				UpdateSourceCode();
+			}
+		}
+
+		private void radioButtonNextSlide_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (((RadioButton)sender).Focused)
+			{
+				ISpringConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.AT_NextSlide;
+
+				UpdateSourceCode();
+			}
+		
+		}
+
+		private void checkBoxEnableKeyboardNavigation_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (((Control)sender).Focused)
+			{
+				ISpringConverter.Settings.Navigation.KeyboardEnabled = ((CheckBox)sender).Checked;
+
+				UpdateSourceCode();
+			}
+
+			UpdateNavigationSettings();
+		}
+
+		private void buttonKeysLoad_Click(object sender, EventArgs e)
+		{
+			if (openFileDialogKeys.ShowDialog(this) == DialogResult.OK)
+			{
+				try
+				{
+					// The generator's file path is set only after Load succeeds, so the sample
+					// code never points to a file that failed to load.
+					ISpringConverter.Settings.Navigation.Keyboard.Load(openFileDialogKeys.FileName);
+					ISpringConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = openFileDialogKeys.FileName;
+					UpdateNavigationSettings();
+					UpdateSourceCode();
+				}
+				catch
+				{
+					MessageBox.Show(Lng.Messages.ERR_LOADING_KB_SETTINGS);
+				}
+			}
+		}
+
+		private void buttonKeysSave_Click(object sender, EventArgs e)
+		{
+			try
+			{	
+				if (saveFileDialogKeys.ShowDialog(this) == DialogResult.OK)
+				{
+					ISpringConverter.Settings.Navigation.Keyboard.Save(saveFileDialogKeys.FileName);
+				}
+			
+			}
+			catch
+			{
+				MessageBox.Show(Lng.Messages.ERR_SAVING_KB_SETTINGS);
+			}
+		}
+
+		private void buttonKeysReset_Click(object sender, EventArgs e)
+		{	
+			ISpringConverter.Settings.Navigation.Keyboard.Reset();
+			// The empty path tells the generator no keyboard file is in use after a reset to
+			// defaults.
+			ISpringConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
+			UpdateNavigationSettings();
+			UpdateSourceCode();
+		}
+
+		private void checkBoxAutoStep_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (((Control)sender).Focused)
+			{
+				ISpringConverter.Settings.Playback.AutomaticStepAdvance = ((CheckBox)sender).Checked;
+
+				UpdateSourceCode();
+			}
+
+			UpdateNavigationSettings();
+		}
+
+		private void checkBoxAutoStart_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (((Control)sender).Focused)
+			{
+				ISpringConverter.Settings.Playback.AutoStart = ((CheckBox)sender).Checked;
+
+				UpdateSourceCode();
+			}
+
+			UpdateNavigationSettings();
+		}
+
+		private void textBoxAutoStepTime_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			double val = DataHelpers.GetDouble(((TextBox)sender).Text);
+
+			// The step time is limited to 0.1–99.9 seconds before it is stored.
+			ISpringConverter.Settings.Playback.StepAdvanceTime = (float)ValidateNumber(val, 0.1, 99.9);
+
+			UpdateSourceCode();
+		}
+
+		private void textBoxAutoStepTime_Validating(object sender, CancelEventArgs e)
+		{
+			string tb_text = ((TextBox)sender).Text;
+
+			double min = 0.1;
+			double max = 99.9;
+
+			string caption = Lng.Messages.CAPTION_NAVIGATION;
+			string err_text = Lng.Messages.ERR_INVALID_NUMERIC;
+			string range_text = string.Format(Lng.Messages.FLOAT_0_1, min.ToString(), max.ToString(), Lng.Messages.ERR_CLOSEST_VALUE);
+			
+			UpdateNavigationSettings();
+			
+			e.Cancel = ValidateNumericTextBox(tb_text, min, max, caption, err_text, range_text);
+
+			((TextBox)sender).SelectAll();
+		}
+
+		private void checkBoxSlideChangeAuto_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (((Control)sender).Focused)
+			{
+				ISpringConverter.Settings.Playback.ChangeSlidesAutomatically = ((CheckBox)sender).Checked;
+				UpdateSourceCode();
+			}
+		}
+
+		private void checkBoxSlideUseMinTime_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (((Control)sender).Focused)
+			{
+				ISpringConverter.Settings.Playback.UseMinimalSlideDuration = ((CheckBox)sender).Checked;
+
+				UpdateSourceCode();
+			}
+
+			UpdateNavigationSettings();
+
+		}
+
+		private void textBoxSlideMinTime_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			var val = DataHelpers.GetDouble(((TextBox)sender).Text);
+
+			// The minimal slide duration is limited to 0.1–999.9 seconds.
+			ISpringConverter.Settings.Playback.MinimalSlideDuration = (float)ValidateNumber(val, 0.1, 999.9);
+
+			UpdateSourceCode();
+		}
+
+		private void textBoxSlideMinTime_Validating(object sender, CancelEventArgs e)
+		{
+			string tb_text = ((TextBox)sender).Text;
+
+			double min = 0.1;
+			double max = 999.9;
+
+			string caption = Lng.Messages.CAPTION_NAVIGATION;
+			string err_text = Lng.Messages.ERR_INVALID_NUMERIC;
+			string range_text = string.Format(Lng.Messages.FLOAT_0_1, min.ToString(), max.ToString(), Lng.Messages.ERR_CLOSEST_VALUE);
+			
+			UpdateNavigationSettings();
+			
+			e.Cancel = ValidateNumericTextBox(tb_text, min, max, caption, err_text, range_text);
+
+			((TextBox)sender).SelectAll();
+		}
+
+		private void comboBoxHyperlinksTargets_SelectedIndexChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			// Items 0–2 map to the self, blank and parent targets. Other indices leave the target
+			// unchanged.
+			switch (((ComboBox)sender).SelectedIndex)
+			{
+				case 0:
+					ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_SELF;
+					break;
+				case 1:
+					ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_BLANK;
+					break;
+				case 2:
+					ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_PARENT;
+					break;
+				default:
+					break;
+			}
+
+			UpdateSourceCode();
+		}
+
+		/// <summary>
+		/// Typed text is stored as is, so the combo also takes a custom target name.
+		/// </summary>
+		private void comboBoxHyperlinksTargets_TextChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			ISpringConverter.Settings.Navigation.HyperlinksTarget = ((ComboBox)sender).Text;
+			
+			UpdateSourceCode();
+		}
+
+		private void checkBoxEnableHyperlinks_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (((Control)sender).Focused)
+			{
+				ISpringConverter.Settings.Navigation.EnableHyperlinks = ((CheckBox)sender).Checked;
+
+				UpdateSourceCode();
+			}
+
+			UpdateNavigationSettings();
+		}
+
+		private void comboBoxHyperlinksTargets_Validating(object sender, CancelEventArgs e)
+		{
+
+		}
+
+		private void checkBoxLoop_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			ISpringConverter.Settings.Playback.LoopPresentation = ((CheckBox)sender).Checked;
+
+			UpdateSourceCode();
+		}
+	}
+}
