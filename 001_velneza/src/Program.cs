@@ -1,5 +1,5 @@
 using System;
-using iSpringAS3SDK;
+using ixteNor;
 using System.IO;
 
 namespace velneza
@@ -16,11 +16,11 @@ namespace velneza
             
             FileInfo outputFileInfo = new FileInfo(args[1]);
 
-            iSpringAS3SDK.PresentationConverter converter = new PresentationConverter();
+            ixteNor.PresentationConverter converter = new PresentationConverter();
             
             // Both plugins are set before OpenPresentation, so they are in place for every video
             // the conversion meets.
-            iSpringAS3SDK.VideoPlugins plugins = converter.Plugins.VideoPlugins;
+            ixteNor.VideoPlugins plugins = converter.Plugins.VideoPlugins;
             plugins.CustomVideoConverter = new VideoConverter();
             plugins.CustomVideoObjectProcessor = new VideoObjectProcessor();
             try

@@ -1,16 +1,16 @@
-using iSpringAS3SDK;
+using ixteNor;
 
 namespace velneza
 {
-    class VideoConverter : iSpringAS3SDK.VideoConverter
+    class VideoConverter : ixteNor.VideoConverter
     {
         /// <summary>
         /// Nothing is written to destinationFilePath; each video is reported as converted as it
         /// stands.
         /// </summary>
-        public iSpringAS3SDK.VideoConversionResult ConvertVideo(string sourceFilePath, string destinationFilePath, iSpringAS3SDK.VideoParameters VideoParameters)
+        public ixteNor.VideoConversionResult ConvertVideo(string sourceFilePath, string destinationFilePath, ixteNor.VideoParameters VideoParameters)
         {
-            return iSpringAS3SDK.VideoConversionResult.Success;
+            return ixteNor.VideoConversionResult.VCR_SUCCESS;
         }
     }
 }

@@ -1,10 +1,10 @@
 using System;
 
-using iSpringAS3SDK;
+using ixteNor;
 
 namespace velneza
 {
-    class VideoObjectProcessor : iSpringAS3SDK.VideoObjectProcessor
+    class VideoObjectProcessor : ixteNor.VideoObjectProcessor
     {
         private void WriteMessage(String msg)
         {
@@ -24,8 +24,8 @@ namespace velneza
             WriteMessage("  AnimationStep: " + videoObject.AnimationStepIndex);
             WriteMessage("  Delay time: " + videoObject.DelayTime);
 
-            // NoEdit leaves the video object exactly as the converter found it.
-            return VideoObjectProcessingResult.NoEdit;
+            // VOPR_PROCEED_WITH_THIS_OBJECT leaves the video object exactly as the converter found it.
+            return VideoObjectProcessingResult.VOPR_PROCEED_WITH_THIS_OBJECT;
         }
     }
 }

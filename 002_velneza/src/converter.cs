@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using iSpringAS3SDK;
+using ixteNor;
 
 namespace velneza {
     class converter {

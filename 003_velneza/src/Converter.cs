@@ -1,4 +1,4 @@
-using iSpringAS3SDK;
+using ixteNor;
 using System;
 
 

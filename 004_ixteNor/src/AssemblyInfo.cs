@@ -58,7 +58,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -102,7 +103,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -146,7 +148,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -190,7 +193,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -234,7 +238,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -278,7 +283,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -322,7 +328,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -366,7 +373,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -410,7 +418,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -454,7 +463,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -498,7 +508,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -542,7 +553,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -586,7 +598,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }
@@ -630,7 +643,8 @@ namespace ixteNor
                             m_aEventSinkHelpers.RemoveAt (i);
                             m_ConnectionPoint.Unadvise (tmpSinkHelper.m_dwCookie);
                             if (helperCount <= 1) {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject (m_ConnectionPoint))
+                                    System.Runtime.InteropServices.Marshal.ReleaseComObject (m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
                             }

@@ -20,15 +20,14 @@ namespace ixteNor
 
     /// <summary>
     /// The class GUID identifies the component to create, and ComSourceInterfaces exposes its
-    /// _iSpringEvents so that handlers can attach through _iSpringEvents_Event. ClassInterface None
+    /// _ixteNorEvents so that handlers can attach through _ixteNorEvents_Event. ClassInterface None
     /// means calls go only through the listed interfaces.
     /// </summary>
-    [ComImport]
     [Guid("45A40810-CF30-4084-B446-2E4A74D792D3")]
-    [ComSourceInterfaces(typeof(_iSpringEvents))]
+    [ComSourceInterfaces(typeof(_ixteNorEvents))]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class PresentationConverterClass : _PresentationConverter, PresentationConverter, _iSpringEvents_Event
+    public partial class PresentationConverterClass : _PresentationConverter, PresentationConverter, _ixteNorEvents_Event
     {
         /// <summary>
         /// TypeLibFunc 64 marks the member as hidden in the type library. It stays callable by
@@ -36,29 +35,24 @@ namespace ixteNor
         /// </summary>
         [DispId(3)]
         [TypeLibFunc(64)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void ClosePresentation();
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual partial void ClosePresentation();
         [DispId(4)]
         [TypeLibFunc(64)]
-        public virtual extern void ClosePowerPoint();
+        public virtual partial void ClosePowerPoint();
         /// <summary>
         /// The source is marshaled as a VARIANT, so any value that COM can carry in a VARIANT may
         /// be passed. Which kinds the component accepts cannot be told from this declaration.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(8)]
-        public virtual extern void OpenPresentation([MarshalAs(UnmanagedType.Struct)] object source);
+        public virtual partial void OpenPresentation([MarshalAs(UnmanagedType.Struct)] object source);
         /// <summary>
         /// When no argument is given, deleteGeneratedFiles is true, so a plain cancel asks the
         /// component to delete files it has already written. Pass false to keep them.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(12)]
-        public virtual extern void CancelConversion([In] bool deleteGeneratedFiles = true);
+        public virtual partial void CancelConversion([In] bool deleteGeneratedFiles = true);
         [DispId(14)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern bool TestEnvironment();
+        public virtual partial bool TestEnvironment();
         /// <summary>
         /// Every argument is optional. Omitted strings are sent as empty BSTRs, and OutputMode
         /// defaults to OM_SOLID. The slideRange parameter travels as a VARIANT and has no default
@@ -66,34 +60,29 @@ namespace ixteNor
         /// than null.
         /// </summary>
         [DispId(15)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void GenerateFlash([In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string folderName, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string fileName, [In, Optional, DefaultParameterValue(OutputMode.OM_SOLID)] OutputMode OutputMode, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string skinName, [In, Optional, MarshalAs(UnmanagedType.Struct)] object slideRange);
+        public virtual partial void GenerateFlash([In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string folderName, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string fileName, [In, Optional, DefaultParameterValue(OutputMode.OM_SOLID)] OutputMode OutputMode, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string skinName, [In, Optional, MarshalAs(UnmanagedType.Struct)] object slideRange);
         /// <summary>
         /// The ids here are decimal 19, 20 and 21, while the other class writes the same ids as
         /// 0x13, 20 and 0x15. These values must stay equal across both classes.
         /// </summary>
         [DispId(19)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void GenerateSolidPresentation([In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string filePath, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string skinName, [In, Optional, MarshalAs(UnmanagedType.Struct)] object slideRange);
+        public virtual partial void GenerateSolidPresentation([In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string filePath, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string skinName, [In, Optional, MarshalAs(UnmanagedType.Struct)] object slideRange);
         /// <summary>
         /// The folderName and filePrefix parameters default to empty BSTRs, and slideRange is
         /// passed as a VARIANT with no default value.
         /// </summary>
         [DispId(20)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void GenerateStandaloneSlides([In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string folderName, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string filePrefix, [In, Optional, MarshalAs(UnmanagedType.Struct)] object slideRange);
+        public virtual partial void GenerateStandaloneSlides([In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string folderName, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string filePrefix, [In, Optional, MarshalAs(UnmanagedType.Struct)] object slideRange);
         [DispId(21)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void GenerateCompoundPresentation([In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string filePath, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string skinName, [In, Optional, MarshalAs(UnmanagedType.Struct)] object slideRange);
+        public virtual partial void GenerateCompoundPresentation([In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string filePath, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string skinName, [In, Optional, MarshalAs(UnmanagedType.Struct)] object slideRange);
         /// <summary>
         /// DispId 0x19 is 25 and 0x1a is 26; both classes must bind license activation and
         /// deactivation to these same ids, or calls reach the wrong member.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0x19)]
-        public virtual extern void ActivateLicense();
+        [DispId(0x19)]
+        public virtual partial void ActivateLicense();
         [DispId(0x1a)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void DeactivateLicense();
+        public virtual partial void DeactivateLicense();
     }
 
     /// <summary>
@@ -318,8 +307,8 @@ namespace ixteNor
     /// DispIds for each shared member. It also implements WrapperHelper, which the other class does
     /// not.
     /// </summary>
-    [ComSourceInterfaces(typeof(_iSpringEvents)), Guid("14A69BDB-CC80-492D-AED1-729FB1874CC4"), ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(2)]
-    public class PresentationConverter2007Class : _PresentationConverter, PresentationConverter2007, _iSpringEvents_Event, WrapperHelper
+    [ComSourceInterfaces(typeof(_ixteNorEvents)), Guid("14A69BDB-CC80-492D-AED1-729FB1874CC4"), ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(2)]
+    public partial class PresentationConverter2007Class : _PresentationConverter, PresentationConverter2007, _ixteNorEvents_Event, WrapperHelper
     {
         /// <summary>
         /// TypeLibFunc 0x40 is 64, the same hidden flag that PresentationConverterClass uses for

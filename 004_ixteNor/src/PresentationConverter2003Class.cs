@@ -9,7 +9,7 @@ namespace ixteNor
     /// object with this GUID, and event wiring comes from the named source interface.
     /// </summary>
     [Guid("08433C38-E5FB-4F22-9D21-C7CCDABCBDB4"), TypeLibType((short) 2), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("ixteNor._ixteNorEvents\0\0"), ComImport]
-    public class PresentationConverter2003Class : _PresentationConverter, PresentationConverter2003, _ixteNorEvents_Event, WrapperHelper
+    public partial class PresentationConverter2003Class : _PresentationConverter, PresentationConverter2003, _ixteNorEvents_Event, WrapperHelper
     {
         /// <summary>
         /// DispIds must match the type library exactly; renumbering one silently calls a different

@@ -79,5 +79,41 @@ namespace ixteNor
         [DispId(26)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void DeactivateLicense();
+
+        [DispId(1)]
+        Presentation Presentation { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(2)]
+        Settings Settings { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(5)]
+        Skins Skins { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(6)]
+        Preloaders Preloaders { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(7)]
+        string LastErrorDescription { [return: MarshalAs(UnmanagedType.BStr)] get; }
+
+        [DispId(9)]
+        bool PresentationOpened { get; }
+
+        [DispId(10)]
+        string Version { [return: MarshalAs(UnmanagedType.BStr)] get; }
+
+        [DispId(11)]
+        int PresentationVersionSupported { get; }
+
+        [DispId(13)]
+        Plugins Plugins { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(16)]
+        string LicenseName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(17)]
+        string LicenseNumber { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(18)]
+        bool Activated { get; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
-using iSpringAS3SDK;
+using ixteNor;
 using Microsoft.Office.Interop.PowerPoint;
+using Slide = Microsoft.Office.Interop.PowerPoint.Slide;
 
 namespace velneza
 {

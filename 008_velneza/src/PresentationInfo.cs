@@ -1,6 +1,8 @@
 using System;
 using Microsoft.Office.Interop.PowerPoint;
 using ixteNor;
+using Presentation = Microsoft.Office.Interop.PowerPoint.Presentation;
+using Slide = Microsoft.Office.Interop.PowerPoint.Slide;
 
 namespace velneza
 {

@@ -7,6 +7,41 @@ namespace velneza
     /// </summary>
     class Converter
     {
+        static void Main(String[] args)
+        {
+            if (args.Length < 2)
+            {
+                PrintMessage("009_velneza.exe <input Ppt> <output SWF>");
+                return;
+            }
+
+            ixteNor.PresentationConverter converter = new ixteNor.PresentationConverter();
+            converter.OnStartConversion += new ixteNor._ixteNorEvents_OnStartConversionEventHandler(fs_OnStartConversion);
+            converter.OnFinishConversion += new ixteNor._ixteNorEvents_OnFinishConversionEventHandler(fs_OnFinishConversion);
+            converter.OnStartCollectingData += new ixteNor._ixteNorEvents_OnStartCollectingDataEventHandler(fs_OnStartCollectingData);
+            converter.OnFinishCollectingData += new ixteNor._ixteNorEvents_OnFinishCollectingDataEventHandler(fs_OnFinishCollectingData);
+            converter.OnStartProcessingData += new ixteNor._ixteNorEvents_OnStartProcessingDataEventHandler(fs_OnStartProcessingData);
+            converter.OnFinishProcessingData += new ixteNor._ixteNorEvents_OnFinishProcessingDataEventHandler(fs_OnFinishProcessingData);
+            converter.OnStartSwfWriting += new ixteNor._ixteNorEvents_OnStartSwfWritingEventHandler(fs_OnStartSwfWriting);
+            converter.OnFinishSwfWriting += new ixteNor._ixteNorEvents_OnFinishSwfWritingEventHandler(fs_OnFinishSwfWriting);
+            converter.OnSlideItemProgressChanged += new ixteNor._ixteNorEvents_OnSlideItemProgressChangedEventHandler(fs_OnSlideItemProgressChanged);
+            converter.OnSlideProgressChanged += new ixteNor._ixteNorEvents_OnSlideProgressChangedEventHandler(fs_OnSlideProgressChanged);
+            converter.OnStartProcessingVideo += new ixteNor._ixteNorEvents_OnStartProcessingVideoEventHandler(fs_OnStartProcessingVideo);
+            converter.OnVideoProgressChanged += new ixteNor._ixteNorEvents_OnVideoProgressChangedEventHandler(fs_OnVideoProgressChanged);
+            converter.OnFinishProcessingVideo += new ixteNor._ixteNorEvents_OnFinishProcessingVideoEventHandler(fs_OnFinishProcessingVideo);
+            converter.OnIdle += new ixteNor._ixteNorEvents_OnIdleEventHandler(fs_OnIdle);
+            try
+            {
+                converter.OpenPresentation(args[0]);
+                converter.GenerateSolidPresentation(new System.IO.FileInfo(args[1]).FullName, "", "");
+                converter.Presentation.Close();
+            }
+            catch (Exception)
+            {
+                PrintMessage("Error: " + converter.LastErrorDescription);
+            }
+        }
+
         /// <summary>
         /// All handlers route output through here so the destination can be changed in one place.
         /// </summary>

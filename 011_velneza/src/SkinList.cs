@@ -1,5 +1,5 @@
 using System;
-using iSpringAS3SDK;
+using ixteNor;
 
 namespace velneza
 {
@@ -11,7 +11,7 @@ namespace velneza
             // message.
             try
             {
-                // iSpringAS3SDK is a name of PIA, Interop.iSpringAS3SDK.dll
+                // ixteNor is a name of PIA, Interop.ixteNor.dll
                 PresentationConverter converter = new PresentationConverterClass();
                 // Each skin prints as two lines, name and id, then the required Flash Player
                 // version; an empty Skins collection prints nothing.
