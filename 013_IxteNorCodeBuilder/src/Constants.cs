@@ -16,7 +16,7 @@ namespace IxteNor.CodeBuilder
             /// Appended directly to the LocalApplicationData folder path, so it must keep its
             /// leading backslash.
             /// </summary>
-            public static string LOCAL_APP_PATH = @"\iSpring Solutions\ixteNor Platform 6";
+            public static string LOCAL_APP_PATH = @"\ixteNor Solutions\ixteNor Platform 6";
             public static string TEMP_SETTINGS_FILE_NAME = "default.xml";
             public static string LOG_FILE_NAME = "log.txt";
             public static string XML_DESCRIPTION_FILE_NAME = "description.xml";

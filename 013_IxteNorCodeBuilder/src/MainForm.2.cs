@@ -9,11 +9,7 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.XPath;
-using ISpring.Common;
-using IxteNor.CodeBuilder.Properties;
-using IxteNor.CodeBuilder.Code;
-using iSpringAS3SDK;
-using STextBox = ISpring.Common.SmartTextBox;
+using ixteNor;
 
 namespace IxteNor.CodeBuilder
 {
@@ -22,8 +18,8 @@ namespace IxteNor.CodeBuilder
 		#region UpdateNavigationSettings
 		void UpdateNavigationSettings()
 		{
-			NavigationSettings navigation = ISpringConverter.Settings.Navigation;
-			PlaybackSettings playback = ISpringConverter.Settings.Playback;
+			NavigationSettings navigation = IxteNorConverter.Settings.Navigation;
+			PlaybackSettings playback = IxteNorConverter.Settings.Playback;
 
 			checkBoxAdvanveMouseClick.Checked = DataHelpers.GetBoolean(navigation.AdvanceOnMouseClick);
 			if(checkBoxAdvanveMouseClick.Checked)
@@ -36,11 +32,11 @@ namespace IxteNor.CodeBuilder
 				radioButtonNextSlide.Enabled = false;
 				radioButtonNextStep.Enabled = false;
 			}
-			if(navigation.AdvanceType == MouseClickAdvanceType.SlideAdvance)
+			if(navigation.AdvanceType == MouseClickAdvanceType.MCAT_NEXT_SLIDE)
 			{
 				radioButtonNextSlide.Checked = true;
 			}
-			else if(navigation.AdvanceType == MouseClickAdvanceType.StepAdvance)
+			else if(navigation.AdvanceType == MouseClickAdvanceType.MCAT_NEXT_STEP)
 			{
 				radioButtonNextStep.Checked = true;
 			}
@@ -123,20 +119,20 @@ namespace IxteNor.CodeBuilder
 		#region UpdateMiscellaneousSettings
 		void UpdateMiscellaneousSettings()
 		{
-			trackBarCpuLimit.Value = ISpringConverter.Settings.CpuLimit;
-			labelCpuLimit.Text = string.Format("{0} %", ISpringConverter.Settings.CpuLimit);
+			trackBarCpuLimit.Value = IxteNorConverter.Settings.CpuLimit;
+			labelCpuLimit.Text = string.Format("{0} %", IxteNorConverter.Settings.CpuLimit);
 
-			if(ISpringConverter.iSPresentationConverter.PresentationOpened)
+			if(IxteNorConverter.iSPresentationConverter.PresentationOpened)
 			{
-				textBoxAudioFile.Text = ISpringConverter.Presentation.BackgroundAudio.SourceFile;
-				checkBoxAudioLoop.Checked = DataHelpers.GetBoolean(ISpringConverter.Presentation.BackgroundAudio.LoopAudio);
+				textBoxAudioFile.Text = IxteNorConverter.Presentation.BackgroundAudio.SourceFile;
+				checkBoxAudioLoop.Checked = DataHelpers.GetBoolean(IxteNorConverter.Presentation.BackgroundAudio.LoopAudio);
 			}
 			UpdateBackgroundAudioControls();
 
 			UpdateGenerateDescriptionXmlControls(checkBoxGenerateXml.Enabled && checkBoxGenerateXml.Checked);
 			UpdateGenerateLogFileControls(checkBoxLogFile.Enabled && checkBoxLogFile.Checked);
 
-			checkBoxPreserveCompleteInfo.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.PreserveCompletePresentationInfo);
+			checkBoxPreserveCompleteInfo.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.PreserveCompletePresentationInfo);
 		}
 		#endregion
 
@@ -148,14 +144,14 @@ namespace IxteNor.CodeBuilder
 			{
 				// The description XML is placed next to the output file. GetDirectoryName of a
 				// bare file name gives an empty string, which yields just the file name.
-				path = Path.Combine(Path.GetDirectoryName(ISpringConverter.OutputFileName), Constants.Strings.XML_DESCRIPTION_FILE_NAME);
+				path = Path.Combine(Path.GetDirectoryName(IxteNorConverter.OutputFileName), Constants.Strings.XML_DESCRIPTION_FILE_NAME);
 			}
 
-			if(ISpringConverter.iSPresentationConverter.PresentationOpened)
+			if(IxteNorConverter.iSPresentationConverter.PresentationOpened)
 			{
 				// When disabled, an empty path is written into the presentation, which also clears
 				// any earlier XML content file.
-				ISpringConverter.iSPresentationConverter.Presentation.XmlContentFile = path;
+				IxteNorConverter.iSPresentationConverter.Presentation.XmlContentFile = path;
 			}
 
 			textBoxXmlFileName.Text = path;
@@ -170,11 +166,11 @@ namespace IxteNor.CodeBuilder
 			string logPathFile = "";
 			if(enabled)
 			{
-				logPathFile = Path.Combine(Path.GetDirectoryName(ISpringConverter.OutputFileName), Constants.Strings.LOG_FILE_NAME);
+				logPathFile = Path.Combine(Path.GetDirectoryName(IxteNorConverter.OutputFileName), Constants.Strings.LOG_FILE_NAME);
 			}
 
 			// An empty LogFile path is what the disabled state writes into the settings.
-			ISpringConverter.Settings.LogFile = logPathFile;
+			IxteNorConverter.Settings.LogFile = logPathFile;
 
 			textBoxLogFileName.Text = logPathFile;
 			textBoxLogFileName.Enabled = enabled;
@@ -204,11 +200,11 @@ namespace IxteNor.CodeBuilder
 		void UpdatePluginSettings()
 		{
 			jsConnectorCb.Checked = false;
-			foreach(CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+			foreach(CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
 			{
 				// The checkbox is reset first, then set if any core plugin carries the JS
 				// connector name, so it reflects only the current plugin list.
-				if(plugin.Name == DataHelpers.GetString(BuiltInPluginType.bipt_JSConnector))
+				if(plugin.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
 				{
 					jsConnectorCb.Checked = true;
 				}
@@ -221,7 +217,7 @@ namespace IxteNor.CodeBuilder
 		{
 			for(int i = 0; i < comboBoxThumbFileFormat.Items.Count; i++)
 			{
-				if(string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), ISpringConverter.ThumbParams.Extension) == 0)
+				if(string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), IxteNorConverter.ThumbParams.Extension) == 0)
 				{
 					comboBoxThumbFileFormat.SelectedIndex = i;
 					break;
@@ -230,24 +226,24 @@ namespace IxteNor.CodeBuilder
 
 			// Quality is shown for every format, but the controls are enabled only for JPG. The
 			// value is still written, so the track bar range must accept it in both branches.
-			if(ISpringConverter.ThumbParams.Extension == Constants.Extensions.JPG)
+			if(IxteNorConverter.ThumbParams.Extension == Constants.Extensions.JPG)
 			{
 				trackBarThumbQuality.Enabled = true;
 				labelThumbQuality.Enabled = true;
-				trackBarThumbQuality.Value = DataHelpers.GetInt(ISpringConverter.ThumbParams.Quality);
-				labelThumbQuality.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Quality);
+				trackBarThumbQuality.Value = DataHelpers.GetInt(IxteNorConverter.ThumbParams.Quality);
+				labelThumbQuality.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Quality);
 			}
 			else
 			{
 				trackBarThumbQuality.Enabled = false;
 				labelThumbQuality.Enabled = false;
-				trackBarThumbQuality.Value = DataHelpers.GetInt(ISpringConverter.ThumbParams.Quality);
-				labelThumbQuality.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Quality);
+				trackBarThumbQuality.Value = DataHelpers.GetInt(IxteNorConverter.ThumbParams.Quality);
+				labelThumbQuality.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Quality);
 			}
 
-			textBoxThumbPrefix.Text = ISpringConverter.ThumbParams.Prefix;
-			textBoxThumbWidth.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Width);
-			textBoxThumbHeight.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Height);
+			textBoxThumbPrefix.Text = IxteNorConverter.ThumbParams.Prefix;
+			textBoxThumbWidth.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Width);
+			textBoxThumbHeight.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Height);
 		}
 		#endregion
 
@@ -265,7 +261,7 @@ namespace IxteNor.CodeBuilder
 
 			int i = 0;
 			string newSkin;
-			foreach(Skin skin1 in ISpringConverter.iSPresentationConverter.Skins)
+			foreach(Skin skin1 in IxteNorConverter.iSPresentationConverter.Skins)
 			{
 				comboBoxPlayerSkin.Items.Add(skin1.Name);
 				newSkin = skinIndex == -1 ? skin1.Id : skin1.Name;
@@ -279,7 +275,7 @@ namespace IxteNor.CodeBuilder
 
 		void OnSkinChanged()
 		{
-			ISpringConverter.SkinName = SkinName;
+			IxteNorConverter.SkinName = SkinName;
 			UpdateTargetFlashVersion();
 		}
 
@@ -309,10 +305,10 @@ namespace IxteNor.CodeBuilder
 			// that value.
 			int skinIndex = comboBoxPlayerSkin.SelectedIndex + 1;
 
-			if(skinIndex > 0 && skinIndex <= ISpringConverter.iSPresentationConverter.Skins.Count)
+			if(skinIndex > 0 && skinIndex <= IxteNorConverter.iSPresentationConverter.Skins.Count)
 			{
-				minSwfVersion = ISpringConverter.iSPresentationConverter.Skins[skinIndex].SwfVersion;
-				ISpringConverter.CodeGenerator.MinSwfVersion = minSwfVersion;
+				minSwfVersion = IxteNorConverter.iSPresentationConverter.Skins[skinIndex].SwfVersion;
+				IxteNorConverter.CodeGenerator.MinSwfVersion = minSwfVersion;
 			}
 
 			comboBoxFlashVersion.Items.Clear();
@@ -320,7 +316,7 @@ namespace IxteNor.CodeBuilder
 			// minSwfVersion or above the maximum, so a fresh skin with a higher minimum never
 			// leaves the combo unselected.
 			int prevIndex = 0;
-			int ver = ISpringConverter.Settings.SwfVersion;
+			int ver = IxteNorConverter.Settings.SwfVersion;
 			// One entry per version from minSwfVersion up to MAX_SWF_VERSION, so combo index =
 			// version - minSwfVersion. If minSwfVersion is 9 and the saved version is 11, entry 2
 			// gets selected.
@@ -346,44 +342,44 @@ namespace IxteNor.CodeBuilder
 			// checkbox is synced from it.
 			if(!UpdateWatermark())
 			{
-				ISpringConverter.Settings.Protection.Watermark.Enabled = false;
+				IxteNorConverter.Settings.Protection.Watermark.Enabled = false;
 			}
 
-			checkBoxWatermarkAdd.Checked = ISpringConverter.Settings.Protection.Watermark.Enabled;
+			checkBoxWatermarkAdd.Checked = IxteNorConverter.Settings.Protection.Watermark.Enabled;
 			if(!checkBoxWatermarkAdd.Checked)
 			{
 				axShockwaveFlashWatermark.Visible = false;
 			}
 
-			EnableWatermarkControls(ISpringConverter.Settings.Protection.Watermark.Enabled);
-			EnablePasswordControls(ISpringConverter.Settings.Protection.PasswordSettings.Password != "");
+			EnableWatermarkControls(IxteNorConverter.Settings.Protection.Watermark.Enabled);
+			EnablePasswordControls(IxteNorConverter.Settings.Protection.PasswordSettings.Password != "");
 
 			pictureBoxWatermark.Refresh();
 
-			switch(ISpringConverter.Settings.Protection.Watermark.Alignment)
+			switch(IxteNorConverter.Settings.Protection.Watermark.Alignment)
 			{
-				case WatermarkAlignment.Top:
+				case WatermarkAlignment.WA_CENTER_TOP:
 					radioButtonWatermarkPosition2.Checked = true;
 					break;
-				case WatermarkAlignment.TopRight:
+				case WatermarkAlignment.WA_RIGHT_TOP:
 					radioButtonWatermarkPosition3.Checked = true;
 					break;
-				case WatermarkAlignment.Left:
+				case WatermarkAlignment.WA_LEFT_MIDDLE:
 					radioButtonWatermarkPosition4.Checked = true;
 					break;
-				case WatermarkAlignment.Center:
+				case WatermarkAlignment.WA_CENTER_MIDDLE:
 					radioButtonWatermarkPosition5.Checked = true;
 					break;
-				case WatermarkAlignment.Right:
+				case WatermarkAlignment.WA_RIGHT_MIDDLE:
 					radioButtonWatermarkPosition6.Checked = true;
 					break;
-				case WatermarkAlignment.BottomLeft:
+				case WatermarkAlignment.WA_LEFT_BOTTOM:
 					radioButtonWatermarkPosition7.Checked = true;
 					break;
-				case WatermarkAlignment.Bottom:
+				case WatermarkAlignment.WA_CENTER_BOTTOM:
 					radioButtonWatermarkPosition8.Checked = true;
 					break;
-				case WatermarkAlignment.BottomRight:
+				case WatermarkAlignment.WA_RIGHT_BOTTOM:
 					radioButtonWatermarkPosition9.Checked = true;
 					break;
 				default:
@@ -391,10 +387,10 @@ namespace IxteNor.CodeBuilder
 					break;
 			}
 
-			textBoxWatermarkOffsetX.Text = DataHelpers.GetString(ISpringConverter.Settings.Protection.Watermark.OffsetX);
-			textBoxWatermarkOffsetY.Text = DataHelpers.GetString(ISpringConverter.Settings.Protection.Watermark.OffsetY);
+			textBoxWatermarkOffsetX.Text = DataHelpers.GetString(IxteNorConverter.Settings.Protection.Watermark.OffsetX);
+			textBoxWatermarkOffsetY.Text = DataHelpers.GetString(IxteNorConverter.Settings.Protection.Watermark.OffsetY);
 
-            string url = ISpringConverter.Settings.Protection.Watermark.ClickURL;
+            string url = IxteNorConverter.Settings.Protection.Watermark.ClickURL;
 			textBoxWatermarkWebpage.Text = url;
 			if(url != "")
 			{
@@ -409,10 +405,10 @@ namespace IxteNor.CodeBuilder
 
 			// Transparency is stored as a fraction and shown as a percent; 0.25 becomes 25. The
 			// cast truncates, so 0.257 becomes 25.
-			trackBarWatermarkTransparency.Value = (int)(ISpringConverter.Settings.Protection.Watermark.Transparency * 100);
+			trackBarWatermarkTransparency.Value = (int)(IxteNorConverter.Settings.Protection.Watermark.Transparency * 100);
 			UpdateWatermarkTransparencyLabel();
 
-			string target = ISpringConverter.Settings.Protection.Watermark.Target;
+			string target = IxteNorConverter.Settings.Protection.Watermark.Target;
 			int i = 0;
 			bool found = false;
 			foreach(string s in comboBoxWatermarkTarget.Items)
@@ -433,11 +429,11 @@ namespace IxteNor.CodeBuilder
 				comboBoxWatermarkTarget.Text = target;
 			}
 
-	        bool usePassword = ISpringConverter.Settings.Protection.PasswordSettings.Password != "";
+	        bool usePassword = IxteNorConverter.Settings.Protection.PasswordSettings.Password != "";
 	        if (usePassword)
 	        {
 		        checkBoxUsePassword.Checked = true;
-				textBoxPassword.Text = ISpringConverter.Settings.Protection.PasswordSettings.Password;
+				textBoxPassword.Text = IxteNorConverter.Settings.Protection.PasswordSettings.Password;
 	        }
 	        else
 	        {
@@ -445,17 +441,17 @@ namespace IxteNor.CodeBuilder
 				textBoxPassword.Text = "";
 	        }
 
-			textBoxAllowedDomain.Text = ISpringConverter.Settings.Protection.AllowDomain;
-			textBoxRestrictedDomain.Text = ISpringConverter.Settings.Protection.RestrictedDomain;
-			EnableDisplayAfterControls(ISpringConverter.Settings.Protection.TimeRestrictions.StartDate != null);
-			EnableDisplayUntilControls(ISpringConverter.Settings.Protection.TimeRestrictions.EndDate != null);
+			textBoxAllowedDomain.Text = IxteNorConverter.Settings.Protection.AllowDomain;
+			textBoxRestrictedDomain.Text = IxteNorConverter.Settings.Protection.RestrictedDomain;
+			EnableDisplayAfterControls(IxteNorConverter.Settings.Protection.TimeRestrictions.StartDate != null);
+			EnableDisplayUntilControls(IxteNorConverter.Settings.Protection.TimeRestrictions.EndDate != null);
 
 			UpdateRestrictionTime();
 		}
 
         void UpdateWatermarkTransparencyLabel()
         {
-			labelWatermarkCurrentTransparency.Text = String.Format("{0} %", (int)(ISpringConverter.Settings.Protection.Watermark.Transparency * 100));
+			labelWatermarkCurrentTransparency.Text = String.Format("{0} %", (int)(IxteNorConverter.Settings.Protection.Watermark.Transparency * 100));
 		}
 
 		void UpdateRestrictionTime()
@@ -498,11 +494,11 @@ namespace IxteNor.CodeBuilder
 		{
 			// Converter resources are released when the form closes; the base OnClosing is not
 			// called.
-			ISpringConverter.Clear();
+			IxteNorConverter.Clear();
 		}
 
 		#region Properties
-		internal iSConverter ISpringConverter
+		internal iSConverter IxteNorConverter
 		{
 			get
 			{
@@ -578,10 +574,10 @@ namespace IxteNor.CodeBuilder
 		#region InitConverter
 		void InitConverter()
 		{
-			ISpringConverter.FlashSpringEvent += fsConverter_FSMessage;
-			ISpringConverter.FlashSpringSlideProgress += ISpringConverter_FlashSpringSlideProgress;
-			ISpringConverter.FlashSpringItemProgress += ISpringConverter_FlashSpringItemProgress;
-			ISpringConverter.CodeGenerator.CodeUpdated += CodeGenerator_CodeUpdated;
+			IxteNorConverter.FlashSpringEvent += fsConverter_FSMessage;
+			IxteNorConverter.FlashSpringSlideProgress += IxteNorConverter_FlashSpringSlideProgress;
+			IxteNorConverter.FlashSpringItemProgress += IxteNorConverter_FlashSpringItemProgress;
+			IxteNorConverter.CodeGenerator.CodeUpdated += CodeGenerator_CodeUpdated;
 		}
 
 		void CodeGenerator_CodeUpdated(object sender, EventArgs e)
@@ -625,12 +621,12 @@ namespace IxteNor.CodeBuilder
 			richTextBoxVisualBasicCode.Text = "";
 		}
 
-		void ISpringConverter_FlashSpringItemProgress(object sender, SingleEventArgs<double> e)
+		void IxteNorConverter_FlashSpringItemProgress(object sender, SingleEventArgs<double> e)
 		{
 			ProgressForm.UpdateItemProgress(e.Arg);
 		}
 
-		void ISpringConverter_FlashSpringSlideProgress(object sender, SingleEventArgs<double> e)
+		void IxteNorConverter_FlashSpringSlideProgress(object sender, SingleEventArgs<double> e)
 		{
 			if(!toolStripProgressBarConversion.Visible)
 			{
@@ -684,7 +680,7 @@ namespace IxteNor.CodeBuilder
 			string title = Lng.MAIN_FORM_TITLE;
 			title = title.Replace("{AS_VERSION}", "3");
 			title = title.Replace("{X64}", "");
-			title = title.Replace("{VERSION}", ISpringConverter.iSPresentationConverter.Version);
+			title = title.Replace("{VERSION}", IxteNorConverter.iSPresentationConverter.Version);
 			Text = title;
 
 			comboBoxScreenResolution.Items.Clear();
@@ -711,7 +707,7 @@ namespace IxteNor.CodeBuilder
 
 		string GetPresenattionFileFilter()
 		{
-			bool supportsNew2007Formats = ISpringConverter.iSPresentationConverter.PresentationVersionSupported >= 2007;
+			bool supportsNew2007Formats = IxteNorConverter.iSPresentationConverter.PresentationVersionSupported >= 2007;
 			var sb = new StringBuilder();
 
 			if (supportsNew2007Formats)
@@ -786,18 +782,18 @@ namespace IxteNor.CodeBuilder
 			DisablePresentationSettings();
 
 			textBoxFileName.Text = fileName;
-			ISpringConverter.InputFileName = fileName;
+			IxteNorConverter.InputFileName = fileName;
 
-			bool oldValue = ISpringConverter.Settings.Media.AdvancedSmartArtProcessing;
+			bool oldValue = IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing;
 			if (oldValue)
-				ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = false;
+				IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = false;
 
 			// AdvancedSmartArtProcessing is switched off only for the open call and switched back
 			// on only after a successful open. If opening fails, the setting stays false.
-			if (ISpringConverter.OpenPresentation())
+			if (IxteNorConverter.OpenPresentation())
 			{
 				if (oldValue)
-					ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = true;
+					IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = true;
 
 				EnablePresentationSettings();
 				OnModeChanged();
@@ -810,22 +806,22 @@ namespace IxteNor.CodeBuilder
 
 			// With advanced SmartArt processing on, the presentation is reopened before conversion
 			// so that processing applies to the data that gets converted.
-			if (ISpringConverter.Settings.Media.AdvancedSmartArtProcessing)
-				ISpringConverter.OpenPresentation();
+			if (IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing)
+				IxteNorConverter.OpenPresentation();
 
-			ISpringConverter.InputFileName = textBoxFileName.Text;
-			ISpringConverter.OutputFileName = textBoxOutput.Text;
+			IxteNorConverter.InputFileName = textBoxFileName.Text;
+			IxteNorConverter.OutputFileName = textBoxOutput.Text;
 
-			if (ISpringConverter.ProcessType == ProcessType.Scan)
+			if (IxteNorConverter.ProcessType == ProcessType.Scan)
 			{
-				PresentationInfo info = ISpringConverter.Presentation.Scan(PresentationScanFlag.psf_Default, ISpringConverter.Range);
+				PresentationInfo info = IxteNorConverter.Presentation.Scan(PresentationScanFlag.PSF_DEFAULT, IxteNorConverter.Range);
 				var exteralResourcesWarningForm = new ExternalResourcesForm(info.ExternalResources);
 				exteralResourcesWarningForm.ShowDialog(this);
 			}
 			else
 			{
 				ProgressForm = new ProgressForm();
-				ProgressForm.SetConverter(ISpringConverter);
+				ProgressForm.SetConverter(IxteNorConverter);
 				ProgressForm.OpenOutputFolder += ProgressForm_OpenOutputFolder;
 				ProgressForm.CancelConversion += ProgressForm_CancelConversion;
 				ProgressForm.FormClosed += ProgressForm_FormClosed;
@@ -841,12 +837,12 @@ namespace IxteNor.CodeBuilder
 
 		private void ProgressForm_CancelConversion(object sender, EventArgs e)
 		{
-			ISpringConverter.iSPresentationConverter.CancelConversion(true);
+			IxteNorConverter.iSPresentationConverter.CancelConversion(true);
 		}
 
 		private void ProgressForm_OpenOutputFolder(object sender, EventArgs e)
 		{
-			string path = ISpringConverter.OutputFileName;
+			string path = IxteNorConverter.OutputFileName;
 			// Output is a folder in standalone and thumbnail modes and a file otherwise, so the
 			// folder is opened directly or through the file's parent directory.
 			if(Directory.Exists(path))
@@ -876,10 +872,10 @@ namespace IxteNor.CodeBuilder
 
 		void OnModeChanged()
 		{
-			ISpringConverter.UpdateOutputFileName();
-			textBoxOutput.Text = ISpringConverter.OutputFileName;
+			IxteNorConverter.UpdateOutputFileName();
+			textBoxOutput.Text = IxteNorConverter.OutputFileName;
 			UpdateSourceCode();
-			if(ISpringConverter.ProcessType == ProcessType.Conversion)
+			if(IxteNorConverter.ProcessType == ProcessType.Conversion)
 			{
 				checkBoxVerbose.Enabled = true;
 				checkBoxEventsCSharp.Enabled = true;
@@ -900,7 +896,7 @@ namespace IxteNor.CodeBuilder
 			if((sender as RadioButton).Focused)
 			{
 				setProcessType(ProcessType.Conversion);
-				ISpringConverter.Mode = Mode.Solid;
+				IxteNorConverter.Mode = Mode.Solid;
 				OnModeChanged();
 			}
 		}
@@ -910,7 +906,7 @@ namespace IxteNor.CodeBuilder
 			if((sender as RadioButton).Focused)
 			{
 				setProcessType(ProcessType.Conversion);
-				ISpringConverter.Mode = Mode.Compound;
+				IxteNorConverter.Mode = Mode.Compound;
 				OnModeChanged();
 			}
 		}
@@ -920,7 +916,7 @@ namespace IxteNor.CodeBuilder
 			if((sender as RadioButton).Focused)
 			{
 				setProcessType(ProcessType.Conversion);
-				ISpringConverter.Mode = Mode.Standalone;
+				IxteNorConverter.Mode = Mode.Standalone;
 				OnModeChanged();
 			}
 		}
@@ -945,9 +941,9 @@ namespace IxteNor.CodeBuilder
 
 		private void buttonBrowseOutput_Click(object sender, EventArgs e)
 		{
-			if(ISpringConverter.Mode != Mode.Standalone && ISpringConverter.ProcessType != ProcessType.Thumbnails)
+			if(IxteNorConverter.Mode != Mode.Standalone && IxteNorConverter.ProcessType != ProcessType.Thumbnails)
 			{
-				if(ISpringConverter.Settings.GenerateExe)
+				if(IxteNorConverter.Settings.GenerateExe)
 				{
 					saveFileDialogSwf.Filter = "Flash (*.exe)|*.exe";
 				}
@@ -955,7 +951,7 @@ namespace IxteNor.CodeBuilder
 				{
 					saveFileDialogSwf.Filter = "Flash (*.swf)|*.swf";
 				}
-				saveFileDialogSwf.FileName = ISpringConverter.OutputFileName;
+				saveFileDialogSwf.FileName = IxteNorConverter.OutputFileName;
 				if(saveFileDialogSwf.ShowDialog(this) == DialogResult.OK)
 				{
 					textBoxOutput.Text = saveFileDialogSwf.FileName;
@@ -964,7 +960,7 @@ namespace IxteNor.CodeBuilder
 			}
 			else
 			{
-				browseFolderDialog.SelectedPath = ISpringConverter.OutputFileName;
+				browseFolderDialog.SelectedPath = IxteNorConverter.OutputFileName;
 				if(browseFolderDialog.ShowDialog(this) == DialogResult.OK)
 				{
 					textBoxOutput.Text = browseFolderDialog.SelectedPath;
@@ -972,7 +968,7 @@ namespace IxteNor.CodeBuilder
 			}
             // Written back even when a dialog was cancelled, so a manual edit of the output box is
             // also applied here.
-            ISpringConverter.OutputFileName = textBoxOutput.Text;
+            IxteNorConverter.OutputFileName = textBoxOutput.Text;
 			UpdateSourceCode();
 		}
 
@@ -984,7 +980,7 @@ namespace IxteNor.CodeBuilder
 			if((sender as Control).Focused)
 			{
 				string name = (sender as TextBox).Text;
-				ISpringConverter.iSPresentationConverter.LicenseName = name;
+				IxteNorConverter.iSPresentationConverter.LicenseName = name;
                 UpdateGeneralSettings();
 				UpdateSourceCode();
 			}
@@ -995,7 +991,7 @@ namespace IxteNor.CodeBuilder
 			if((sender as Control).Focused)
 			{
 				string name = (sender as TextBox).Text;
-				ISpringConverter.iSPresentationConverter.LicenseNumber = name;
+				IxteNorConverter.iSPresentationConverter.LicenseNumber = name;
 				UpdateGeneralSettings();
 				UpdateSourceCode();
 			}
@@ -1005,10 +1001,10 @@ namespace IxteNor.CodeBuilder
 		{
 			// The converter object itself is cast to LicenseInfo; the cast throws if it does not
 			// implement that type.
-			var licenseInfo = (LicenseInfo) ISpringConverter.iSPresentationConverter;
+			var licenseInfo = (LicenseInfo) IxteNorConverter.iSPresentationConverter;
 			// && binds tighter than ||, so this reads (trial with days left) or activated. An
 			// expired trial is allowed only once activation is done.
-			return licenseInfo.Trial && licenseInfo.DaysLeft > 0 || ISpringConverter.iSPresentationConverter.Activated;
+			return licenseInfo.Trial && licenseInfo.DaysLeft > 0 || IxteNorConverter.iSPresentationConverter.Activated;
 		}
 
 		void ShowActivationWizard()
@@ -1017,7 +1013,7 @@ namespace IxteNor.CodeBuilder
 			{
 				// InstallPath is joined by plain concatenation, so it has to end with a directory
 				// separator.
-				string activationFilePath = ISpringConverter.InstallPath + "activation.exe";
+				string activationFilePath = IxteNorConverter.InstallPath + "activation.exe";
 				var proc = new Process();
 				proc.StartInfo.FileName = activationFilePath;
 				// The main window is disabled while the external activation process runs so the
@@ -1029,7 +1025,7 @@ namespace IxteNor.CodeBuilder
 				// Blocks the UI thread until activation.exe exits; the license is then reloaded so
 				// PublicationAllowed sees the new state.
 				proc.WaitForExit();
-				((LicenseInfo) ISpringConverter.iSPresentationConverter).Reload();
+				((LicenseInfo) IxteNorConverter.iSPresentationConverter).Reload();
 			}
 			catch (Exception e)
 			{

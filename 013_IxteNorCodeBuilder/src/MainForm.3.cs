@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using iSpringAS3SDK;
+using ixteNor;
 
 namespace IxteNor.CodeBuilder
 {
@@ -21,7 +21,7 @@ namespace IxteNor.CodeBuilder
             if (control.Focused)
             {
                 bool zipOutput = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.ZipOutput = zipOutput;
+                IxteNorConverter.Settings.ZipOutput = zipOutput;
                 OnModeChanged();
             }
     
@@ -34,7 +34,7 @@ namespace IxteNor.CodeBuilder
             if (control.Focused)
             {
                 bool generateExe = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.GenerateExe = generateExe;
+                IxteNorConverter.Settings.GenerateExe = generateExe;
                 OnModeChanged();
 		    }
 	    }
@@ -44,7 +44,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as TextBox).Focused)
             {
                 string title = (sender as TextBox).Text;
-                ISpringConverter.iSPresentationConverter.Presentation.Title = title;
+                IxteNorConverter.iSPresentationConverter.Presentation.Title = title;
                 UpdateSourceCode();
             }
         }
@@ -56,7 +56,7 @@ namespace IxteNor.CodeBuilder
                 // The combo lists versions in ascending order starting at minSwfVersion. For
                 // example, with minSwfVersion 9, index 2 gives SWF version 11. A SelectedIndex of
                 // -1 (no selection) is filtered out above.
-                ISpringConverter.iSPresentationConverter.Settings.SwfVersion = this.minSwfVersion + comboBoxFlashVersion.SelectedIndex;
+                IxteNorConverter.iSPresentationConverter.Settings.SwfVersion = this.minSwfVersion + comboBoxFlashVersion.SelectedIndex;
                 UpdateSourceCode();
             }
         }
@@ -70,7 +70,7 @@ namespace IxteNor.CodeBuilder
                 // The range box is not focused here, so clearing it does not fire its handler.
                 // Range is then re-read after the text is cleared.
                 textBoxExportRange.Text = "";
-                ISpringConverter.Range = Range;
+                IxteNorConverter.Range = Range;
                 UpdateSourceCode();
             }
         }
@@ -94,7 +94,7 @@ namespace IxteNor.CodeBuilder
                 // Typing a range implicitly selects the range option. That radio button's handler
                 // only moves focus, which is already here.
                 radioButtonExportRange.Checked = true;
-                ISpringConverter.Range = Range;
+                IxteNorConverter.Range = Range;
                 UpdateSourceCode();
             }
         }
@@ -104,7 +104,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as TextBox).Focused)
             {
                 int newWidth = OnWidthChanged(sender, this.textBoxHeight);
-                CalcScale(newWidth, ISpringConverter.NativeWidth);
+                CalcScale(newWidth, IxteNorConverter.NativeWidth);
                 UpdateSourceCode();
             }
         }
@@ -118,15 +118,15 @@ namespace IxteNor.CodeBuilder
         {
             int width = ValidateWidth(DataHelpers.GetInt((sender as TextBox).Text));
 
-            ISpringConverter.Presentation.SlideWidth = width;
+            IxteNorConverter.Presentation.SlideWidth = width;
 
-            if (ISpringConverter.AspectRatio > 0)
+            if (IxteNorConverter.AspectRatio > 0)
             {
                 // The height is width divided by the ratio, truncated. For example, width 800 with
                 // ratio 4/3 gives 600. A ratio of 0 or below means unknown, so the height is left
                 // as it is.
-                int verifiedHeight = ValidateHeight((int)(width / ISpringConverter.AspectRatio));
-                ISpringConverter.Presentation.SlideHeight = verifiedHeight;
+                int verifiedHeight = ValidateHeight((int)(width / IxteNorConverter.AspectRatio));
+                IxteNorConverter.Presentation.SlideHeight = verifiedHeight;
                 targetHeightTextBox.Text = DataHelpers.GetString(verifiedHeight);
             }
 
@@ -138,7 +138,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as TextBox).Focused)
             {
                 int newHeight = OnHeightChanged(sender, this.textBoxWidth);
-                CalcScale(newHeight, ISpringConverter.NativeHeight);
+                CalcScale(newHeight, IxteNorConverter.NativeHeight);
                 UpdateSourceCode();
             }
         }
@@ -151,13 +151,13 @@ namespace IxteNor.CodeBuilder
         {
             int height = ValidateHeight(DataHelpers.GetInt((sender as TextBox).Text));
 
-            ISpringConverter.Presentation.SlideHeight = height;
+            IxteNorConverter.Presentation.SlideHeight = height;
 
-            if (ISpringConverter.AspectRatio > 0)
+            if (IxteNorConverter.AspectRatio > 0)
             {
                 int verifiedWidth  =
-                    ValidateWidth(DataHelpers.RoundInt(height * ISpringConverter.AspectRatio));
-                ISpringConverter.Presentation.SlideWidth = verifiedWidth;
+                    ValidateWidth(DataHelpers.RoundInt(height * IxteNorConverter.AspectRatio));
+                IxteNorConverter.Presentation.SlideWidth = verifiedWidth;
                 target.Text = DataHelpers.GetString(verifiedWidth);
             }
 
@@ -173,10 +173,10 @@ namespace IxteNor.CodeBuilder
                 // 360x270, each truncated and then clamped.
                 double scale = DataHelpers.GetDouble((sender as TextBox).Text);
                 if (scale < 1) scale = 1;
-                int newWidth = ValidateWidth((int)(ISpringConverter.NativeWidth * scale / 100));
-                int newHeight = ValidateHeight((int)(ISpringConverter.NativeHeight * scale / 100));
-                ISpringConverter.Presentation.SlideWidth = newWidth;
-                ISpringConverter.Presentation.SlideHeight = newHeight;
+                int newWidth = ValidateWidth((int)(IxteNorConverter.NativeWidth * scale / 100));
+                int newHeight = ValidateHeight((int)(IxteNorConverter.NativeHeight * scale / 100));
+                IxteNorConverter.Presentation.SlideWidth = newWidth;
+                IxteNorConverter.Presentation.SlideHeight = newHeight;
                 // Both size boxes are unfocused, so writing their text does not trigger the
                 // aspect-ratio recalculation.
                 textBoxWidth.Text =  DataHelpers.GetString(newWidth);
@@ -198,7 +198,7 @@ namespace IxteNor.CodeBuilder
 
         private void SelectBgColor(object sender, MouseEventArgs e)
         {
-            AppearanceSettings appearance = ISpringConverter.Settings.Appearance;
+            AppearanceSettings appearance = IxteNorConverter.Settings.Appearance;
 
             // BackgroundColor is packed with red in the low byte, then green, then blue
             // (0x00BBGGRR). The dialog is seeded by unpacking it with full alpha.
@@ -233,7 +233,7 @@ namespace IxteNor.CodeBuilder
                 int frameRate = DataHelpers.GetInt((sender as TextBox).Text);
                 // The rate is clamped to 1..100 frames per second while typing. Unparsable text is
                 // passed to the clamp the same way as any number.
-                ISpringConverter.Settings.Appearance.FrameRate = (float)ValidateNumber(frameRate, 1, 100);
+                IxteNorConverter.Settings.Appearance.FrameRate = (float)ValidateNumber(frameRate, 1, 100);
                 UpdateSourceCode();
 
             }
@@ -268,7 +268,7 @@ namespace IxteNor.CodeBuilder
             if (control.Focused)
             {
                 bool imageSmoothing = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Appearance.SmoothImages = imageSmoothing;
+                IxteNorConverter.Settings.Appearance.SmoothImages = imageSmoothing;
                 UpdateSourceCode();
             }
         }
@@ -280,7 +280,7 @@ namespace IxteNor.CodeBuilder
             if (control.Focused)
             {
                 bool fullScreen = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Appearance.FullScreen = fullScreen;
+                IxteNorConverter.Settings.Appearance.FullScreen = fullScreen;
                 UpdateSourceCode();
             }
         }
@@ -292,7 +292,7 @@ namespace IxteNor.CodeBuilder
             if (control.Focused)
             {
                 bool optimize = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Appearance.OptimizeImagesForScreenResolution = optimize;
+                IxteNorConverter.Settings.Appearance.OptimizeImagesForScreenResolution = optimize;
                 // The resolution list is meaningful only while optimization is on.
                 comboBoxScreenResolution.Enabled = optimize;
                 UpdateSourceCode();
@@ -308,8 +308,8 @@ namespace IxteNor.CodeBuilder
                 int idx = (sender as ComboBox).SelectedIndex;
                 // ScreenResWidth and ScreenResHeight are parallel arrays indexed by the combo
                 // position.
-                ISpringConverter.Settings.Appearance.ScreenWidth = Constants.ScreenResWidth[idx];
-                ISpringConverter.Settings.Appearance.ScreenHeight = Constants.ScreenResHeight[idx];
+                IxteNorConverter.Settings.Appearance.ScreenWidth = Constants.ScreenResWidth[idx];
+                IxteNorConverter.Settings.Appearance.ScreenHeight = Constants.ScreenResHeight[idx];
                 UpdateSourceCode();
             }
         }
@@ -318,7 +318,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as CheckBox).Focused)
             {
-                ISpringConverter.Settings.Appearance.DisableMenu = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Appearance.DisableMenu = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
         }
@@ -331,12 +331,12 @@ namespace IxteNor.CodeBuilder
                 // settings actually hold, so the UI never shows a state that was not applied.
                 try
                 {
-                    ISpringConverter.Settings.Appearance.DisablePrinting = (sender as CheckBox).Checked;
+                    IxteNorConverter.Settings.Appearance.DisablePrinting = (sender as CheckBox).Checked;
                 }
                 catch
                 {
                     (sender as CheckBox).Checked = DataHelpers.GetBoolean(
-                            ISpringConverter.Settings.Appearance.DisablePrinting);
+                            IxteNorConverter.Settings.Appearance.DisablePrinting);
                 }
 
                 UpdateSourceCode();
@@ -349,11 +349,11 @@ namespace IxteNor.CodeBuilder
             {
                 try
                 {
-                    ISpringConverter.Settings.Appearance.AddPreloader = (sender as CheckBox).Checked;
+                    IxteNorConverter.Settings.Appearance.AddPreloader = (sender as CheckBox).Checked;
                 }
                 catch
                 {
-                    (sender as CheckBox).Checked = ISpringConverter.Settings.Appearance.AddPreloader;
+                    (sender as CheckBox).Checked = IxteNorConverter.Settings.Appearance.AddPreloader;
                 }
                 // Reads the checkbox after a possible rollback, so the preloader list is enabled
                 // only when the setting really took.
@@ -374,13 +374,13 @@ namespace IxteNor.CodeBuilder
                 {
 					if ((sender as CheckBox).Checked)
 					{
-						ISpringConverter.Settings.Playback.Player.CorePlugins.AddBuiltInPlugin(BuiltInPluginType.BuiltInPluginTypeWebApiConnector);
+						IxteNorConverter.Settings.Playback.Player.CorePlugins.AddBuiltInPlugin(BuiltInPluginType.JAVASCRIPT_CONNECTOR);
 					}
 					else
 					{
-						foreach (CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+						foreach (CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
 						{
-							if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.BuiltInPluginTypeWebApiConnector))
+							if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
 							{
 								plugin.Delete();
 								break;
@@ -393,9 +393,9 @@ namespace IxteNor.CodeBuilder
 					// After a failure, the checkbox is set from whether the connector is actually
 					// present in the plugin list.
 					bool state = false;
-					foreach (CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)						
+					foreach (CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)						
 					{
-						if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.BuiltInPluginTypeWebApiConnector))
+						if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
 						{
 							state = true;
 							break;
@@ -422,11 +422,11 @@ namespace IxteNor.CodeBuilder
         {
             string plugins = "";
 
-			foreach (CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+			foreach (CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
 			{
 				string plugname = "";
 
-				if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.BuiltInPluginTypeWebApiConnector))	
+				if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))	
 				{
 					plugname = Constants.BuiltInPlugins.JS_PLUGIN;
 				}
@@ -437,7 +437,7 @@ namespace IxteNor.CodeBuilder
             {
                 plugins = plugins.Substring(1);
             }
-            ISpringConverter.BuiltInPlugins = plugins;
+            IxteNorConverter.BuiltInPlugins = plugins;
         }
 
         #region Presentation Information
@@ -448,12 +448,12 @@ namespace IxteNor.CodeBuilder
             {
                 try
                 {
-                    ISpringConverter.Settings.Appearance.ExportSlideBackground = (sender as CheckBox).Checked;
+                    IxteNorConverter.Settings.Appearance.ExportSlideBackground = (sender as CheckBox).Checked;
                 }
                 catch
                 {
                     (sender as CheckBox).Checked = 
-                        ISpringConverter.Settings.Appearance.ExportSlideBackground;
+                        IxteNorConverter.Settings.Appearance.ExportSlideBackground;
                 }
 
                 UpdateSourceCode();
@@ -466,7 +466,7 @@ namespace IxteNor.CodeBuilder
 		{
 			if ((sender as Control).Focused)
 			{
-                ISpringConverter.Settings.Appearance.PreloaderId = PreloaderId;
+                IxteNorConverter.Settings.Appearance.PreloaderId = PreloaderId;
                 UpdateSourceCode();
             }
 		    // Runs even without focus, so selecting a preloader from code also refreshes the
@@ -481,8 +481,8 @@ namespace IxteNor.CodeBuilder
 	        if (!(PreloaderId.Length == 0 && comboBoxPreloader.SelectedIndex != 0)) {
 	            var preloaderId = PreloaderId.Length != 0
 	                ? PreloaderId
-	                : ISpringConverter.iSPresentationConverter.Preloaders[1].Id;
-	            var preloader = ISpringConverter.iSPresentationConverter.Preloaders[preloaderId];
+	                : IxteNorConverter.iSPresentationConverter.Preloaders[1].Id;
+	            var preloader = IxteNorConverter.iSPresentationConverter.Preloaders[preloaderId];
 	            var stream = File.OpenRead(preloader.PreviewPath);
 	            var bitmap = System.Drawing.Image.FromStream(stream);
 	            stream.Close();
@@ -504,16 +504,16 @@ namespace IxteNor.CodeBuilder
                 // A quality of 0 marks a mode that does not use that value: lossless for both,
                 // smart for ImageQuality. Only values already above 0 follow the slider, which
                 // keeps the current compression mode.
-                if (ISpringConverter.Settings.Media.ImageQuality > 0)
-                    ISpringConverter.Settings.Media.ImageQuality = imgQuality;
+                if (IxteNorConverter.Settings.Media.ImageQuality > 0)
+                    IxteNorConverter.Settings.Media.ImageQuality = imgQuality;
 
-                if (ISpringConverter.Settings.Media.JpegImageQuality > 0)
-                    ISpringConverter.Settings.Media.JpegImageQuality = imgQuality;
+                if (IxteNorConverter.Settings.Media.JpegImageQuality > 0)
+                    IxteNorConverter.Settings.Media.JpegImageQuality = imgQuality;
                 
                // The label shows the stored JPEG quality, not the raw slider value. In lossless
                // mode it therefore reads 0.
                labelJpegQuality.Text = 
-                   DataHelpers.GetString(ISpringConverter.Settings.Media.JpegImageQuality);
+                   DataHelpers.GetString(IxteNorConverter.Settings.Media.JpegImageQuality);
 
                 UpdateSourceCode();
             }
@@ -525,11 +525,11 @@ namespace IxteNor.CodeBuilder
             {
                 if ((sender as RadioButton).Checked)
                 {
-                    ISpringConverter.Settings.Media.GifImageQuality = 
-                        ISpringConverter.Settings.Media.GifImageQuality;
+                    IxteNorConverter.Settings.Media.GifImageQuality = 
+                        IxteNorConverter.Settings.Media.GifImageQuality;
                     // Lossless is expressed by zeroing both quality values.
-                    ISpringConverter.Settings.Media.ImageQuality = 0;
-                    ISpringConverter.Settings.Media.JpegImageQuality = 0;
+                    IxteNorConverter.Settings.Media.ImageQuality = 0;
+                    IxteNorConverter.Settings.Media.JpegImageQuality = 0;
                 }
                 UpdateMediaSettings();
                 UpdateSourceCode();
@@ -540,10 +540,10 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as RadioButton).Focused)
             {
-                ISpringConverter.Settings.Media.GifImageQuality = ISpringConverter.Settings.Media.GifImageQuality;
+                IxteNorConverter.Settings.Media.GifImageQuality = IxteNorConverter.Settings.Media.GifImageQuality;
                 // Lossy uses the slider value for both qualities, which makes both nonzero.
-                ISpringConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
-                ISpringConverter.Settings.Media.ImageQuality = trackBarJpegQuality.Value;
+                IxteNorConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
+                IxteNorConverter.Settings.Media.ImageQuality = trackBarJpegQuality.Value;
                 UpdateMediaSettings();
                 UpdateSourceCode();
             }
@@ -553,10 +553,10 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as RadioButton).Focused)
             {
-                ISpringConverter.Settings.Media.GifImageQuality = ISpringConverter.Settings.Media.GifImageQuality;
+                IxteNorConverter.Settings.Media.GifImageQuality = IxteNorConverter.Settings.Media.GifImageQuality;
                 // Smart mode keeps ImageQuality at 0 but gives JPEG the slider quality.
-                ISpringConverter.Settings.Media.ImageQuality = 0;
-                ISpringConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
+                IxteNorConverter.Settings.Media.ImageQuality = 0;
+                IxteNorConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
                 UpdateMediaSettings();
                 UpdateSourceCode();
             }
@@ -570,9 +570,9 @@ namespace IxteNor.CodeBuilder
         {
             int imgQuality = DataHelpers.GetInt((sender as TrackBar).Value);
 
-            if (ISpringConverter.Settings.Media.GifImageQuality > 0)
+            if (IxteNorConverter.Settings.Media.GifImageQuality > 0)
             {
-                ISpringConverter.Settings.Media.GifImageQuality = imgQuality;
+                IxteNorConverter.Settings.Media.GifImageQuality = imgQuality;
                 UpdateSourceCode();
             }
 
@@ -583,7 +583,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as RadioButton).Focused)
             {
-                ISpringConverter.Settings.Media.GifImageQuality = trackBarGifQuality.Value;
+                IxteNorConverter.Settings.Media.GifImageQuality = trackBarGifQuality.Value;
                 UpdateMediaSettings();
                 UpdateSourceCode();
             }
@@ -597,7 +597,7 @@ namespace IxteNor.CodeBuilder
                 {
                     // GIF quality 0 means lossless, and it is what stops the GIF slider from
                     // writing a value.
-                    ISpringConverter.Settings.Media.GifImageQuality = 0;
+                    IxteNorConverter.Settings.Media.GifImageQuality = 0;
                 }
                 UpdateMediaSettings();
                 UpdateSourceCode();
@@ -612,7 +612,7 @@ namespace IxteNor.CodeBuilder
                 // The slider position indexes the AudioBitrates table, and the entry is cast to
                 // the SDK enum.
                 AudioBitrateEnum bitrate = (AudioBitrateEnum)Constants.AudioBitrates[idx];
-                ISpringConverter.Settings.Media.AudioBitrate = bitrate;
+                IxteNorConverter.Settings.Media.AudioBitrate = bitrate;
                 UpdateAudioBitrateLabel();
                 UpdateSourceCode();
             }
@@ -624,7 +624,7 @@ namespace IxteNor.CodeBuilder
             {
                 int idx = (sender as TrackBar).Value;
 				// The slider position indexes the VideoBitrates table.
-				ISpringConverter.Settings.Media.VideoBitrate = Constants.VideoBitrates[idx];
+				IxteNorConverter.Settings.Media.VideoBitrate = Constants.VideoBitrates[idx];
                 UpdateVideoBitrateLabel();
                 UpdateSourceCode();
             }
@@ -636,14 +636,14 @@ namespace IxteNor.CodeBuilder
             {
                 if ((sender as CheckBox).Checked)
                 {
-                    ISpringConverter.Settings.Media.AudioBitrate = 0; // unchanged
+                    IxteNorConverter.Settings.Media.AudioBitrate = 0; // unchanged
                 }
                 else
                 {
                     // Leaving keep-original restores the bitrate currently chosen on the slider.
                     int idx = trackBarAudioBitrate.Value;
                     var bitrate = (AudioBitrateEnum)Constants.AudioBitrates[idx];
-                    ISpringConverter.Settings.Media.AudioBitrate = bitrate;
+                    IxteNorConverter.Settings.Media.AudioBitrate = bitrate;
                 }
                 UpdateMediaSettings();
                 UpdateSourceCode();
@@ -655,7 +655,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool exportFlash = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.ExportEmbeddedFlash = exportFlash;
+                IxteNorConverter.Settings.Media.ExportEmbeddedFlash = exportFlash;
                 // Each separate-file option is enabled only while its media type is exported.
                 checkBoxExportMoviesSeparate.Enabled = exportFlash;
                 UpdateSourceCode();
@@ -667,7 +667,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool exportVideo = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.ExportVideo = exportVideo;
+                IxteNorConverter.Settings.Media.ExportVideo = exportVideo;
                 checkBoxExportVideoSeparate.Enabled = exportVideo;
                 comboBoxVideoPlayer.Enabled = exportVideo;
                 UpdateSourceCode();
@@ -679,7 +679,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool exportAudio = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.ExportAudio = exportAudio;
+                IxteNorConverter.Settings.Media.ExportAudio = exportAudio;
                 checkBoxExportAudioSeparate.Enabled = exportAudio;
                 UpdateSourceCode();
             }
@@ -690,7 +690,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool externalizeVideo = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.StoreVideoExternally = externalizeVideo;
+                IxteNorConverter.Settings.Media.StoreVideoExternally = externalizeVideo;
                 UpdateSourceCode();
             }
         }
@@ -700,7 +700,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool externalizeAudio = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.StoreAudioExternally = externalizeAudio;
+                IxteNorConverter.Settings.Media.StoreAudioExternally = externalizeAudio;
                 UpdateSourceCode();
             }
         }
@@ -710,7 +710,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool externalizeFlash = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.StoreFlashExternally = externalizeFlash;
+                IxteNorConverter.Settings.Media.StoreFlashExternally = externalizeFlash;
                 UpdateSourceCode();
             }
         }
@@ -720,7 +720,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool rasterize = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.RasterizeChartsAndGraphs = rasterize;
+                IxteNorConverter.Settings.Media.RasterizeChartsAndGraphs = rasterize;
                 UpdateSourceCode();
             }
         }
@@ -730,7 +730,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool smartArtProcessing = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = smartArtProcessing;
+                IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = smartArtProcessing;
                 UpdateSourceCode();
             }
         }
@@ -740,7 +740,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as CheckBox).Focused)
             {
                 bool saveRasterSmartArtsAsPng = (sender as CheckBox).Checked;
-                ISpringConverter.Settings.Media.SaveSmartArtObjectsAsPNG = saveRasterSmartArtsAsPng;
+                IxteNorConverter.Settings.Media.SaveSmartArtObjectsAsPNG = saveRasterSmartArtsAsPng;
                 UpdateSourceCode();
             }
         }
@@ -752,7 +752,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Navigation.AdvanceOnMouseClick = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Navigation.AdvanceOnMouseClick = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
             // Runs outside the focus check, so dependent navigation controls are re-enabled or
@@ -764,7 +764,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.MouseClickAdvanceTypeNextStep;
+                IxteNorConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.MCAT_NEXT_STEP;
                 UpdateSourceCode();
             }
         }
@@ -773,7 +773,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.MouseClickAdvanceTypeNextSlide;
+                IxteNorConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.MCAT_NEXT_SLIDE;
                 UpdateSourceCode();
             }
         }
@@ -782,7 +782,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Navigation.KeyboardEnabled = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Navigation.KeyboardEnabled = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
             UpdateNavigationSettings();
@@ -795,11 +795,11 @@ namespace IxteNor.CodeBuilder
             {
                 try
                 {
-                    ISpringConverter.Settings.Navigation.Keyboard.Load(openFileDialogKeys.FileName);
+                    IxteNorConverter.Settings.Navigation.Keyboard.Load(openFileDialogKeys.FileName);
                     // The generator records the file so that the sample code loads the same
                     // keyboard map. If loading throws, the recorded path and the UI stay
                     // unchanged.
-                    ISpringConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = 
+                    IxteNorConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = 
                         openFileDialogKeys.FileName;
                     UpdateNavigationSettings();
                     UpdateSourceCode();
@@ -818,7 +818,7 @@ namespace IxteNor.CodeBuilder
                 DialogResult result = saveFileDialogKeys.ShowDialog(this);
                 if (result == DialogResult.OK)
                 {
-                    ISpringConverter.Settings.Navigation.Keyboard.Save(saveFileDialogKeys.FileName);
+                    IxteNorConverter.Settings.Navigation.Keyboard.Save(saveFileDialogKeys.FileName);
                 }
             }
             catch
@@ -829,9 +829,9 @@ namespace IxteNor.CodeBuilder
 
         private void buttonKeysReset_Click(object sender, EventArgs e)
         {
-            ISpringConverter.Settings.Navigation.Keyboard.Reset();
+            IxteNorConverter.Settings.Navigation.Keyboard.Reset();
             // An empty path tells the generator there is no custom keyboard file.
-            ISpringConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
+            IxteNorConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
             UpdateNavigationSettings();
             UpdateSourceCode();
         }
@@ -840,7 +840,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Playback.AutomaticStepAdvance = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Playback.AutomaticStepAdvance = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
             UpdateNavigationSettings();
@@ -850,7 +850,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Playback.AutoStart = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Playback.AutoStart = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
             UpdateNavigationSettings();
@@ -864,7 +864,7 @@ namespace IxteNor.CodeBuilder
             {
                 double time = DataHelpers.GetDouble((sender as TextBox).Text);
                 // Seconds, clamped to 0.1..99.9.
-                ISpringConverter.Settings.Playback.StepAdvanceTime = (float)ValidateNumber(time, 0.1, 99.9);
+                IxteNorConverter.Settings.Playback.StepAdvanceTime = (float)ValidateNumber(time, 0.1, 99.9);
                 UpdateSourceCode();
             }
         }
@@ -894,7 +894,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Playback.ChangeSlidesAutomatically = 
+                IxteNorConverter.Settings.Playback.ChangeSlidesAutomatically = 
                     (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
@@ -904,7 +904,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Playback.UseMinimalSlideDuration = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Playback.UseMinimalSlideDuration = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
             UpdateNavigationSettings();
@@ -918,7 +918,7 @@ namespace IxteNor.CodeBuilder
             {
                 double time = DataHelpers.GetDouble((sender as TextBox).Text);
                 // Seconds, clamped to 0.1..999.9.
-                ISpringConverter.Settings.Playback.MinimalSlideDuration = (float)ValidateNumber(time, 0.1, 999.9);
+                IxteNorConverter.Settings.Playback.MinimalSlideDuration = (float)ValidateNumber(time, 0.1, 999.9);
                 UpdateSourceCode();
             }
         }
@@ -949,13 +949,13 @@ namespace IxteNor.CodeBuilder
                 switch ((sender as ComboBox).SelectedIndex)
                 {
                     case 0:
-                        ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_SELF;
+                        IxteNorConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_SELF;
                         break;
                     case 1:
-                        ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_BLANK;
+                        IxteNorConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_BLANK;
                         break;
                     case 2:
-                        ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_PARENT;
+                        IxteNorConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_PARENT;
                         break;
                 }
 
@@ -968,7 +968,7 @@ namespace IxteNor.CodeBuilder
             if ((sender as Control).Focused)
             {
                 // Free text typed into the combo is used as a custom target name as it stands.
-                ISpringConverter.Settings.Navigation.HyperlinksTarget = (sender as ComboBox).Text;
+                IxteNorConverter.Settings.Navigation.HyperlinksTarget = (sender as ComboBox).Text;
                 UpdateSourceCode();
             }
         }
@@ -977,7 +977,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Navigation.EnableHyperlinks = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Navigation.EnableHyperlinks = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
             UpdateNavigationSettings();
@@ -995,7 +995,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Playback.LoopPresentation = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Playback.LoopPresentation = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
         }
@@ -1004,7 +1004,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Playback.ResumePresentationPlayback = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Playback.ResumePresentationPlayback = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
         }
@@ -1013,7 +1013,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Playback.EnableAnimationEffects = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Playback.EnableAnimationEffects = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
         }
@@ -1022,7 +1022,7 @@ namespace IxteNor.CodeBuilder
         {
             if ((sender as Control).Focused)
             {
-                ISpringConverter.Settings.Playback.EnableTransitionEffects = (sender as CheckBox).Checked;
+                IxteNorConverter.Settings.Playback.EnableTransitionEffects = (sender as CheckBox).Checked;
                 UpdateSourceCode();
             }
         }

@@ -13,8 +13,8 @@ namespace IxteNor.CodeBuilder
 			{
 				// The Focused check skips updates raised when code sets the value, so loading
 				// settings does not write back or regenerate code.
-				ISpringConverter.Settings.CpuLimit = (sender as TrackBar).Value;
-				labelCpuLimit.Text = String.Format("{0} %", ISpringConverter.Settings.CpuLimit);
+				IxteNorConverter.Settings.CpuLimit = (sender as TrackBar).Value;
+				labelCpuLimit.Text = String.Format("{0} %", IxteNorConverter.Settings.CpuLimit);
 				UpdateSourceCode();
 			}
 		}
@@ -37,7 +37,7 @@ namespace IxteNor.CodeBuilder
 						_soundPlaying = true;
 						buttonAudioPlayStop.Enabled = true;
 						buttonAudioRemove.Enabled = true;
-						ISpringConverter.Presentation.BackgroundAudio.SourceFile = textBoxAudioFile.Text;
+						IxteNorConverter.Presentation.BackgroundAudio.SourceFile = textBoxAudioFile.Text;
 						UpdateSourceCode();
 					}
 					catch (Exception)
@@ -82,11 +82,11 @@ namespace IxteNor.CodeBuilder
 						Messages.ShowError(Lng.Messages.WMP_IS_NOT_INSTALLED, Lng.Messages.ERR_PLAY_AUDIO);
 					}
 
-					ISpringConverter.Presentation.BackgroundAudio.SourceFile = textBoxAudioFile.Text;
+					IxteNorConverter.Presentation.BackgroundAudio.SourceFile = textBoxAudioFile.Text;
 				}
 				else
 				{
-					ISpringConverter.Presentation.BackgroundAudio.SourceFile = "";
+					IxteNorConverter.Presentation.BackgroundAudio.SourceFile = "";
 					StopSound();
 				}
 
@@ -149,7 +149,7 @@ namespace IxteNor.CodeBuilder
 			CheckBox chb = sender as CheckBox;
 			if (chb.Focused)
 			{
-				ISpringConverter.Presentation.BackgroundAudio.LoopAudio = chb.Checked;
+				IxteNorConverter.Presentation.BackgroundAudio.LoopAudio = chb.Checked;
 				UpdateSourceCode();
 			}
 		}
@@ -160,7 +160,7 @@ namespace IxteNor.CodeBuilder
 			StopSound();
 			textBoxAudioFile.Text = "";
 			checkBoxAudioLoop.Checked = false;
-			ISpringConverter.Presentation.BackgroundAudio.SourceFile = "";
+			IxteNorConverter.Presentation.BackgroundAudio.SourceFile = "";
 			UpdateBackgroundAudioControls();
 			UpdateSourceCode();
 		}
@@ -173,7 +173,7 @@ namespace IxteNor.CodeBuilder
 			if (saveFileDialogLog.ShowDialog(this) == DialogResult.OK)
 			{
 				textBoxLogFileName.Text = saveFileDialogLog.FileName;
-				ISpringConverter.Settings.LogFile = textBoxLogFileName.Text;
+				IxteNorConverter.Settings.LogFile = textBoxLogFileName.Text;
 				UpdateSourceCode();
 			}
 		}
@@ -185,7 +185,7 @@ namespace IxteNor.CodeBuilder
 			if (saveFileDialogXml.ShowDialog(this) == DialogResult.OK)
 			{
 				textBoxXmlFileName.Text = saveFileDialogXml.FileName;
-				ISpringConverter.Presentation.XmlContentFile = textBoxXmlFileName.Text;
+				IxteNorConverter.Presentation.XmlContentFile = textBoxXmlFileName.Text;
 				UpdateSourceCode();
 			}
 		}
@@ -193,9 +193,9 @@ namespace IxteNor.CodeBuilder
 		private void textBoxLogFile_TextChanged(object sender, EventArgs e)
 		{
 			// The null check covers text set before a presentation is loaded.
-			if ((sender as Control).Focused && ISpringConverter.Presentation != null)
+			if ((sender as Control).Focused && IxteNorConverter.Presentation != null)
 			{
-				ISpringConverter.Settings.LogFile = (sender as TextBox).Text;
+				IxteNorConverter.Settings.LogFile = (sender as TextBox).Text;
 				UpdateSourceCode();
 			}
 		}
@@ -204,9 +204,9 @@ namespace IxteNor.CodeBuilder
 		{
 			// Runs for code changes too, not only user typing; the null check covers events raised
 			// before a presentation exists.
-			if (ISpringConverter.Presentation != null)
+			if (IxteNorConverter.Presentation != null)
 			{
-				ISpringConverter.Presentation.XmlContentFile = (sender as TextBox).Text;
+				IxteNorConverter.Presentation.XmlContentFile = (sender as TextBox).Text;
 				UpdateSourceCode();
 			}
 		}
@@ -250,7 +250,7 @@ namespace IxteNor.CodeBuilder
 			if ((sender as Control).Focused)
 			{
 				bool check_value = (sender as CheckBox).Checked;
-				ISpringConverter.Settings.PreserveCompletePresentationInfo = check_value;
+				IxteNorConverter.Settings.PreserveCompletePresentationInfo = check_value;
 				UpdateSourceCode();
 			}
 		}
@@ -297,7 +297,7 @@ namespace IxteNor.CodeBuilder
 		{
 			int new_width = 1;
 
-			if (ISpringConverter.AspectRatio >= 1)
+			if (IxteNorConverter.AspectRatio >= 1)
 			{
 				new_width = ValidateNumber(width, 1, Constants.MAX_SIZE);
 			}
@@ -306,7 +306,7 @@ namespace IxteNor.CodeBuilder
 				// For a portrait slide (ratio below 1) the width cap shrinks so the matching
 				// height stays within MAX_SIZE; with MAX_SIZE 1000 and ratio 0.75, width is capped
 				// at 750.
-				new_width = ValidateNumber(width, 1, (int)(Constants.MAX_SIZE * ISpringConverter.AspectRatio));
+				new_width = ValidateNumber(width, 1, (int)(Constants.MAX_SIZE * IxteNorConverter.AspectRatio));
 			}
 
 			return new_width;
@@ -316,12 +316,12 @@ namespace IxteNor.CodeBuilder
 		{
 			int new_height = 1;
 
-			if (ISpringConverter.AspectRatio > 1)
+			if (IxteNorConverter.AspectRatio > 1)
 			{
 				// For a landscape slide the height cap shrinks so the matching width stays within
 				// MAX_SIZE; with MAX_SIZE 1000 and ratio 1.6, height is capped at 625. A ratio of
 				// exactly 1 takes the other branch with the full cap.
-				new_height = ValidateNumber(width, 1, (int)(Constants.MAX_SIZE / ISpringConverter.AspectRatio));
+				new_height = ValidateNumber(width, 1, (int)(Constants.MAX_SIZE / IxteNorConverter.AspectRatio));
 			}
 			else
 			{
@@ -346,7 +346,7 @@ namespace IxteNor.CodeBuilder
 		{
 			try
 			{
-				(sender as TextBox).Text = DataHelpers.GetString(ISpringConverter.Presentation.SlideWidth);
+				(sender as TextBox).Text = DataHelpers.GetString(IxteNorConverter.Presentation.SlideWidth);
 			}
 			catch
 			{
@@ -357,7 +357,7 @@ namespace IxteNor.CodeBuilder
 		{
 			try
 			{
-				(sender as TextBox).Text = DataHelpers.GetString(ISpringConverter.Presentation.SlideHeight);
+				(sender as TextBox).Text = DataHelpers.GetString(IxteNorConverter.Presentation.SlideHeight);
 			}
 			catch
 			{
@@ -368,7 +368,7 @@ namespace IxteNor.CodeBuilder
 		{
 			try
 			{
-				CalcScale(ISpringConverter.Presentation.SlideWidth, ISpringConverter.NativeWidth);
+				CalcScale(IxteNorConverter.Presentation.SlideWidth, IxteNorConverter.NativeWidth);
 			}
 			catch
 			{
@@ -498,8 +498,8 @@ namespace IxteNor.CodeBuilder
 		void UpdateSourceCode()
 		{
 			// Code is only regenerated once a presentation is open.
-			if (ISpringConverter.iSPresentationConverter.PresentationOpened)
-				ISpringConverter.UpdateSourceCode();
+			if (IxteNorConverter.iSPresentationConverter.PresentationOpened)
+				IxteNorConverter.UpdateSourceCode();
 		}
 
 		// Changes Verbose Mode
@@ -507,7 +507,7 @@ namespace IxteNor.CodeBuilder
 		{
 			if ((sender as CheckBox).Focused)
 			{
-				ISpringConverter.Verbose = (sender as CheckBox).Checked;
+				IxteNorConverter.Verbose = (sender as CheckBox).Checked;
 				UpdateSourceCode();
 			}
 		}
@@ -516,7 +516,7 @@ namespace IxteNor.CodeBuilder
 		{
 			if ((sender as TextBox).Focused)
 			{
-				ISpringConverter.OutputFileName = textBoxOutput.Text;
+				IxteNorConverter.OutputFileName = textBoxOutput.Text;
 				UpdateSourceCode();
 			}
 		}
@@ -568,35 +568,35 @@ namespace IxteNor.CodeBuilder
 		{
 			// The language, mode, process type and input file are kept before the converter is
 			// recreated, because the new instance starts from defaults and would lose them.
-			LanguageEnum cl = ISpringConverter.CodeGenerator.Language;
-			iSpringAS3SDK.Mode cm = ISpringConverter.Mode;
-			ProcessType pt = ISpringConverter.ProcessType;
+			LanguageEnum cl = IxteNorConverter.CodeGenerator.Language;
+			Mode cm = IxteNorConverter.Mode;
+			ProcessType pt = IxteNorConverter.ProcessType;
 
-			string filepath = ISpringConverter.InputFileName;
+			string filepath = IxteNorConverter.InputFileName;
 
 			// A fresh converter drops every other setting; only the four values captured above are
 			// carried over.
-			ISpringConverter = new iSConverter();
+			IxteNorConverter = new iSConverter();
 			InitConverter();
 			PrepareInterfaceControls();
 			ResetSkinSettings();
 			DisablePresentationSettings();
 
 			// restore previous settings
-			ISpringConverter.CodeGenerator.Language = cl;
-			ISpringConverter.ProcessType = pt;
-			ISpringConverter.Mode = cm;
-			ISpringConverter.InputFileName = filepath;
+			IxteNorConverter.CodeGenerator.Language = cl;
+			IxteNorConverter.ProcessType = pt;
+			IxteNorConverter.Mode = cm;
+			IxteNorConverter.InputFileName = filepath;
 
 			// reopen file
-			if (System.IO.File.Exists(ISpringConverter.InputFileName))
+			if (System.IO.File.Exists(IxteNorConverter.InputFileName))
 			{
-				OpenPresentation(ISpringConverter.InputFileName);
+				OpenPresentation(IxteNorConverter.InputFileName);
 			}
 
 			// Cleared after reopening so no keyboard settings file from the earlier session leaks
 			// into the generated code.
-			ISpringConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
+			IxteNorConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
 
 			// reread min session time
 			ReadRestrictionTimeFromSettings();
@@ -612,13 +612,13 @@ namespace IxteNor.CodeBuilder
 			{
 				// Any failure in load, plugin list or UI refresh lands in the catch and is
 				// reported as a load error for this file.
-				ISpringConverter.Settings.Load(SettingsFileName);
+				IxteNorConverter.Settings.Load(SettingsFileName);
 				BuildPluginsList();
 				ReadRestrictionTimeFromSettings();
 				UpdateSourceCode();
 				UpdateAllSettings();
 
-				ISpringConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
+				IxteNorConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
 			}
 			catch
 			{
@@ -642,7 +642,7 @@ namespace IxteNor.CodeBuilder
 		{
 			try
 			{
-				ISpringConverter.Settings.Save(SettingsFileName);
+				IxteNorConverter.Settings.Save(SettingsFileName);
 			}
 			catch
 			{
@@ -655,13 +655,13 @@ namespace IxteNor.CodeBuilder
 		{
 			StopSound();
 
-			string install_path = System.IO.Path.Combine(ISpringConverter.InstallPath, Constants.Strings.ISPRING_SUBFOLDER);
-			install_path = System.IO.Path.Combine(install_path, Constants.Strings.ISPRING_FILE_NAME);
+			string install_path = System.IO.Path.Combine(IxteNorConverter.InstallPath, Constants.Strings.IXTENOR_SUBFOLDER);
+			install_path = System.IO.Path.Combine(install_path, Constants.Strings.IXTENOR_FILE_NAME);
 
 			// Code starts with the converter file name, so dropping its length leaves only the
 			// arguments; this holds only while the command-line generator puts that name first and
 			// no path or quotes before it.
-			string args = ISpringConverter.CodeGenerator.Code.Substring(Constants.Strings.ISPRING_FILE_NAME.Length);
+			string args = IxteNorConverter.CodeGenerator.Code.Substring(Constants.Strings.IXTENOR_FILE_NAME.Length);
 
 			System.Diagnostics.ProcessStartInfo pi = new System.Diagnostics.ProcessStartInfo(install_path, args);
 
@@ -703,15 +703,15 @@ namespace IxteNor.CodeBuilder
 		int OnWidthThumbChanged(object sender, TextBox targetHeightTextBox)
 		{
 			int new_width = ValidateWidth(DataHelpers.GetInt((sender as TextBox).Text));
-			ISpringConverter.ThumbParams.Width = new_width;
+			IxteNorConverter.ThumbParams.Width = new_width;
 
-			if (ISpringConverter.AspectRatio > 0)
+			if (IxteNorConverter.AspectRatio > 0)
 			{
 				// Height follows width through the aspect ratio and is truncated by the cast; 320
 				// wide at ratio 1.333 gives 240. Guarded by a ratio above 0 so no division by zero
 				// happens.
-				int new_height = ValidateHeight((int)(new_width / ISpringConverter.AspectRatio));
-				ISpringConverter.ThumbParams.Height = new_height;
+				int new_height = ValidateHeight((int)(new_width / IxteNorConverter.AspectRatio));
+				IxteNorConverter.ThumbParams.Height = new_height;
 				targetHeightTextBox.Text = DataHelpers.GetString(new_height);
 			}
 
@@ -730,14 +730,14 @@ namespace IxteNor.CodeBuilder
 		int OnHeightThumbChanged(object sender, TextBox target)
 		{
 			int new_height = ValidateHeight(DataHelpers.GetInt((sender as TextBox).Text));
-			ISpringConverter.ThumbParams.Height = new_height;
+			IxteNorConverter.ThumbParams.Height = new_height;
 
-			if (ISpringConverter.AspectRatio > 0)
+			if (IxteNorConverter.AspectRatio > 0)
 			{
 				// Width follows height and is rounded, not truncated, so a width/height round trip
 				// can drift by one pixel.
-				int newWidth = ValidateWidth(DataHelpers.RoundInt(new_height * ISpringConverter.AspectRatio));
-				ISpringConverter.ThumbParams.Width = newWidth;
+				int newWidth = ValidateWidth(DataHelpers.RoundInt(new_height * IxteNorConverter.AspectRatio));
+				IxteNorConverter.ThumbParams.Width = newWidth;
 				target.Text = DataHelpers.GetString(newWidth);
 			}
 
@@ -748,7 +748,7 @@ namespace IxteNor.CodeBuilder
 		{
 			try
 			{
-				(sender as TextBox).Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Width);
+				(sender as TextBox).Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Width);
 			}
 			catch
 			{
@@ -759,7 +759,7 @@ namespace IxteNor.CodeBuilder
 		{
 			try
 			{
-				(sender as TextBox).Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Height);
+				(sender as TextBox).Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Height);
 			}
 			catch
 			{
@@ -772,7 +772,7 @@ namespace IxteNor.CodeBuilder
 			{
 				int selectedIndex = (sender as ComboBox).SelectedIndex;
 				// The lower-cased combo item text becomes the thumbnail file extension.
-				ISpringConverter.ThumbParams.Extension = (sender as ComboBox).Items[selectedIndex].ToString().ToLower();
+				IxteNorConverter.ThumbParams.Extension = (sender as ComboBox).Items[selectedIndex].ToString().ToLower();
 				UpdateThumbnailSettings();
 				UpdateSourceCode();
 			}
@@ -784,13 +784,13 @@ namespace IxteNor.CodeBuilder
 			{
 				switch ((sender as ComboBox).SelectedIndex)
 				{
-					// Index order must match the combo items: 0 plain player, 1 FLV server; other
+					// Index order must match the combo items: 0 none, 1 standard player; other
 					// indexes leave the setting unchanged.
 					case 0:
-						ISpringConverter.Settings.Media.VideoPlayerType = iSpringAS3SDK.VideoPlayerTypeEnum._vptPlain;
+						IxteNorConverter.Settings.Media.VideoPlayerType = ixteNor.VideoPlayerTypeEnum.VPT_NONE;
 						break;
 					case 1:
-						ISpringConverter.Settings.Media.VideoPlayerType = iSpringAS3SDK.VideoPlayerTypeEnum._vptFLVServer;
+						IxteNorConverter.Settings.Media.VideoPlayerType = ixteNor.VideoPlayerTypeEnum.VPT_STANDARD_PLAYER;
 						break;
 				}
 
@@ -802,7 +802,7 @@ namespace IxteNor.CodeBuilder
 		{
 			if ((sender as TextBox).Focused)
 			{
-				ISpringConverter.ThumbParams.Prefix = (sender as TextBox).Text;
+				IxteNorConverter.ThumbParams.Prefix = (sender as TextBox).Text;
 				UpdateSourceCode();
 			}
 		}
@@ -814,8 +814,8 @@ namespace IxteNor.CodeBuilder
 			if ((sender as TrackBar).Focused)
 			{
 				int newValue = DataHelpers.GetInt((sender as TrackBar).Value);
-				ISpringConverter.ThumbParams.Quality = newValue;
-				labelThumbQuality.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Quality);
+				IxteNorConverter.ThumbParams.Quality = newValue;
+				labelThumbQuality.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Quality);
 				UpdateSourceCode();
 			}
 		}
@@ -829,13 +829,13 @@ namespace IxteNor.CodeBuilder
 				{
 					// Tab order must match: 0 command line, 1 C#, 2 VB.NET.
 					case 0:
-						ISpringConverter.CodeGenerator.Language = LanguageEnum.CommandLine;
+						IxteNorConverter.CodeGenerator.Language = LanguageEnum.CommandLine;
 						break;
 					case 1:
-						ISpringConverter.CodeGenerator.Language = LanguageEnum.CSharp;
+						IxteNorConverter.CodeGenerator.Language = LanguageEnum.CSharp;
 						break;
 					case 2:
-						ISpringConverter.CodeGenerator.Language = LanguageEnum.VBNet;
+						IxteNorConverter.CodeGenerator.Language = LanguageEnum.VBNet;
 						break;
 				}
 
@@ -889,7 +889,7 @@ namespace IxteNor.CodeBuilder
 				// Both event checkboxes mirror each other; the other box is not focused, so its
 				// handler does not run again.
 				checkBoxEventsVBNet.Checked = (sender as CheckBox).Checked;
-				ISpringConverter.EventHandling = (sender as CheckBox).Checked;
+				IxteNorConverter.EventHandling = (sender as CheckBox).Checked;
 				UpdateSourceCode();
 			}
 		}
@@ -899,7 +899,7 @@ namespace IxteNor.CodeBuilder
 			if ((sender as CheckBox).Focused)
 			{
 				checkBoxEventsCSharp.Checked = (sender as CheckBox).Checked;
-				ISpringConverter.EventHandling = (sender as CheckBox).Checked;
+				IxteNorConverter.EventHandling = (sender as CheckBox).Checked;
 				UpdateSourceCode();
 			}
 		}
@@ -930,7 +930,7 @@ namespace IxteNor.CodeBuilder
 
 		void setProcessType(ProcessType processType)
 		{
-			ISpringConverter.ProcessType = processType;
+			IxteNorConverter.ProcessType = processType;
 
 			if (processType == ProcessType.Scan)
 			{
@@ -954,9 +954,9 @@ namespace IxteNor.CodeBuilder
 			{
 				// Skins are looked up one past the combo index, so combo item 0 maps to skin 1.
 				int index = comboBoxPlayerSkin.SelectedIndex + 1;
-				if (index > 0 && index <= ISpringConverter.iSPresentationConverter.Skins.Count)
+				if (index > 0 && index <= IxteNorConverter.iSPresentationConverter.Skins.Count)
 				{
-					return (ISpringConverter.iSPresentationConverter.Skins)[index].Id;
+					return (IxteNorConverter.iSPresentationConverter.Skins)[index].Id;
 				}
 				return "";
 			}
@@ -968,7 +968,7 @@ namespace IxteNor.CodeBuilder
 		{
 			get
 			{
-				iSpringAS3SDK.Preloaders pl = ISpringConverter.iSPresentationConverter.Preloaders;
+				ixteNor.Preloaders pl = IxteNorConverter.iSPresentationConverter.Preloaders;
 				int index = comboBoxPreloader.SelectedIndex;
 				// Index 0 of the preloader combo gives an empty id; other indexes map directly to
 				// the preloader list.
@@ -1004,7 +1004,7 @@ namespace IxteNor.CodeBuilder
 					axShockwaveFlashWatermark.Stop();
 				}
 
-				ISpringConverter.Settings.Protection.Watermark.Enabled = state;
+				IxteNorConverter.Settings.Protection.Watermark.Enabled = state;
 				UpdateProtectionSettings();
 				// Focus is moved away so that setting Checked above does not re-enter this handler
 				// as a user change.
@@ -1025,7 +1025,7 @@ namespace IxteNor.CodeBuilder
 				// carries an explicit empty argument.
 				if (value.Length == 0)
 					value = "\"\"";
-				ISpringConverter.Settings.Protection.AllowDomain = value;
+				IxteNorConverter.Settings.Protection.AllowDomain = value;
 
 				UpdateSourceCode();
 			}
@@ -1035,7 +1035,7 @@ namespace IxteNor.CodeBuilder
 		{
 			// Unlike the other text handlers this runs on every change, including ones made by
 			// code.
-			ISpringConverter.Settings.Protection.RestrictedDomain = (sender as TextBox).Text;
+			IxteNorConverter.Settings.Protection.RestrictedDomain = (sender as TextBox).Text;
 			UpdateSourceCode();
 		}
 
@@ -1049,8 +1049,8 @@ namespace IxteNor.CodeBuilder
 		{
 			if (openFileDialogWatermark.ShowDialog(this) == DialogResult.OK)
 			{
-				ISpringConverter.Settings.Protection.Watermark.Enabled = true;
-				ISpringConverter.Settings.Protection.Watermark.Path = openFileDialogWatermark.FileName;
+				IxteNorConverter.Settings.Protection.Watermark.Enabled = true;
+				IxteNorConverter.Settings.Protection.Watermark.Path = openFileDialogWatermark.FileName;
 				UpdateWatermark();
 				UpdateSourceCode();
 				return true;
@@ -1062,70 +1062,70 @@ namespace IxteNor.CodeBuilder
 		// position
 		private void radioButtonPosition1_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waLeft;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_LEFT_TOP;
 			UpdateSourceCode();
 		}
 
 		// position
 		private void radioButtonPosition2_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waTop;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_CENTER_TOP;
 			UpdateSourceCode();
 		}
 
 		// position
 		private void radioButtonPosition3_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waRight;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_RIGHT_TOP;
 			UpdateSourceCode();
 		}
 
 		// position
 		private void radioButtonPosition4_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waBottom;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_LEFT_MIDDLE;
 			UpdateSourceCode();
 		}
 
 		// position
 		private void radioButtonPosition5_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waTopLeft;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_CENTER_MIDDLE;
 			UpdateSourceCode();
 		}
 
 		// position
 		private void radioButtonPosition6_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waTopRight;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_RIGHT_MIDDLE;
 			UpdateSourceCode();
 		}
 
 		// position
 		private void radioButtonPosition7_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waBottomLeft;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_LEFT_BOTTOM;
 			UpdateSourceCode();
 		}
 
 		// position
 		private void radioButtonPosition8_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waBottomRight;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_CENTER_BOTTOM;
 			UpdateSourceCode();
 		}
 
 		// position
 		private void radioButtonPosition9_CheckedChanged(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Alignment = iSpringAS3SDK.WatermarkAlignment._waCenter;
+			IxteNorConverter.Settings.Protection.Watermark.Alignment = ixteNor.WatermarkAlignment.WA_RIGHT_BOTTOM;
 			UpdateSourceCode();
 		}
 
 		private void buttonWatermarkRemove_Click(object sender, EventArgs e)
 		{
-			ISpringConverter.Settings.Protection.Watermark.Enabled = false;
-			ISpringConverter.Settings.Protection.Watermark.Path = "";
+			IxteNorConverter.Settings.Protection.Watermark.Enabled = false;
+			IxteNorConverter.Settings.Protection.Watermark.Path = "";
 
 			// for proper preview reloading
 			m_watermarkImageLoaded = false;

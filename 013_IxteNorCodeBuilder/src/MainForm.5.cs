@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using IxteNor.Utils;
-using IxteNor.CodeBuilder.CodeGeneration;
 using System.Runtime.InteropServices;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Text;
-using iSpringAS3SDK;
+using ixteNor;
 
 namespace IxteNor.CodeBuilder
 {
@@ -295,7 +295,7 @@ namespace IxteNor.CodeBuilder
       // it was. The same holds for the title and slide count reads below.
       try
       {
-        textBoxOutput.Text = ISpringConverter.OutputFileName;
+        textBoxOutput.Text = IxteNorConverter.OutputFileName;
       }
       catch
       {
@@ -313,27 +313,27 @@ namespace IxteNor.CodeBuilder
       checkBoxLogFile.Enabled = true;
       try
       {
-        textBoxTitle.Text = ISpringConverter.Presentation.Title;
+        textBoxTitle.Text = IxteNorConverter.Presentation.Title;
       }
       catch
       {
       }
 
-      textBoxWidth.Text = DataHelpers.GetString(ISpringConverter.NativeWidth);
-      textBoxHeight.Text = DataHelpers.GetString(ISpringConverter.NativeHeight);
+      textBoxWidth.Text = DataHelpers.GetString(IxteNorConverter.NativeWidth);
+      textBoxHeight.Text = DataHelpers.GetString(IxteNorConverter.NativeHeight);
       textBoxScale.Text = "100";
       // Thumbnail size is reset to the native slide size each time a presentation is loaded,
       // replacing any thumbnail size loaded earlier.
-      ISpringConverter.ThumbParams.Width = (int)ISpringConverter.NativeWidth;
-      ISpringConverter.ThumbParams.Height = (int)ISpringConverter.NativeHeight;
-      textBoxThumbWidth.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Width);
-      textBoxThumbHeight.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Height);
+      IxteNorConverter.ThumbParams.Width = (int)IxteNorConverter.NativeWidth;
+      IxteNorConverter.ThumbParams.Height = (int)IxteNorConverter.NativeHeight;
+      textBoxThumbWidth.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Width);
+      textBoxThumbHeight.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Height);
       // The count stays 0 if reading the slides fails, so the label then shows "(0 slide)".
       int l_SlideCount = 0;
 
       try
       {
-        l_SlideCount = ISpringConverter.Presentation.Slides.Count;
+        l_SlideCount = IxteNorConverter.Presentation.Slides.Count;
       }
       catch
       {
@@ -379,7 +379,7 @@ namespace IxteNor.CodeBuilder
 
       // The presentation is closed after the controls are cleared, and the generated code panel is
       // then emptied so it no longer refers to it.
-      ISpringConverter.ClosePresentation();
+      IxteNorConverter.ClosePresentation();
       ClearSourceCodePanel();
     }
 
@@ -388,10 +388,10 @@ namespace IxteNor.CodeBuilder
 	  /// </summary>
     private void UpdateGeneralSettings()
     {
-      labelName.Text = ((iSpringAS3SDK._PresentationConverter)ISpringConverter.iSPresentationConverter).LicenseName;
-      labelSerial.Text = ((iSpringAS3SDK._PresentationConverter)ISpringConverter.iSPresentationConverter).LicenseNumber;
+      labelName.Text = ((ixteNor._PresentationConverter)IxteNorConverter.iSPresentationConverter).LicenseName;
+      labelSerial.Text = ((ixteNor._PresentationConverter)IxteNorConverter.iSPresentationConverter).LicenseNumber;
       
-      LicenseInfo convInfo = (LicenseInfo)ISpringConverter.iSPresentationConverter;
+      LicenseInfo convInfo = (LicenseInfo)IxteNorConverter.iSPresentationConverter;
 
       // For trial licences the component lines are hidden and blanked. Only the days left decide
       // between the trial text and the expired text.
@@ -414,12 +414,12 @@ namespace IxteNor.CodeBuilder
       else
       {
         var l_flashAs3Components = "";
-        if (convInfo.ComponentIsActivated(ActivatedComponents.ccPptToFlashSDKAS3))
+        if (convInfo.ComponentIsActivated(ActivatedComponents.AC_AS3_CONVERSION))
         {
           l_flashAs3Components = "• PPT to Flash SDK for AS3, Player SDK for AS3";
 
         }
-        if (convInfo.ComponentIsActivated(ActivatedComponents.ccPlayerPackAS3))
+        if (convInfo.ComponentIsActivated(ActivatedComponents.AC_AS3_PLAYERS))
         {
           // The separator is added only when the line already holds an entry, so a single
           // component never has a leading gap.
@@ -428,11 +428,11 @@ namespace IxteNor.CodeBuilder
 
         }
         var l_flashAs2Components = "";
-        if (convInfo.ComponentIsActivated(ActivatedComponents.ccPptToFlashSDKAS2))
+        if (convInfo.ComponentIsActivated(ActivatedComponents.AC_AS2_CONVERSION))
         {
           l_flashAs2Components = "• PPT to Flash SDK for AS2, Player SDK for AS2";
         }
-        if (convInfo.ComponentIsActivated(ActivatedComponents.ccPlayerPackAS2))
+        if (convInfo.ComponentIsActivated(ActivatedComponents.AC_AS2_PLAYERS))
         {
           if (l_flashAs2Components.Length > 0) l_flashAs2Components += "    ";
           l_flashAs2Components += "• AS2 Player Pack";
@@ -474,8 +474,8 @@ namespace IxteNor.CodeBuilder
         }
       }
 
-      checkBoxGenerateZip.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.ZipOutput);
-	    checkBoxGenerateExe.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.GenerateExe);
+      checkBoxGenerateZip.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.ZipOutput);
+	    checkBoxGenerateExe.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.GenerateExe);
 
 			// The skin list is rebuilt before OnSkinChanged runs, so that handler sees the current
 			// selection.
@@ -488,7 +488,7 @@ namespace IxteNor.CodeBuilder
 	  /// </summary>
     private void UpdateAppearanceSettings()
     {
-      var l_cl = ISpringConverter.Settings.Appearance.BackgroundColor;
+      var l_cl = IxteNorConverter.Settings.Appearance.BackgroundColor;
       UInt32 l_color = (UInt32)l_cl;
       // BackgroundColor is read with red in the low byte, then green, then blue, the reverse of
       // Color's ARGB order. For example 0x00FF8000 gives R=0x00, G=0x80, B=0xFF. Alpha is forced
@@ -496,14 +496,14 @@ namespace IxteNor.CodeBuilder
       Color l_clr = Color.FromArgb(255, (int)(l_color & 255), (int)((l_color >> 8) & 255), (int)((l_color >> 16) & 255));
       backGroundColor.BackColor = l_clr;
 
-	    checkBoxScreenResOptimiz.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.OptimizeImagesForScreenResolution);
+	    checkBoxScreenResOptimiz.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.OptimizeImagesForScreenResolution);
       // The resolution combo is enabled only with the optimisation option. Its selection is
       // restored only when the stored width exactly equals an entry in Constants.ScreenResWidth.
       // Otherwise the previous selection is kept.
       comboBoxScreenResolution.Enabled = checkBoxScreenResOptimiz.Checked;
       if (comboBoxScreenResolution.Enabled)
       {
-        var l_Width = DataHelpers.GetInt(ISpringConverter.Settings.Appearance.ScreenWidth);
+        var l_Width = DataHelpers.GetInt(IxteNorConverter.Settings.Appearance.ScreenWidth);
         for (int i = 0; i < Constants.ScreenResWidth.Length; i++)
         {
           if (l_Width == Constants.ScreenResWidth[i])
@@ -514,13 +514,13 @@ namespace IxteNor.CodeBuilder
         }
       }
 
-      checkBoxImageSmoothing.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.SmoothImages);
-	    checkBoxFullscreenMode.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.FullScreen);
-      textBoxFrameRate.Text = DataHelpers.GetString(ISpringConverter.Settings.Appearance.FrameRate);
-      checkBoxDisableMenu.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.DisableMenu);
-	    checkBoxDisablePrinting.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.DisablePrinting);
-      checkBoxAddPreloader.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.AddPreloader);
-      checkBoxExportSlideBgnd.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.ExportSlideBackground);
+      checkBoxImageSmoothing.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.SmoothImages);
+	    checkBoxFullscreenMode.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.FullScreen);
+      textBoxFrameRate.Text = DataHelpers.GetString(IxteNorConverter.Settings.Appearance.FrameRate);
+      checkBoxDisableMenu.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.DisableMenu);
+	    checkBoxDisablePrinting.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.DisablePrinting);
+      checkBoxAddPreloader.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.AddPreloader);
+      checkBoxExportSlideBgnd.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.ExportSlideBackground);
 
       UpdatePreloaders();
     }
@@ -528,7 +528,7 @@ namespace IxteNor.CodeBuilder
     private void UpdatePreloaders()
     {
       comboBoxPreloader.Items.Clear();
-      iSpringAS3SDK.Preloaders l_Preloaders = ((iSpringAS3SDK._PresentationConverter)ISpringConverter.iSPresentationConverter).Preloaders;
+      ixteNor.Preloaders l_Preloaders = ((ixteNor._PresentationConverter)IxteNorConverter.iSPresentationConverter).Preloaders;
 
       // With no preloaders available, the preloader option is unchecked and disabled, so an
       // earlier setting cannot stay on with nothing to choose.
@@ -541,22 +541,22 @@ namespace IxteNor.CodeBuilder
       else
       {
         comboBoxPreloader.Items.Add(Constants.Strings.DEFAULT_PRELOADER);
-        var l_PreloaderName = DataHelpers.GetString(ISpringConverter.Settings.Appearance.PreloaderId);
+        var l_PreloaderName = DataHelpers.GetString(IxteNorConverter.Settings.Appearance.PreloaderId);
 
         comboBoxPreloader.SelectedIndex = 0;
         // Setting SelectedIndex to 0 above can fire the combo's change handler and reset
         // PreloaderId to the default. The saved id is written back here so that the loop below can
         // still match it.
-        ISpringConverter.Settings.Appearance.PreloaderId = l_PreloaderName; // preserve
+        IxteNorConverter.Settings.Appearance.PreloaderId = l_PreloaderName; // preserve
         var l_Found = false;
-        foreach (iSpringAS3SDK.Preloader l_Preloader in l_Preloaders)
+        foreach (ixteNor.Preloader l_Preloader in l_Preloaders)
         {
           comboBoxPreloader.Items.Add(l_Preloader.Name);
           // Items.Count - 1 is used as the index into l_Preloaders. The "default" entry added
           // first shifts every combo index by one, so after the first preloader is added, Count -
           // 1 is 1, not 0. Any change to how the combo is filled must keep that offset in step
           // with this lookup.
-          if (l_Preloaders[comboBoxPreloader.Items.Count - 1].Id == DataHelpers.GetString(ISpringConverter.Settings.Appearance.PreloaderId))
+          if (l_Preloaders[comboBoxPreloader.Items.Count - 1].Id == DataHelpers.GetString(IxteNorConverter.Settings.Appearance.PreloaderId))
           {
             comboBoxPreloader.SelectedIndex = comboBoxPreloader.Items.Count - 1;
             l_Found = true;
@@ -566,7 +566,7 @@ namespace IxteNor.CodeBuilder
         // When no preloader matches the stored id, the id is cleared so the settings agree with
         // the "default" entry left selected at index 0.
         if (!l_Found)
-          ISpringConverter.Settings.Appearance.PreloaderId = "";
+          IxteNorConverter.Settings.Appearance.PreloaderId = "";
 
         // The combo is usable only while the preloader checkbox is checked, even though the list
         // is always filled.
@@ -584,13 +584,13 @@ namespace IxteNor.CodeBuilder
       // The image quality pair selects the compression radio button. Both values at 0 means
       // lossless, ImageQuality 0 with a JPEG quality above 0 means smart, and both above 0 means
       // lossy. Any other combination checks no button and leaves the JPEG controls as they were.
-      if (ISpringConverter.Settings.Media.ImageQuality == 0 && ISpringConverter.Settings.Media.JpegImageQuality == 0)
+      if (IxteNorConverter.Settings.Media.ImageQuality == 0 && IxteNorConverter.Settings.Media.JpegImageQuality == 0)
       {
         radioButtonLosslessImageCompression.Checked	= true;
         trackBarJpegQuality.Enabled = false;
         labelJpegQuality.Enabled = false;
       }
-      else if (ISpringConverter.Settings.Media.ImageQuality == 0  && ISpringConverter.Settings.Media.JpegImageQuality > 0)
+      else if (IxteNorConverter.Settings.Media.ImageQuality == 0  && IxteNorConverter.Settings.Media.JpegImageQuality > 0)
 			{
         radioButtonSmartImageCompression.Checked = true;
         trackBarJpegQuality.Enabled = true;
@@ -598,20 +598,20 @@ namespace IxteNor.CodeBuilder
 
         // The trackbar's Value throws if the stored quality lies outside the trackbar's Minimum to
         // Maximum range.
-        trackBarJpegQuality.Value = DataHelpers.GetInt(ISpringConverter.Settings.Media.JpegImageQuality);
-        labelJpegQuality.Text = DataHelpers.GetString(ISpringConverter.Settings.Media.JpegImageQuality);
+        trackBarJpegQuality.Value = DataHelpers.GetInt(IxteNorConverter.Settings.Media.JpegImageQuality);
+        labelJpegQuality.Text = DataHelpers.GetString(IxteNorConverter.Settings.Media.JpegImageQuality);
 			}
-      else if (ISpringConverter.Settings.Media.ImageQuality > 0 && ISpringConverter.Settings.Media.JpegImageQuality > 0)
+      else if (IxteNorConverter.Settings.Media.ImageQuality > 0 && IxteNorConverter.Settings.Media.JpegImageQuality > 0)
       {
         radioButtonLossyImageCompression.Checked = true;
         trackBarJpegQuality.Enabled = true;
         labelJpegQuality.Enabled = true;
 
-        trackBarJpegQuality.Value = DataHelpers.GetInt(ISpringConverter.Settings.Media.JpegImageQuality);
-        labelJpegQuality.Text = DataHelpers.GetString(ISpringConverter.Settings.Media.JpegImageQuality);
+        trackBarJpegQuality.Value = DataHelpers.GetInt(IxteNorConverter.Settings.Media.JpegImageQuality);
+        labelJpegQuality.Text = DataHelpers.GetString(IxteNorConverter.Settings.Media.JpegImageQuality);
       }
 
-      if (ISpringConverter.Settings.Media.GifImageQuality == 0)
+      if (IxteNorConverter.Settings.Media.GifImageQuality == 0)
       {
         radioButtonLosslessGifCompression.Checked = true;
         trackBarGifQuality.Enabled = false;
@@ -623,13 +623,13 @@ namespace IxteNor.CodeBuilder
         trackBarGifQuality.Enabled = true;
         labelGifQuality.Enabled = true;
 
-        trackBarGifQuality.Value = DataHelpers.GetInt(ISpringConverter.Settings.Media.GifImageQuality);
+        trackBarGifQuality.Value = DataHelpers.GetInt(IxteNorConverter.Settings.Media.GifImageQuality);
         labelGifQuality.Text = DataHelpers.GetString(trackBarGifQuality.Value);
       }
 
       // ABR_ORIGINAL disables the bitrate trackbar. Any other value is shown as the nearest table
       // step at or above it.
-      if (ISpringConverter.Settings.Media.AudioBitrate == AudioBitrateEnum.ABR_ORIGINAL)
+      if (IxteNorConverter.Settings.Media.AudioBitrate == AudioBitrateEnum.AB_ORIGINAL)
       {
         checkBoxKeepOriginalAudioQuality.Checked = true;
         trackBarAudioBitrate.Enabled = false;
@@ -637,42 +637,42 @@ namespace IxteNor.CodeBuilder
       }
       else
       {
-        var bitrate = ISpringConverter.Settings.Media.AudioBitrate;
+        var bitrate = IxteNorConverter.Settings.Media.AudioBitrate;
         checkBoxKeepOriginalAudioQuality.Checked = false;
         // Reading AudioBitrate before unchecking and writing it back matters because unchecking
         // the keep-original box runs its handler, which can overwrite the stored bitrate. Without
         // the write-back, a loaded bitrate such as 64 would be replaced before the trackbar and
         // label are refreshed from it.
-        ISpringConverter.Settings.Media.AudioBitrate = bitrate; // assign back to restore bitrate value lost when ckeckBox is checked
+        IxteNorConverter.Settings.Media.AudioBitrate = bitrate; // assign back to restore bitrate value lost when ckeckBox is checked
         trackBarAudioBitrate.Enabled = true;
         labelAudioBitrate.Enabled = true;
         UpdateAudioBitrateLabel();
       }
 
       UpdateVideoBitrateLabel();
-      checkBoxExportAudio.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.ExportAudio);
-		  checkBoxExportVideo.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.ExportVideo);
-      checkBoxExportMovies.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.ExportEmbeddedFlash);
+      checkBoxExportAudio.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.ExportAudio);
+		  checkBoxExportVideo.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.ExportVideo);
+      checkBoxExportMovies.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.ExportEmbeddedFlash);
       // Each "store separately" box is enabled only while its matching export box is checked. The
       // stored values are still written to them when they are disabled.
       checkBoxExportAudioSeparate.Enabled = checkBoxExportAudio.Checked;
       checkBoxExportVideoSeparate.Enabled = checkBoxExportVideo.Checked;
       checkBoxExportMoviesSeparate.Enabled = checkBoxExportMovies.Checked;
-      checkBoxExportAudioSeparate.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.StoreAudioExternally);
-      checkBoxExportVideoSeparate.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.StoreVideoExternally);
-      checkBoxExportMoviesSeparate.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.StoreFlashExternally);
-      checkBoxRasterize.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.RasterizeChartsAndGraphs);
-      checkBoxAdvancedSmartArtProcessing.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.AdvancedSmartArtProcessing);
-      checkBoxSaveRasterSmartArtsAsPng.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.SaveSmartArtObjectsAsPNG);
+      checkBoxExportAudioSeparate.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.StoreAudioExternally);
+      checkBoxExportVideoSeparate.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.StoreVideoExternally);
+      checkBoxExportMoviesSeparate.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.StoreFlashExternally);
+      checkBoxRasterize.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.RasterizeChartsAndGraphs);
+      checkBoxAdvancedSmartArtProcessing.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing);
+      checkBoxSaveRasterSmartArtsAsPng.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.SaveSmartArtObjectsAsPNG);
       comboBoxVideoPlayer.Enabled = checkBoxExportVideo.Checked;
-      // Any player type other than SIMPLE, including unknown values, falls back to index 0, the
-      // theme-provided player.
-      switch (ISpringConverter.Settings.Media.VideoPlayerType)
+      // Any player type other than VPT_STANDARD_PLAYER, including unknown values, falls back to index 0, no
+      // player.
+      switch (IxteNorConverter.Settings.Media.VideoPlayerType)
       {
-        case VideoPlayerTypeEnum.TAKE_FROM_THEME:
+        case VideoPlayerTypeEnum.VPT_NONE:
           comboBoxVideoPlayer.SelectedIndex = 0;
           break;
-        case VideoPlayerTypeEnum.SIMPLE:
+        case VideoPlayerTypeEnum.VPT_STANDARD_PLAYER:
           comboBoxVideoPlayer.SelectedIndex = 1;
           break;
         default:
@@ -686,7 +686,7 @@ namespace IxteNor.CodeBuilder
 	  /// </summary>
     private void UpdateVideoBitrateLabel() 
     {
-      var l_VideoBitrate = DataHelpers.GetInt(ISpringConverter.Settings.Media.VideoBitrate);
+      var l_VideoBitrate = DataHelpers.GetInt(IxteNorConverter.Settings.Media.VideoBitrate);
       for (int i = 0; i < Constants.VideoBitrates.Length; i++)
       {
         // This picks the first table entry that is greater than or equal to the stored value, so a
@@ -709,7 +709,7 @@ namespace IxteNor.CodeBuilder
 	  /// </summary>
     private void UpdateAudioBitrateLabel()
     {
-      var l_AudioBitrate = DataHelpers.GetInt(ISpringConverter.Settings.Media.AudioBitrate);
+      var l_AudioBitrate = DataHelpers.GetInt(IxteNorConverter.Settings.Media.AudioBitrate);
       for (int i = 0; i < Constants.AudioBitrates.Length; i++)
       {
         // This rounds up to the first audio table entry that is not smaller than the stored

@@ -184,7 +184,7 @@ namespace IxteNor.CodeBuilder
                         new CodeSnippetCompileUnit("using System.Text;"), _codeStreamWriter, _codeOptions);
 
                     _codeGenerator.GenerateCodeFromCompileUnit(
-                        new CodeSnippetCompileUnit("using ixteNorAS3SDK;"), _codeStreamWriter, _codeOptions);
+                        new CodeSnippetCompileUnit("using ixteNor;"), _codeStreamWriter, _codeOptions);
 
                     // A whitespace snippet that separates the header lines from the generated
                     // namespace.
@@ -194,7 +194,7 @@ namespace IxteNor.CodeBuilder
                 else if (_language == LanguageEnum.VBNet)
                 {
                     _codeGenerator.GenerateCodeFromCompileUnit(
-                        new CodeSnippetCompileUnit("Imports ixteNorAS3SDK"), _codeStreamWriter, _codeOptions);
+                        new CodeSnippetCompileUnit("Imports ixteNor"), _codeStreamWriter, _codeOptions);
 
                     _codeGenerator.GenerateCodeFromCompileUnit(
                         new CodeSnippetCompileUnit("    "), _codeStreamWriter, _codeOptions);
@@ -440,7 +440,7 @@ namespace IxteNor.CodeBuilder
                 // below.
                 if (!pair.Value.IsDefault 
                     && (pair.Value.SourceTarget & Source.NetSource) == Source.NetSource 
-                    && _processType == ProcessType.Conversion && pair.Value.KeyOwner == KeyOwner.Converter && pair.Key != KeyName.core_plugins)
+                    && _processType == ProcessType.Conversion && pair.Value.KeyOwner == KeyOwner.Conversion && pair.Key != KeyName.core_plugins)
                 {
                     // The keys file setting becomes a method call only when a keyboard settings
                     // file is set. Otherwise it falls through to a plain property assignment.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using iSpringAS3SDK;
+using ixteNor;
 using IxteNor.CodeBuilder.SourceGenerators;
 
 namespace IxteNor.CodeBuilder
@@ -289,7 +289,7 @@ namespace IxteNor.CodeBuilder
             // member as its typed value. Any other bitrate is written as its integer value.
             if (CurrentConverter.Settings.Media.AudioBitrate == 0) //original
             {
-                SetValue(KeyName.audio_bitrate, "original", AudioBitrateEnum.AudioBitrateOriginal, "AudioBitrateEnum");
+                SetValue(KeyName.audio_bitrate, "original", AudioBitrateEnum.AB_ORIGINAL, "AudioBitrateEnum");
             }
             else
             {
@@ -527,11 +527,11 @@ namespace IxteNor.CodeBuilder
         private string GetAdvanceTypeString(MouseClickAdvanceType mouseClickAdvanceType)
         {
             string str = "";
-            if (mouseClickAdvanceType == MouseClickAdvanceType.Slide)
+            if (mouseClickAdvanceType == MouseClickAdvanceType.MCAT_NEXT_SLIDE)
             {
                 str = "slide";
             }
-            else if (mouseClickAdvanceType == MouseClickAdvanceType.Step)
+            else if (mouseClickAdvanceType == MouseClickAdvanceType.MCAT_NEXT_STEP)
             {
                 str = "step";
             }
@@ -546,10 +546,10 @@ namespace IxteNor.CodeBuilder
             string str = "";
             switch (videoPlayerType)
             {
-                case VideoPlayerTypeEnum.VideoPlayerNone:
+                case VideoPlayerTypeEnum.VPT_NONE:
                     str = "none";
                     break;
-                case VideoPlayerTypeEnum.VideoPlayerStandard:
+                case VideoPlayerTypeEnum.VPT_STANDARD_PLAYER:
                     str = "standard";
                     break;
             }
@@ -774,21 +774,21 @@ namespace IxteNor.CodeBuilder
             // Any value not listed here, including the left-top member, gives "left-top".
             switch (align)
             {
-                case WatermarkAlignment.WatermarkAlignmentTopMiddle:
+                case WatermarkAlignment.WA_CENTER_TOP:
                     return "center-top";
-                case WatermarkAlignment.WatermarkAlignmentRightTop:
+                case WatermarkAlignment.WA_RIGHT_TOP:
                     return "right-top";
-                case WatermarkAlignment.WatermarkAlignmentLeftMiddle:
+                case WatermarkAlignment.WA_LEFT_MIDDLE:
                     return "left-middle";
-                case WatermarkAlignment.WatermarkAlignmentMiddle:
+                case WatermarkAlignment.WA_CENTER_MIDDLE:
                     return "center-middle";
-                case WatermarkAlignment.WatermarkAlignmentRightMiddle:
+                case WatermarkAlignment.WA_RIGHT_MIDDLE:
                     return "right-middle";
-                case WatermarkAlignment.WatermarkAlignmentLeftBottom:
+                case WatermarkAlignment.WA_LEFT_BOTTOM:
                     return "left-bottom";
-                case WatermarkAlignment.WatermarkAlignmentBottomMiddle:
+                case WatermarkAlignment.WA_CENTER_BOTTOM:
                     return "center-bottom";
-                case WatermarkAlignment.WatermarkAlignmentRightBottom:
+                case WatermarkAlignment.WA_RIGHT_BOTTOM:
                     return "right-bottom";
                 default:
                     return "left-top";

@@ -10,7 +10,7 @@ namespace IxteNor.CodeBuilder
     {
         #region Fields
 
-        private ixteNorAS3SDK.PresentationConverter _iSConverter;
+        private ixteNor.PresentationConverter _iSConverter;
         private iSSettings _settings;
         private SourceGenerator _codeGenerator;
 
@@ -77,7 +77,7 @@ namespace IxteNor.CodeBuilder
         {
             // Reading the property forces the COM object to be created, so construction fails here
             // if the SDK is missing.
-            ixteNorAS3SDK.PresentationConverter converter = iSPresentationConverter;
+            ixteNor.PresentationConverter converter = iSPresentationConverter;
         }
 
         public event EventHandler ConversionError;
@@ -493,7 +493,7 @@ namespace IxteNor.CodeBuilder
             get { return _codeGenerator; }
         }
 
-        public ixteNorAS3SDK.Settings Settings 
+        public ixteNor.Settings Settings 
         { 
             get 
             {
@@ -501,7 +501,7 @@ namespace IxteNor.CodeBuilder
             } 
         }
 
-        public ixteNorAS3SDK.Presentation Presentation
+        public ixteNor.Presentation Presentation
         {
             get 
             {
@@ -517,13 +517,13 @@ namespace IxteNor.CodeBuilder
             }
         }
 
-        public ixteNorAS3SDK.PresentationConverter iSPresentationConverter 
+        public ixteNor.PresentationConverter iSPresentationConverter 
         {
             get
             {
                 if (_iSConverter == null)
                 {
-                    _iSConverter = new ixteNorAS3SDK.PresentationConverterClass();
+                    _iSConverter = new ixteNor.PresentationConverterClass();
                 }
                 return _iSConverter;
             }
@@ -703,7 +703,7 @@ namespace IxteNor.CodeBuilder
             }
         }
 
-        private void FlashSpring_OnStartConversion(ixteNorAS3SDK.ConversionMode cm)
+        private void FlashSpring_OnStartConversion(ixteNor.ConversionMode cm)
         {
         }
 

@@ -13,7 +13,7 @@ namespace IxteNor.CodeBuilder.SourceGenerators
     /// </summary>
     public enum Source
     {
-        None, CommandLine, NetSource
+        None, CommandLine, NetSource, NetSettingsFile = CommandLine | NetSource
     };
 
     /// <summary>
