@@ -761,7 +761,7 @@ namespace IxteNor.CodeBuilder
             Keys[KeyName.wm_target] = new ConversionKey("wtg", "watermark-target", "Settings.Protection.Watermark.Target", Source.NetSettingsFile, Lng.KeyHelp.WM_URL);
 
             //Protection
-            Keys[KeyName.pass] = new ConversionKey("pass", "password", "Settings.Protection.Password", Source.NetSettingsFile, Lng.KeyHelp.PASS);
+            Keys[KeyName.pass] = new ConversionKey("pass", "password", "Settings.Protection.PasswordSettings.Password", Source.NetSettingsFile, Lng.KeyHelp.PASS);
             Keys[KeyName.allowed_domain] = new ConversionKey("ad", "allowed-domain", "Settings.Protection.AllowDomain", Source.NetSettingsFile, Lng.KeyHelp.ALLOWED_DOMAIN);
             Keys[KeyName.restricted_domain] = new ConversionKey("rd", "restricted-domain", "Settings.Protection.RestrictedDomain", Source.NetSettingsFile, Lng.KeyHelp.RESTRICTED_DOMAIN);
             Keys[KeyName.keys_file] = new ConversionKey("ksf", "keyboard-settings-file", "Settings.Navigation.Keyboard.SettingsXML", Source.NetSettingsFile, Lng.KeyHelp.KB_SETTINGS_FILE);

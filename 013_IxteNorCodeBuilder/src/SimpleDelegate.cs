@@ -1,0 +1,4 @@
+namespace IxteNor.CodeBuilder
+{
+    public delegate void SimpleDelegate();
+}
