@@ -86,7 +86,8 @@ namespace ixteNor
     {
         public EnginePreloader(XElement data) : base(data)
         {
-            PreviewPath = (string)data.Attribute("preview") ?? "";
+            string preview = (string)data.Attribute("preview");
+            PreviewPath = preview == null ? "" : Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "data", "preloaders", preview);
         }
         public string PreviewPath { get; private set; }
     }

@@ -158,12 +158,12 @@ namespace ixteNor
         public bool ChangeSlidesAutomatically { get; set; } = true;
         public bool EnableAnimationEffects { get; set; } = true;
         public bool EnableTransitionEffects { get; set; } = true;
-        public float MinimalSlideDuration { get; set; }
+        public float MinimalSlideDuration { get; set; } = 2;
         public PlayerSettings Player { get; } = new EnginePlayer();
         public bool LoopPresentation { get; set; }
         public bool ResumePresentationPlayback { get; set; }
         public float SlideAdvanceTime { get; set; }
-        public float StepAdvanceTime { get; set; }
+        public float StepAdvanceTime { get; set; } = 2;
         public bool UseMinimalSlideDuration { get; set; }
     }
 
