@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Builder tests share one UI thread and run one at a time.</summary>
+    [CollectionDefinition("Builder", DisableParallelization = true)]
+    public class BuilderCollection { }
+
+    /// <summary>
+    /// Drives a code builder window on one UI thread: private handlers are called and private
+    /// controls read by name, as the window's own events would.
+    /// </summary>
+    public static class Ui
+    {
+        static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+        public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "..", ".."));
+
+        static Ui()
+        {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "bin", "registry"));
+            Thread thread = new Thread(() => { foreach (Action action in Work.GetConsumingEnumerable()) action(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        /// <summary>Runs on the UI thread; message boxes shown meanwhile are closed and listed in Shown.</summary>
+        public static T Run<T>(Func<T> action)
+        {
+            T result = default(T);
+            Exception error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                Work.Add(() =>
+                {
+                    System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
+                    closer.Tick += (s, e) => CloseMessageBoxes();
+                    closer.Start();
+                    try { result = action(); }
+                    catch (Exception e) { error = e; }
+                    finally { closer.Dispose(); done.Set(); }
+                });
+                done.Wait();
+            }
+            if (error != null)
+                throw new Exception("UI action failed", error);
+            return result;
+        }
+
+        public static void Run(Action action)
+        {
+            Run(() => { action(); return 0; });
+        }
+
+        /// <summary>Caption and text of each message box closed so far.</summary>
+        public static readonly List<string> Shown = new List<string>();
+
+        static void CloseMessageBoxes()
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (form.GetType().Name != "MessageBoxForm")
+                    continue;
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                Shown.Add(form.Text + ": " + (text == null ? "" : text.GetValue(form)));
+                form.Close();
+            }
+        }
+
+        static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form form in forms)
+                yield return form;
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+                if (field != null)
+                    return (T)field.GetValue(target);
+                PropertyInfo property = type.GetProperty(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+                if (property != null)
+                    return (T)property.GetValue(target, null);
+            }
+            throw new MissingMemberException(target.GetType().Name, name);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+                if (method != null)
+                    return method.Invoke(target, args);
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        /// <summary>A control's event handler as the window wires it: (sender, EventArgs.Empty).</summary>
+        public static void Click(object form, string handler, string sender = null)
+        {
+            Call(form, handler, sender == null ? form : Get<object>(form, sender), EventArgs.Empty);
+        }
+    }
+}
