@@ -32,8 +32,8 @@ namespace IxteNor.CodeBuilder
             /// </summary>
             public static string REGISTER_PATH = "SOFTWARE\\iSpring Solutions\\iSpring Platform 6";
             public static string REGISTER_INSTALLFOLDER_KEY = "Installation Folder";
-            public static string ISPRING_FILE_NAME = "sysaZa.exe";
-            public static string ISPRING_SUBFOLDER = "PPT to Flash SDK for AS2";
+            public static string IXTENOR_FILE_NAME = "sysaZa.exe";
+            public static string IXTENOR_SUBFOLDER = "PPT to Flash SDK for AS2";
             /// <summary>
             /// Begins with a backslash because it is appended directly to the local application
             /// data folder, with no path combining.

@@ -16,8 +16,8 @@ namespace IxteNor.CodeBuilder
 
 		private void UpdateNavigationSettings()
 		{
-			NavigationSettings navigation = ISpringConverter.Settings.Navigation;
-			PlaybackSettings playback = ISpringConverter.Settings.Playback;
+			NavigationSettings navigation = IxteNorConverter.Settings.Navigation;
+			PlaybackSettings playback = IxteNorConverter.Settings.Playback;
 			checkBoxAdvanveMouseClick.Checked = DataHelpers.GetBoolean(navigation.AdvanceOnMouseClick);
 			if (checkBoxAdvanveMouseClick.Checked)
 			{
@@ -29,11 +29,11 @@ namespace IxteNor.CodeBuilder
 				radioButtonNextSlide.Enabled = false;
 				radioButtonNextStep.Enabled = false;
 			}
-			if (navigation.AdvanceType == MouseClickAdvanceType.mcatSlide)
+			if (navigation.AdvanceType == MouseClickAdvanceType.MCAT_NEXT_SLIDE)
 			{
 				radioButtonNextSlide.Checked = true;
 			}
-			else if (navigation.AdvanceType == MouseClickAdvanceType.mcatStep)
+			else if (navigation.AdvanceType == MouseClickAdvanceType.MCAT_NEXT_STEP)
 			{
 				radioButtonNextStep.Checked = true;
 			}
@@ -109,19 +109,19 @@ namespace IxteNor.CodeBuilder
 
 		private void UpdateMiscellaneousSettings()
 		{
-			trackBarCpuLimit.Value = ISpringConverter.Settings.CpuLimit;
-			labelCpuLimit.Text = string.Format("{0} %", ISpringConverter.Settings.CpuLimit);
+			trackBarCpuLimit.Value = IxteNorConverter.Settings.CpuLimit;
+			labelCpuLimit.Text = string.Format("{0} %", IxteNorConverter.Settings.CpuLimit);
 			// Background audio belongs to the opened presentation, so it is read only when one is
 			// open.
-			if (ISpringConverter.iSPresentationConverter.PresentationOpened)
+			if (IxteNorConverter.iSPresentationConverter.PresentationOpened)
 			{
-				textBoxAudioFile.Text = ISpringConverter.Presentation.BackgroundAudio.SourceFile;
-				checkBoxAudioLoop.Checked = DataHelpers.GetBoolean(ISpringConverter.Presentation.BackgroundAudio.LoopAudio);
+				textBoxAudioFile.Text = IxteNorConverter.Presentation.BackgroundAudio.SourceFile;
+				checkBoxAudioLoop.Checked = DataHelpers.GetBoolean(IxteNorConverter.Presentation.BackgroundAudio.LoopAudio);
 			}
 			UpdateBackgroundAudioControls();
 			UpdateGenerateDescriptionXmlControls(checkBoxGenerateXml.Enabled && checkBoxGenerateXml.Checked);
 			UpdateGenerateLogFileControls(checkBoxLogFile.Enabled && checkBoxLogFile.Checked);
-			checkBoxPreserveCompleteInfo.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.PreserveCompletePresentationInfo);
+			checkBoxPreserveCompleteInfo.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.PreserveCompletePresentationInfo);
 		}
 
 		private void UpdateGenerateDescriptionXmlControls(bool enabled)
@@ -131,11 +131,11 @@ namespace IxteNor.CodeBuilder
 			{
 				// The description XML is placed beside the output file. When disabled, an empty
 				// name turns it off.
-				text = Path.Combine(Path.GetDirectoryName(ISpringConverter.OutputFileName), Constants.Strings.XML_DESCRIPTION_FILE_NAME);
+				text = Path.Combine(Path.GetDirectoryName(IxteNorConverter.OutputFileName), Constants.Strings.XML_DESCRIPTION_FILE_NAME);
 			}
-			if (ISpringConverter.iSPresentationConverter.PresentationOpened)
+			if (IxteNorConverter.iSPresentationConverter.PresentationOpened)
 			{
-				ISpringConverter.iSPresentationConverter.Presentation.XmlContentFile = text;
+				IxteNorConverter.iSPresentationConverter.Presentation.XmlContentFile = text;
 			}
 			textBoxXmlFileName.Text = text;
 			textBoxXmlFileName.Enabled = enabled;
@@ -149,9 +149,9 @@ namespace IxteNor.CodeBuilder
 			{
 				// The log file is placed beside the output file. When disabled, an empty name
 				// turns logging off.
-				text = Path.Combine(Path.GetDirectoryName(ISpringConverter.OutputFileName), Constants.Strings.LOG_FILE_NAME);
+				text = Path.Combine(Path.GetDirectoryName(IxteNorConverter.OutputFileName), Constants.Strings.LOG_FILE_NAME);
 			}
-			ISpringConverter.Settings.LogFile = text;
+			IxteNorConverter.Settings.LogFile = text;
 			textBoxLogFileName.Text = text;
 			textBoxLogFileName.Enabled = enabled;
 			buttonLogFileBrowse.Enabled = enabled;
@@ -171,14 +171,14 @@ namespace IxteNor.CodeBuilder
 		{
 			as3ConnectorCb.Checked = false;
 			jsConnectorCb.Checked = false;
-			foreach (CorePlugin item in ISpringConverter.Settings.Playback.Player.CorePlugins)
+			foreach (CorePlugin item in IxteNorConverter.Settings.Playback.Player.CorePlugins)
 			{
 				// Plugin names are compared with the string form of the built-in plugin types.
-				if (item.Name == DataHelpers.GetString(BuiltInPluginType.bptJavaScriptAPI))
+				if (item.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
 				{
 					jsConnectorCb.Checked = true;
 				}
-			    else if (item.Name == DataHelpers.GetString(BuiltInPluginType.bptActionScript3API))
+			    else if (item.Name == DataHelpers.GetString(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR))
 				{
 					as3ConnectorCb.Checked = true;
 				}
@@ -189,7 +189,7 @@ namespace IxteNor.CodeBuilder
 		{
 			for (int i = 0; i < comboBoxThumbFileFormat.Items.Count; i++)
 			{
-				if (string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), ISpringConverter.ThumbParams.Extension) == 0)
+				if (string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), IxteNorConverter.ThumbParams.Extension) == 0)
 				{
 					comboBoxThumbFileFormat.SelectedIndex = i;
 					break;
@@ -197,23 +197,23 @@ namespace IxteNor.CodeBuilder
 			}
 			// Quality applies only to JPG. The value is still loaded so it is shown when the
 			// format changes.
-			if (ISpringConverter.ThumbParams.Extension == Constants.Extensions.JPG)
+			if (IxteNorConverter.ThumbParams.Extension == Constants.Extensions.JPG)
 			{
 				trackBarThumbQuality.Enabled = true;
 				labelThumbQuality.Enabled = true;
-				trackBarThumbQuality.Value = DataHelpers.GetInt(ISpringConverter.ThumbParams.Quality);
-				labelThumbQuality.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Quality);
+				trackBarThumbQuality.Value = DataHelpers.GetInt(IxteNorConverter.ThumbParams.Quality);
+				labelThumbQuality.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Quality);
 			}
 			else
 			{
 				trackBarThumbQuality.Enabled = false;
 				labelThumbQuality.Enabled = false;
-				trackBarThumbQuality.Value = DataHelpers.GetInt(ISpringConverter.ThumbParams.Quality);
-				labelThumbQuality.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Quality);
+				trackBarThumbQuality.Value = DataHelpers.GetInt(IxteNorConverter.ThumbParams.Quality);
+				labelThumbQuality.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Quality);
 			}
-			textBoxThumbPrefix.Text = ISpringConverter.ThumbParams.Prefix;
-			textBoxThumbWidth.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Width);
-			textBoxThumbHeight.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Height);
+			textBoxThumbPrefix.Text = IxteNorConverter.ThumbParams.Prefix;
+			textBoxThumbWidth.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Width);
+			textBoxThumbHeight.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Height);
 		}
 
 		private void GenerateAvailableSkinsList()
@@ -224,7 +224,7 @@ namespace IxteNor.CodeBuilder
 			string text = (selectedIndex == -1) ? Constants.NONE_SKIN_ID : comboBoxPlayerSkin.Text;
 			comboBoxPlayerSkin.Items.Clear();
 			int num = 0;
-			foreach (ixteNor.Skin skin in ISpringConverter.iSPresentationConverter.Skins)
+			foreach (ixteNor.Skin skin in IxteNorConverter.iSPresentationConverter.Skins)
 			{
 				comboBoxPlayerSkin.Items.Add(skin.Name);
 				string Left = (selectedIndex == -1) ? skin.Id : skin.Name;
@@ -238,7 +238,7 @@ namespace IxteNor.CodeBuilder
 
 		private void OnSkinChanged()
 		{
-			ISpringConverter.SkinName = SkinName;
+			IxteNorConverter.SkinName = SkinName;
 			UpdateTargetFlashVersion();
 		}
 
@@ -261,14 +261,14 @@ namespace IxteNor.CodeBuilder
 			// and checked against 1..Count. With nothing selected, num is 0 and the previous
 			// minSwfVersion is kept.
 			int num = comboBoxPlayerSkin.SelectedIndex + 1;
-			if (num > 0 && num <= ISpringConverter.iSPresentationConverter.Skins.Count)
+			if (num > 0 && num <= IxteNorConverter.iSPresentationConverter.Skins.Count)
 			{
-				minSwfVersion = ISpringConverter.iSPresentationConverter.Skins[num].SwfVersion;
-				ISpringConverter.CodeGenerator.MinSwfVersion = minSwfVersion;
+				minSwfVersion = IxteNorConverter.iSPresentationConverter.Skins[num].SwfVersion;
+				IxteNorConverter.CodeGenerator.MinSwfVersion = minSwfVersion;
 			}
 			comboBoxFlashVersion.Items.Clear();
 			int num2 = 0;
-			int swfVersion = ISpringConverter.Settings.SwfVersion;
+			int swfVersion = IxteNorConverter.Settings.SwfVersion;
 			int num3 = minSwfVersion;
 			int num4 = Constants.MAX_SWF_VERSION;
 			for (int i = num3; i <= num4; i++)
@@ -293,51 +293,51 @@ namespace IxteNor.CodeBuilder
 			{
 				// When the watermark cannot be loaded, the setting is switched off so the checkbox
 				// matches.
-				ISpringConverter.Settings.Protection.Watermark.Enabled = false;
+				IxteNorConverter.Settings.Protection.Watermark.Enabled = false;
 			}
-			checkBoxWatermarkAdd.Checked = ISpringConverter.Settings.Protection.Watermark.Enabled;
+			checkBoxWatermarkAdd.Checked = IxteNorConverter.Settings.Protection.Watermark.Enabled;
 			if (!checkBoxWatermarkAdd.Checked)
 			{
 				axShockwaveFlashWatermark.Visible = false;
 			}
-			EnableWatermarkControls(ISpringConverter.Settings.Protection.Watermark.Enabled);
+			EnableWatermarkControls(IxteNorConverter.Settings.Protection.Watermark.Enabled);
 			// A non-empty password is what turns password protection on.
-			EnablePasswordControls(ISpringConverter.Settings.Protection.PasswordSettings.Password != "");
+			EnablePasswordControls(IxteNorConverter.Settings.Protection.PasswordSettings.Password != "");
 			pictureBoxWatermark.Refresh();
-			WatermarkAlignment alignment = ISpringConverter.Settings.Protection.Watermark.Alignment;
+			WatermarkAlignment alignment = IxteNorConverter.Settings.Protection.Watermark.Alignment;
 			switch (alignment)
 			{
-			case WatermarkAlignment.waTopRight:
+			case WatermarkAlignment.WA_CENTER_TOP:
 				radioButtonWatermarkPosition2.Checked = true;
 				break;
-			case WatermarkAlignment.waLeft:
+			case WatermarkAlignment.WA_RIGHT_TOP:
 				radioButtonWatermarkPosition3.Checked = true;
 				break;
-			case WatermarkAlignment.waCenter:
+			case WatermarkAlignment.WA_LEFT_MIDDLE:
 				radioButtonWatermarkPosition4.Checked = true;
 				break;
-			case WatermarkAlignment.waRight:
+			case WatermarkAlignment.WA_CENTER_MIDDLE:
 				radioButtonWatermarkPosition5.Checked = true;
 				break;
-			case WatermarkAlignment.waBottomLeft:
+			case WatermarkAlignment.WA_RIGHT_MIDDLE:
 				radioButtonWatermarkPosition6.Checked = true;
 				break;
-			case WatermarkAlignment.waBottomCenter:
+			case WatermarkAlignment.WA_LEFT_BOTTOM:
 				radioButtonWatermarkPosition7.Checked = true;
 				break;
-			case WatermarkAlignment.waBottomRight:
+			case WatermarkAlignment.WA_CENTER_BOTTOM:
 				radioButtonWatermarkPosition8.Checked = true;
 				break;
-			case WatermarkAlignment.waExactCenter:
+			case WatermarkAlignment.WA_RIGHT_BOTTOM:
 				radioButtonWatermarkPosition9.Checked = true;
 				break;
 			default:
 				radioButtonWatermarkPosition1.Checked = true;
 				break;
 			}
-			textBoxWatermarkOffsetX.Text = DataHelpers.GetString(ISpringConverter.Settings.Protection.Watermark.OffsetX);
-			textBoxWatermarkOffsetY.Text = DataHelpers.GetString(ISpringConverter.Settings.Protection.Watermark.OffsetY);
-			string clickURL = ISpringConverter.Settings.Protection.Watermark.ClickURL;
+			textBoxWatermarkOffsetX.Text = DataHelpers.GetString(IxteNorConverter.Settings.Protection.Watermark.OffsetX);
+			textBoxWatermarkOffsetY.Text = DataHelpers.GetString(IxteNorConverter.Settings.Protection.Watermark.OffsetY);
+			string clickURL = IxteNorConverter.Settings.Protection.Watermark.ClickURL;
 			textBoxWatermarkWebpage.Text = clickURL;
 			if (clickURL != "")
 			{
@@ -350,9 +350,9 @@ namespace IxteNor.CodeBuilder
 				EnableWebPageControls(false);
 			}
 			// Transparency is stored as 0..1 and shown as a percentage, so 0.25 becomes 25.
-			trackBarWatermarkTransparency.Value = (int)(ISpringConverter.Settings.Protection.Watermark.Transparency * 100f);
+			trackBarWatermarkTransparency.Value = (int)(IxteNorConverter.Settings.Protection.Watermark.Transparency * 100f);
 			UpdateWatermarkTransparencyLabel();
-			string value = ISpringConverter.Settings.Protection.Watermark.Target;
+			string value = IxteNorConverter.Settings.Protection.Watermark.Target;
 			int num = 0;
 			bool flag = false;
 			foreach (string item in comboBoxWatermarkTarget.Items)
@@ -374,28 +374,28 @@ namespace IxteNor.CodeBuilder
 			{
 				comboBoxWatermarkTarget.Text = value;
 			}
-			bool flag2 = ISpringConverter.Settings.Protection.PasswordSettings.Password != "";
+			bool flag2 = IxteNorConverter.Settings.Protection.PasswordSettings.Password != "";
 			if (flag2)
 			{
 				checkBoxUsePassword.Checked = true;
-				textBoxPassword.Text = ISpringConverter.Settings.Protection.PasswordSettings.Password;
+				textBoxPassword.Text = IxteNorConverter.Settings.Protection.PasswordSettings.Password;
 			}
 			else
 			{
 				checkBoxUsePassword.Checked = false;
 				textBoxPassword.Text = "";
 			}
-			textBoxAllowedDomain.Text = ISpringConverter.Settings.Protection.AllowDomain;
-			textBoxRestrictedDomain.Text = ISpringConverter.Settings.Protection.RestrictedDomain;
+			textBoxAllowedDomain.Text = IxteNorConverter.Settings.Protection.AllowDomain;
+			textBoxRestrictedDomain.Text = IxteNorConverter.Settings.Protection.RestrictedDomain;
 			// A null date means no restriction for that bound.
-			EnableDisplayAfterControls(ISpringConverter.Settings.Protection.TimeRestrictions.StartDate != null);
-			EnableDisplayUntilControls(ISpringConverter.Settings.Protection.TimeRestrictions.EndDate != null);
+			EnableDisplayAfterControls(IxteNorConverter.Settings.Protection.TimeRestrictions.StartDate != null);
+			EnableDisplayUntilControls(IxteNorConverter.Settings.Protection.TimeRestrictions.EndDate != null);
 			UpdateRestrictionTime();
 		}
 
 		private void UpdateWatermarkTransparencyLabel()
 		{
-			labelWatermarkCurrentTransparency.Text = string.Format("{0} %", (int)(ISpringConverter.Settings.Protection.Watermark.Transparency * 100f));
+			labelWatermarkCurrentTransparency.Text = string.Format("{0} %", (int)(IxteNorConverter.Settings.Protection.Watermark.Transparency * 100f));
 		}
 
 		private void UpdateRestrictionTime()
@@ -408,6 +408,7 @@ namespace IxteNor.CodeBuilder
 		{
             ShowSplashWindow();
             InitializeComponent();
+			InitAs3Connector();
 			InitSoundPlayer();
 			InitCalendar();
 			InitConverter();
@@ -426,6 +427,22 @@ namespace IxteNor.CodeBuilder
                 ShowActivationWizard();
 		}
 
+		/// <summary>
+		/// The AS2 edition's plugins tab also offers the AS3 connector, below the JavaScript one.
+		/// </summary>
+		private void InitAs3Connector()
+		{
+			as3ConnectorCb = new CheckBox();
+			as3ConnectorCb.AutoSize = true;
+			as3ConnectorCb.Location = new System.Drawing.Point(jsConnectorCb.Left, jsConnectorCb.Bottom + 6);
+			as3ConnectorCb.Name = "as3ConnectorCb";
+			as3ConnectorCb.TabIndex = 1;
+			as3ConnectorCb.Text = "Integrate ActionScript 3 Connector";
+			as3ConnectorCb.UseVisualStyleBackColor = true;
+			as3ConnectorCb.CheckedChanged += as3ConnectorCb_CheckedChanged;
+			tabPagePlugins.Controls.Add(as3ConnectorCb);
+		}
+
 		private void MainForm_Load(object sender, EventArgs e)
 		{
 			_handleCreated = true;
@@ -434,10 +451,10 @@ namespace IxteNor.CodeBuilder
 		protected override void OnClosing(CancelEventArgs e)
 		{
 			// Releases the converter's resources before the form closes.
-			ISpringConverter.Clear();
+			IxteNorConverter.Clear();
 		}
 
-		internal iSConverter ISpringConverter
+		internal iSConverter IxteNorConverter
 		{
 			get
 			{
@@ -521,10 +538,10 @@ namespace IxteNor.CodeBuilder
 
 		private void InitConverter()
 		{
-			ISpringConverter.FlashSpringEvent += fsConverter_FSMessage;
-			ISpringConverter.FlashSpringSlideProgress += ISpringConverter_FlashSpringSlideProgress;
-			ISpringConverter.FlashSpringItemProgress += ISpringConverter_FlashSpringItemProgress;
-			ISpringConverter.CodeGenerator.CodeUpdated += CodeGenerator_CodeUpdated;
+			IxteNorConverter.FlashSpringEvent += fsConverter_FSMessage;
+			IxteNorConverter.FlashSpringSlideProgress += IxteNorConverter_FlashSpringSlideProgress;
+			IxteNorConverter.FlashSpringItemProgress += IxteNorConverter_FlashSpringItemProgress;
+			IxteNorConverter.CodeGenerator.CodeUpdated += CodeGenerator_CodeUpdated;
 		}
 
 		private void CodeGenerator_CodeUpdated(object sender, EventArgs e)
@@ -565,12 +582,12 @@ namespace IxteNor.CodeBuilder
 			richTextBoxVisualBasicCode.Text = "";
 		}
 
-		private void ISpringConverter_FlashSpringItemProgress(object sender, SingleEventArgs<double> e)
+		private void IxteNorConverter_FlashSpringItemProgress(object sender, SingleEventArgs<double> e)
 		{
 			ProgressForm.UpdateItemProgress(e.Arg);
 		}
 
-		private void ISpringConverter_FlashSpringSlideProgress(object sender, SingleEventArgs<double> e)
+		private void IxteNorConverter_FlashSpringSlideProgress(object sender, SingleEventArgs<double> e)
 		{
 			if (!toolStripProgressBarConversion.Visible)
 			{
@@ -623,7 +640,7 @@ namespace IxteNor.CodeBuilder
 			// version.
 			text = text.Replace("{AS_VERSION}", "2");
 			text = text.Replace("{X64}", "");
-		    text = text.Replace("{VERSION}", ISpringConverter.iSPresentationConverter.Version);
+		    text = text.Replace("{VERSION}", IxteNorConverter.iSPresentationConverter.Version);
 		    Text = text;
 			comboBoxScreenResolution.Items.Clear();
 			for (int i = 0; i < Constants.ScreenResWidth.Length; i++)
@@ -647,7 +664,7 @@ namespace IxteNor.CodeBuilder
 		private string GetPresenattionFileFilter()
 		{
 			// Version 2007 or later adds the Open XML and ODP extensions to the filter.
-			bool flag = ISpringConverter.iSPresentationConverter.PresentationVersionSupported >= 2007;
+			bool flag = IxteNorConverter.iSPresentationConverter.PresentationVersionSupported >= 2007;
 			StringBuilder filters = new StringBuilder();
 			if (flag)
 			{
@@ -711,19 +728,19 @@ namespace IxteNor.CodeBuilder
 			StopSound();
 			DisablePresentationSettings();
 			textBoxFileName.Text = fileName;
-			ISpringConverter.InputFileName = fileName;
+			IxteNorConverter.InputFileName = fileName;
 			// Advanced SmartArt processing is turned off while the presentation opens and is
 			// switched back on only after OpenPresentation returns true.
-			bool flag = ISpringConverter.Settings.Media.AdvancedSmartArtProcessing;
+			bool flag = IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing;
 			if (flag)
 			{
-				ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = false;
+				IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = false;
 			}
-			if (ISpringConverter.OpenPresentation())
+			if (IxteNorConverter.OpenPresentation())
 			{
 				if (flag)
 				{
-					ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = true;
+					IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = true;
 				}
 				EnablePresentationSettings();
 				OnModeChanged();
@@ -735,15 +752,15 @@ namespace IxteNor.CodeBuilder
 			StopSound();
 			// With advanced SmartArt on, the presentation is opened again before running, because
 			// it was last opened with that flag off.
-			if (ISpringConverter.Settings.Media.AdvancedSmartArtProcessing)
+			if (IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing)
 			{
-				ISpringConverter.OpenPresentation();
+				IxteNorConverter.OpenPresentation();
 			}
-			ISpringConverter.InputFileName = textBoxFileName.Text;
-			ISpringConverter.OutputFileName = textBoxOutput.Text;
-			if (ISpringConverter.ProcessType == ProcessType.Scan)
+			IxteNorConverter.InputFileName = textBoxFileName.Text;
+			IxteNorConverter.OutputFileName = textBoxOutput.Text;
+			if (IxteNorConverter.ProcessType == ProcessType.Scan)
 			{
-				PresentationInfo presentationInfo = ISpringConverter.Presentation.Scan(PresentationScanFlag.pscanAll, ISpringConverter.Range);
+				PresentationInfo presentationInfo = IxteNorConverter.Presentation.Scan(PresentationScanFlag.PSF_DEFAULT, IxteNorConverter.Range);
 				ExternalResourcesForm externalResourcesForm = new ExternalResourcesForm(presentationInfo.ExternalResources);
 				externalResourcesForm.ShowDialog(this);
 			}
@@ -752,7 +769,7 @@ namespace IxteNor.CodeBuilder
 				// A fresh progress form is created for each run, and its events are subscribed on
 				// that instance only.
 				ProgressForm = new ProgressForm();
-				ProgressForm.SetConverter(ISpringConverter);
+				ProgressForm.SetConverter(IxteNorConverter);
 				ProgressForm.OpenOutputFolder += ProgressForm_OpenOutputFolder;
 				ProgressForm.CancelConversion += ProgressForm_CancelConversion;
 				ProgressForm.FormClosed += ProgressForm_FormClosed;
@@ -768,14 +785,14 @@ namespace IxteNor.CodeBuilder
 
 		private void ProgressForm_CancelConversion(object sender, EventArgs e)
 		{
-			ISpringConverter.iSPresentationConverter.CancelConversion(true);
+			IxteNorConverter.iSPresentationConverter.CancelConversion(true);
 		}
 
 		private void ProgressForm_OpenOutputFolder(object sender, EventArgs e)
 		{
 			// The output is a folder in some modes and a file in others, so the folder itself is
 			// tried first and then the file's directory.
-			string outputFileName = ISpringConverter.OutputFileName;
+			string outputFileName = IxteNorConverter.OutputFileName;
 			if (Directory.Exists(outputFileName))
 			{
 				Process.Start(outputFileName);
@@ -803,10 +820,10 @@ namespace IxteNor.CodeBuilder
         {
             // The output name depends on the mode, process type and zip option, so it is
             // recomputed before being shown.
-            ISpringConverter.UpdateOutputFileName();
-            textBoxOutput.Text = ISpringConverter.OutputFileName;
+            IxteNorConverter.UpdateOutputFileName();
+            textBoxOutput.Text = IxteNorConverter.OutputFileName;
             UpdateSourceCode();
-            if (ISpringConverter.ProcessType == ProcessType.Conversion)
+            if (IxteNorConverter.ProcessType == ProcessType.Conversion)
             {
                 checkBoxVerbose.Enabled = true;
                 checkBoxEventsCSharp.Enabled = true;
@@ -829,7 +846,7 @@ namespace IxteNor.CodeBuilder
 				// The process type is set before Mode, and OnModeChanged runs last so the output
 				// name and code reflect both.
 				setProcessType(ProcessType.Conversion);
-				ISpringConverter.Mode = Mode.Solid;
+				IxteNorConverter.Mode = Mode.Solid;
 				OnModeChanged();
 			}
 		}
@@ -839,7 +856,7 @@ namespace IxteNor.CodeBuilder
 			if ((sender as RadioButton).Focused)
 			{
 				setProcessType(ProcessType.Conversion);
-				ISpringConverter.Mode = Mode.Compound;
+				IxteNorConverter.Mode = Mode.Compound;
 				OnModeChanged();
 			}
 		}
@@ -849,7 +866,7 @@ namespace IxteNor.CodeBuilder
 			if ((sender as RadioButton).Focused)
 			{
 				setProcessType(ProcessType.Conversion);
-				ISpringConverter.Mode = Mode.Standalone;
+				IxteNorConverter.Mode = Mode.Standalone;
 				OnModeChanged();
 			}
 		}
@@ -876,9 +893,9 @@ namespace IxteNor.CodeBuilder
 		{
 			// Standalone slides and thumbnails write into a folder, so only the other modes pick a
 			// single .swf or .exe file.
-			if (ISpringConverter.Mode != Mode.Standalone && ISpringConverter.ProcessType != ProcessType.Thumbnails)
+			if (IxteNorConverter.Mode != Mode.Standalone && IxteNorConverter.ProcessType != ProcessType.Thumbnails)
 			{
-				if (ISpringConverter.Settings.GenerateExe)
+				if (IxteNorConverter.Settings.GenerateExe)
 				{
 					saveFileDialogSwf.Filter = "Flash (*.exe)|*.exe";
 				}
@@ -886,7 +903,7 @@ namespace IxteNor.CodeBuilder
 				{
 					saveFileDialogSwf.Filter = "Flash (*.swf)|*.swf";
 				}
-				saveFileDialogSwf.FileName = ISpringConverter.OutputFileName;
+				saveFileDialogSwf.FileName = IxteNorConverter.OutputFileName;
 				if (saveFileDialogSwf.ShowDialog(this) == DialogResult.OK)
 				{
 					textBoxOutput.Text = saveFileDialogSwf.FileName;
@@ -894,7 +911,7 @@ namespace IxteNor.CodeBuilder
 			}
 			else
 			{
-				browseFolderDialog.SelectedPath = ISpringConverter.OutputFileName;
+				browseFolderDialog.SelectedPath = IxteNorConverter.OutputFileName;
 				if (browseFolderDialog.ShowDialog(this) == DialogResult.OK)
 				{
 					textBoxOutput.Text = browseFolderDialog.SelectedPath;
@@ -902,7 +919,7 @@ namespace IxteNor.CodeBuilder
 			}
 			// Whatever the dialog result, the converter is synced with the text box and the code
 			// is regenerated.
-			ISpringConverter.OutputFileName = textBoxOutput.Text;
+			IxteNorConverter.OutputFileName = textBoxOutput.Text;
 			UpdateSourceCode();
 		}
 
@@ -913,7 +930,7 @@ namespace IxteNor.CodeBuilder
                 return;
             }
             string text = (sender as TextBox).Text;
-            ISpringConverter.iSPresentationConverter.LicenseName = text;
+            IxteNorConverter.iSPresentationConverter.LicenseName = text;
             // Licence fields feed the general settings and the generated sample code, so both are
             // refreshed.
             UpdateGeneralSettings();
@@ -927,17 +944,17 @@ namespace IxteNor.CodeBuilder
 				return;
 			}
 			string text = (sender as TextBox).Text;
-			ISpringConverter.iSPresentationConverter.LicenseNumber = text;
+			IxteNorConverter.iSPresentationConverter.LicenseNumber = text;
 			UpdateGeneralSettings();
 			UpdateSourceCode();
 		}
 
         private bool PublicationAllowed()
         {
-            LicenseInfo licenseInfo = ISpringConverter.iSPresentationConverter as LicenseInfo;
+            LicenseInfo licenseInfo = IxteNorConverter.iSPresentationConverter as LicenseInfo;
             // Publishing is allowed for a trial with days remaining, or for an activated licence.
             return (licenseInfo.Trial && licenseInfo.DaysLeft > 0) ||
-                   ISpringConverter.iSPresentationConverter.Activated;
+                   IxteNorConverter.iSPresentationConverter.Activated;
         }
 
         private void ShowActivationWizard()
@@ -946,7 +963,7 @@ namespace IxteNor.CodeBuilder
             {
                 // The path is built by concatenation, so InstallPath must already end with a
                 // directory separator.
-                string wizardPath = ISpringConverter.InstallPath + "activation.exe";
+                string wizardPath = IxteNorConverter.InstallPath + "activation.exe";
                 System.Diagnostics.Process wizardProc = new System.Diagnostics.Process();
                 wizardProc.StartInfo.FileName = wizardPath;
                 Enabled = false;
@@ -955,7 +972,7 @@ namespace IxteNor.CodeBuilder
                 // it takes no input meanwhile, and the licence is reloaded afterwards to pick up
                 // any activation.
                 wizardProc.WaitForExit();
-                (ISpringConverter.iSPresentationConverter as LicenseInfo).Reload();
+                (IxteNorConverter.iSPresentationConverter as LicenseInfo).Reload();
             }
             catch (Exception ex)
             {
@@ -985,7 +1002,7 @@ namespace IxteNor.CodeBuilder
 			{
 				bool @checked = (sender as CheckBox).Checked;
 				// Zipping changes the output name, so the mode-dependent refresh is rerun.
-				ISpringConverter.Settings.ZipOutput = @checked;
+				IxteNorConverter.Settings.ZipOutput = @checked;
 				OnModeChanged();
 			}
 		}

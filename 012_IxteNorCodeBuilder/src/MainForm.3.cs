@@ -18,7 +18,7 @@ using ixteNor;
 			
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			ISpringConverter.Settings.GenerateExe = checkedValue;
+			IxteNorConverter.Settings.GenerateExe = checkedValue;
 		
 			OnModeChanged();
 		}
@@ -29,7 +29,7 @@ using ixteNor;
 
 			string val = ((TextBox)sender).Text;
 			
-			((_PresentationConverter)ISpringConverter.iSPresentationConverter).Presentation.Title = val;
+			((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Presentation.Title = val;
 
 			UpdateSourceCode();
 		}
@@ -40,7 +40,7 @@ using ixteNor;
 			// minSwfVersion.
 			if (!((Control)sender).Focused || comboBoxFlashVersion.SelectedIndex < 0) return;
 
-			((_PresentationConverter)ISpringConverter.iSPresentationConverter).Settings.SwfVersion = minSwfVersion + comboBoxFlashVersion.SelectedIndex;
+			((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Settings.SwfVersion = minSwfVersion + comboBoxFlashVersion.SelectedIndex;
 			
 			UpdateSourceCode();
 		}
@@ -57,7 +57,7 @@ using ixteNor;
 				// The range text is cleared before Range is read, so the converter gets the
 				// whole-presentation range.
 				textBoxExportRange.Text = "";
-				ISpringConverter.Range = Range;
+				IxteNorConverter.Range = Range;
 
 			    UpdateSourceCode();
 			}
@@ -83,7 +83,7 @@ using ixteNor;
 			// text.
 			radioButtonExportRange.Checked = true;
 
-			ISpringConverter.Range = Range;
+			IxteNorConverter.Range = Range;
 
             UpdateSourceCode();
 		}
@@ -96,7 +96,7 @@ using ixteNor;
 			
 			// The width is compared with NativeWidth to refresh the scale; the height box was
 			// already set by OnWidthChanged.
-			CalcScale(val, ISpringConverter.NativeWidth);
+			CalcScale(val, IxteNorConverter.NativeWidth);
 
 			UpdateSourceCode();
 		}
@@ -109,17 +109,17 @@ using ixteNor;
 		{	
 			int w = ValidateWidth(DataHelpers.GetInt(((TextBox)sender).Text));
 			
-			ISpringConverter.Presentation.SlideWidth = w;
+			IxteNorConverter.Presentation.SlideWidth = w;
 		
 			// A ratio of zero or below means proportions are not locked, so the height is left
 			// unchanged.
-			if (ISpringConverter.AspectRatio > 0)
+			if (IxteNorConverter.AspectRatio > 0)
 			{
 				// The height is truncated, not rounded. With a width of 1000 and a ratio of 1.5,
 				// 666.67 becomes 666.
-				int h = ValidateHeight((int)(w / ISpringConverter.AspectRatio));
+				int h = ValidateHeight((int)(w / IxteNorConverter.AspectRatio));
 
-				ISpringConverter.Presentation.SlideHeight = h;
+				IxteNorConverter.Presentation.SlideHeight = h;
 
 				// The height box lacks focus here, so setting its text does not run
 				// textBoxHeight_TextChanged.
@@ -135,7 +135,7 @@ using ixteNor;
 
 			int val = OnHeightChanged(sender, textBoxWidth);
 
-			CalcScale(val, ISpringConverter.NativeHeight);
+			CalcScale(val, IxteNorConverter.NativeHeight);
 
 			UpdateSourceCode();
 		}
@@ -148,13 +148,13 @@ using ixteNor;
 		{	
 			int h = ValidateHeight(DataHelpers.GetInt(((TextBox)sender).Text));
 			
-			ISpringConverter.Presentation.SlideHeight = h;
+			IxteNorConverter.Presentation.SlideHeight = h;
 
-			if (ISpringConverter.AspectRatio > 0)
+			if (IxteNorConverter.AspectRatio > 0)
 			{
-				int w = ValidateWidth(DataHelpers.RoundInt(h * ISpringConverter.AspectRatio));
+				int w = ValidateWidth(DataHelpers.RoundInt(h * IxteNorConverter.AspectRatio));
 
-				ISpringConverter.Presentation.SlideWidth = w;
+				IxteNorConverter.Presentation.SlideWidth = w;
 
 				target.Text = DataHelpers.GetString(w);
 			}
@@ -173,11 +173,11 @@ using ixteNor;
 
 			// The scale is a percentage of the native size. With NativeWidth 720 and 50, the width
 			// is 360, and the cast truncates any fraction.
-			int w = ValidateWidth((int)(double)(ISpringConverter.NativeWidth * val / 100));
-			int h = ValidateHeight((int)(double)(ISpringConverter.NativeHeight * val / 100));
+			int w = ValidateWidth((int)(double)(IxteNorConverter.NativeWidth * val / 100));
+			int h = ValidateHeight((int)(double)(IxteNorConverter.NativeHeight * val / 100));
 
-			ISpringConverter.Presentation.SlideWidth = w;
-			ISpringConverter.Presentation.SlideHeight = h;
+			IxteNorConverter.Presentation.SlideWidth = w;
+			IxteNorConverter.Presentation.SlideHeight = h;
 
 			// Both size boxes are refreshed to match. They lack focus, so their own handlers do
 			// not run.
@@ -202,7 +202,7 @@ using ixteNor;
 		/// </summary>
 		private void SelectBgColor(object sender, MouseEventArgs e)
 		{	
-			AppearanceSettings apSettings = ISpringConverter.Settings.Appearance;
+			AppearanceSettings apSettings = IxteNorConverter.Settings.Appearance;
 			
 			// BackgroundColor holds red in the low byte, green in bits 8–15 and blue in bits
 			// 16–23. The dialog is seeded opaque from that layout.
@@ -233,7 +233,7 @@ using ixteNor;
 			var val = DataHelpers.GetInt(((TextBox)sender).Text);
 
 			// The frame rate is limited to 1–100 before it is stored.
-			ISpringConverter.Settings.Appearance.FrameRate = (float)ValidateNumber(val, 1, 100);
+			IxteNorConverter.Settings.Appearance.FrameRate = (float)ValidateNumber(val, 1, 100);
 			
 			UpdateSourceCode();
 		}
@@ -268,7 +268,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			ISpringConverter.Settings.Appearance.SmoothImages = checkedValue;
+			IxteNorConverter.Settings.Appearance.SmoothImages = checkedValue;
 			
 			UpdateSourceCode();
 		}
@@ -279,7 +279,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			ISpringConverter.Settings.Appearance.FullScreen = checkedValue;
+			IxteNorConverter.Settings.Appearance.FullScreen = checkedValue;
 
 			UpdateSourceCode();
 		}
@@ -290,7 +290,7 @@ using ixteNor;
 			
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			ISpringConverter.Settings.Appearance.OptimizeImagesForScreenResolution = checkedValue;
+			IxteNorConverter.Settings.Appearance.OptimizeImagesForScreenResolution = checkedValue;
 			// The resolution list is only usable while optimisation is on.
 			comboBoxScreenResolution.Enabled = checkedValue;
 			
@@ -305,8 +305,8 @@ using ixteNor;
 			
 			// The combo index selects matching entries in the width and height tables, so both
 			// tables must stay the same length and order as the combo items.
-			ISpringConverter.Settings.Appearance.ScreenWidth = Constants.ScreenResWidth[index];
-			ISpringConverter.Settings.Appearance.ScreenHeight = Constants.ScreenResHeight[index];
+			IxteNorConverter.Settings.Appearance.ScreenWidth = Constants.ScreenResWidth[index];
+			IxteNorConverter.Settings.Appearance.ScreenHeight = Constants.ScreenResHeight[index];
 
 			UpdateSourceCode();
 		}
@@ -315,7 +315,7 @@ using ixteNor;
 		{	
 			if (!((CheckBox)sender).Focused) return;
 
-			ISpringConverter.Settings.Appearance.DisableMenu = ((CheckBox)sender).Checked;
+			IxteNorConverter.Settings.Appearance.DisableMenu = ((CheckBox)sender).Checked;
 			
 			UpdateSourceCode();
 		}
@@ -328,11 +328,11 @@ using ixteNor;
 			// so the UI keeps showing what is in effect.
 			try
 			{
-				ISpringConverter.Settings.Appearance.DisablePrinting = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Appearance.DisablePrinting = ((CheckBox)sender).Checked;
 			}
 			catch
 			{
-				((CheckBox)sender).Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.DisablePrinting);
+				((CheckBox)sender).Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.DisablePrinting);
 			}
 
 			UpdateSourceCode();
@@ -344,11 +344,11 @@ using ixteNor;
 
 			try
 			{
-				ISpringConverter.Settings.Appearance.AddPreloader = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Appearance.AddPreloader = ((CheckBox)sender).Checked;
 			}
 			catch
 			{
-				((CheckBox)sender).Checked = ISpringConverter.Settings.Appearance.AddPreloader;
+				((CheckBox)sender).Checked = IxteNorConverter.Settings.Appearance.AddPreloader;
 			}
 
 			// This is read after the possible reset, so the preloader list follows the value that
@@ -369,10 +369,10 @@ using ixteNor;
 			try
 			{
 				if (((CheckBox)sender).Checked)
-					ISpringConverter.Settings.Playback.Player.CorePlugins.AddBuiltInPlugin(BuiltInPluginType.ExternalLessonInterfaceParadisoPlugin);
+					IxteNorConverter.Settings.Playback.Player.CorePlugins.AddBuiltInPlugin(BuiltInPluginType.JAVASCRIPT_CONNECTOR);
 				else
-					foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
-						if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoPlugin))
+					foreach (ixteNor.CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
+						if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
 						{
 							plugin.Delete();
 							// Only the first plugin with that name is removed.
@@ -384,8 +384,8 @@ using ixteNor;
 				// On failure, the check box is reset to whether the plugin is actually in the
 				// list.
 				bool hasJsPlugin = false;
-				foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
-					if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoPlugin))
+				foreach (ixteNor.CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
+					if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
 					{
 						hasJsPlugin = true;
 						break;
@@ -411,10 +411,10 @@ using ixteNor;
 			try
 			{
 				if (((CheckBox)sender).Checked)
-					ISpringConverter.Settings.Playback.Player.CorePlugins.AddBuiltInPlugin(BuiltInPluginType.ExternalLessonInterfaceParadisoAS3Plugin);
+					IxteNorConverter.Settings.Playback.Player.CorePlugins.AddBuiltInPlugin(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR);
 				else
-					foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
-						if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoAS3Plugin))
+					foreach (ixteNor.CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
+						if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR))
 						{
 							plugin.Delete();
 							break;
@@ -423,8 +423,8 @@ using ixteNor;
 			catch
 			{
 				bool hasJsPlugin = false;
-				foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
-					if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoAS3Plugin))
+				foreach (ixteNor.CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
+					if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR))
 					{
 						hasJsPlugin = true;
 						break;
@@ -447,14 +447,14 @@ using ixteNor;
 		{
 			string pluginsStr = "";
 
-			foreach (ixteNor.CorePlugin plugin in ISpringConverter.Settings.Playback.Player.CorePlugins)
+			foreach (ixteNor.CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
 			{
 				string id = "";
 
-				if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoPlugin))
+				if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
 					id = Constants.BuiltInPlugins.JS_PLUGIN;
 				
-				else if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ExternalLessonInterfaceParadisoAS3Plugin))
+				else if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR))
 					id = Constants.BuiltInPlugins.AS3_PLUGIN;
 
 				pluginsStr += "," + id;
@@ -464,7 +464,7 @@ using ixteNor;
 			if (pluginsStr != "")
 				pluginsStr = pluginsStr.Substring(1);
 
-			ISpringConverter.BuiltInPlugins = pluginsStr;
+			IxteNorConverter.BuiltInPlugins = pluginsStr;
 		}
 
 		private void checkBoxExportSlideBgnd_CheckedChanged(object sender, EventArgs e)
@@ -473,11 +473,11 @@ using ixteNor;
 
 			try
 			{
-				ISpringConverter.Settings.Appearance.ExportSlideBackground = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Appearance.ExportSlideBackground = ((CheckBox)sender).Checked;
 			}
 			catch
 			{
-				((CheckBox)sender).Checked = ISpringConverter.Settings.Appearance.ExportSlideBackground;
+				((CheckBox)sender).Checked = IxteNorConverter.Settings.Appearance.ExportSlideBackground;
 			}
 
 			UpdateSourceCode();
@@ -491,7 +491,7 @@ using ixteNor;
 		{
 			if (((Control)sender).Focused)
 			{
-				ISpringConverter.Settings.Appearance.PreloaderId = PreloaderId;
+				IxteNorConverter.Settings.Appearance.PreloaderId = PreloaderId;
 				UpdateSourceCode();
 			}
 
@@ -504,11 +504,11 @@ using ixteNor;
 			// Preloaders[1]. Other items with an empty id clear the preview.
 			if (PreloaderId.Length > 0 || comboBoxPreloader.SelectedIndex == 0)
 			{
-				string selectedPreloaderId = PreloaderId.Length > 0 ? PreloaderId : ((_PresentationConverter)ISpringConverter.iSPresentationConverter).Preloaders[1].Id;
-				Preloader preloader = (Preloader)((_PresentationConverter)ISpringConverter.iSPresentationConverter).Preloaders[selectedPreloaderId];
+				string selectedPreloaderId = PreloaderId.Length > 0 ? PreloaderId : ((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Preloaders[1].Id;
+				Preloader preloader = (Preloader)((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Preloaders[selectedPreloaderId];
 
 				Stream previewStream = File.OpenRead(preloader.PreviewPath);
-				Image previewImage = Image.FromStream(previewStream);
+				System.Drawing.Image previewImage = System.Drawing.Image.FromStream(previewStream);
 				previewStream.Close();
 				preloaderPreviewBox.Image = previewImage;
 			}
@@ -522,8 +522,8 @@ using ixteNor;
 		/// </summary>
 		private void OnOffImageCompressionAndUpdate()
 		{
-			if(radioButtonKeepOriginalAudioQualityYes.Checked)
-				ISpringConverter.Settings.Media.AudioBitrate = AudioBitrateEnum.OriginalAudioBitrate;
+			if(checkBoxKeepOriginalAudioQuality.Checked)
+				IxteNorConverter.Settings.Media.AudioBitrate = AudioBitrateEnum.AB_ORIGINAL;
 			else
 			{
 				int trackVal = trackBarAudioBitrate.Value;
@@ -531,7 +531,7 @@ using ixteNor;
 				// that table.
 				var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
 
-				ISpringConverter.Settings.Media.AudioBitrate = audioBitrates;
+				IxteNorConverter.Settings.Media.AudioBitrate = audioBitrates;
 			}
 
 			UpdateSourceCode();
@@ -544,13 +544,13 @@ using ixteNor;
 
 			// A quality of 0 marks the lossless modes. Only the qualities that are already
 			// non-zero take the new slider value, so moving the slider does not change the mode.
-			if (ISpringConverter.Settings.Media.ImageQuality > 0)
-				ISpringConverter.Settings.Media.ImageQuality = value;
+			if (IxteNorConverter.Settings.Media.ImageQuality > 0)
+				IxteNorConverter.Settings.Media.ImageQuality = value;
 
-			if (ISpringConverter.Settings.Media.JpegImageQuality > 0)
-				ISpringConverter.Settings.Media.JpegImageQuality = value;
+			if (IxteNorConverter.Settings.Media.JpegImageQuality > 0)
+				IxteNorConverter.Settings.Media.JpegImageQuality = value;
 
-			labelJpegQuality.Text = DataHelpers.GetString(ISpringConverter.Settings.Media.JpegImageQuality);
+			labelJpegQuality.Text = DataHelpers.GetString(IxteNorConverter.Settings.Media.JpegImageQuality);
 
 			UpdateSourceCode();
 		}
@@ -563,9 +563,9 @@ using ixteNor;
 			// to leave them alone.
 			if (((RadioButton)sender).Checked)
 			{
-				ISpringConverter.Settings.Media.GifImageQuality = ISpringConverter.Settings.Media.GifImageQuality;
-				ISpringConverter.Settings.Media.ImageQuality = 0;
-				ISpringConverter.Settings.Media.JpegImageQuality = 0;
+				IxteNorConverter.Settings.Media.GifImageQuality = IxteNorConverter.Settings.Media.GifImageQuality;
+				IxteNorConverter.Settings.Media.ImageQuality = 0;
+				IxteNorConverter.Settings.Media.JpegImageQuality = 0;
 			}
 
 			UpdateMediaSettings();
@@ -577,10 +577,10 @@ using ixteNor;
 		{	
 			if (!((RadioButton)sender).Focused) return;
 
-			ISpringConverter.Settings.Media.GifImageQuality = ISpringConverter.Settings.Media.GifImageQuality;
+			IxteNorConverter.Settings.Media.GifImageQuality = IxteNorConverter.Settings.Media.GifImageQuality;
 			// Lossy mode sets both qualities from the slider.
-			ISpringConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
-			ISpringConverter.Settings.Media.ImageQuality = trackBarJpegQuality.Value;
+			IxteNorConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
+			IxteNorConverter.Settings.Media.ImageQuality = trackBarJpegQuality.Value;
 			
 			UpdateMediaSettings();
 
@@ -591,10 +591,10 @@ using ixteNor;
 		{	
 			if (!((RadioButton)sender).Focused) return;
 
-			ISpringConverter.Settings.Media.GifImageQuality = ISpringConverter.Settings.Media.GifImageQuality;
+			IxteNorConverter.Settings.Media.GifImageQuality = IxteNorConverter.Settings.Media.GifImageQuality;
 			// Smart mode keeps ImageQuality at 0 and uses the slider value only for JPEG quality.
-			ISpringConverter.Settings.Media.ImageQuality = 0;
-			ISpringConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
+			IxteNorConverter.Settings.Media.ImageQuality = 0;
+			IxteNorConverter.Settings.Media.JpegImageQuality = trackBarJpegQuality.Value;
 			
 			UpdateMediaSettings();
 
@@ -609,9 +609,9 @@ using ixteNor;
 		{	
 			var value = DataHelpers.GetInt(((TrackBar)sender).Value);
 
-			if (ISpringConverter.Settings.Media.GifImageQuality > 0)
+			if (IxteNorConverter.Settings.Media.GifImageQuality > 0)
 			{
-				ISpringConverter.Settings.Media.GifImageQuality = value;
+				IxteNorConverter.Settings.Media.GifImageQuality = value;
                 UpdateSourceCode();				
 			}
 			
@@ -622,7 +622,7 @@ using ixteNor;
 		{	
 			if (!((RadioButton)sender).Focused) return;
 			
-			ISpringConverter.Settings.Media.GifImageQuality = trackBarGifQuality.Value;
+			IxteNorConverter.Settings.Media.GifImageQuality = trackBarGifQuality.Value;
 			
 			UpdateMediaSettings();
 
@@ -634,7 +634,7 @@ using ixteNor;
 			if (!((RadioButton)sender).Focused) return;
 
 			if (((RadioButton)sender).Checked)
-				ISpringConverter.Settings.Media.GifImageQuality = 0;
+				IxteNorConverter.Settings.Media.GifImageQuality = 0;
 
 			UpdateMediaSettings();
 
@@ -648,7 +648,7 @@ using ixteNor;
 			var trackVal = ((TrackBar)sender).Value;
 			var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
 
-			ISpringConverter.Settings.Media.AudioBitrate = audioBitrates;
+			IxteNorConverter.Settings.Media.AudioBitrate = audioBitrates;
 
 			UpdateAudioBitrateLabel();
 
@@ -662,7 +662,7 @@ using ixteNor;
 			var trackVal = ((TrackBar)sender).Value;
 
 			// The track bar value indexes Constants.VideoBitrates directly.
-			ISpringConverter.Settings.Media.VideoBitrate = Constants.VideoBitrates[trackVal];
+			IxteNorConverter.Settings.Media.VideoBitrate = Constants.VideoBitrates[trackVal];
 			
 			UpdateVideoBitrateLabel();
 
@@ -674,13 +674,13 @@ using ixteNor;
 			if (!((CheckBox)sender).Focused) return;
 
 			if (((CheckBox)sender).Checked)
-				ISpringConverter.Settings.Media.AudioBitrate = AudioBitrateEnum.OriginalAudioBitrate;
+				IxteNorConverter.Settings.Media.AudioBitrate = AudioBitrateEnum.AB_ORIGINAL;
 			else
 			{
 				var trackVal = trackBarAudioBitrate.Value;
 				var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
 
-				ISpringConverter.Settings.Media.AudioBitrate = audioBitrates;
+				IxteNorConverter.Settings.Media.AudioBitrate = audioBitrates;
 			}
 
 			UpdateMediaSettings();
@@ -694,7 +694,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 			
-			 ISpringConverter.Settings.Media.ExportEmbeddedFlash = checkedValue;
+			 IxteNorConverter.Settings.Media.ExportEmbeddedFlash = checkedValue;
 			checkBoxExportMoviesSeparate.Enabled = checkedValue;
 
 			UpdateSourceCode();
@@ -706,7 +706,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			 ISpringConverter.Settings.Media.ExportVideo = checkedValue;
+			 IxteNorConverter.Settings.Media.ExportVideo = checkedValue;
 			checkBoxExportVideoSeparate.Enabled = checkedValue;
 			comboBoxVideoPlayer.Enabled = checkedValue;
 
@@ -719,7 +719,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			 ISpringConverter.Settings.Media.ExportAudio = checkedValue;
+			 IxteNorConverter.Settings.Media.ExportAudio = checkedValue;
 			checkBoxExportAudioSeparate.Enabled = checkedValue;
 
 			UpdateSourceCode();
@@ -731,7 +731,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			 ISpringConverter.Settings.Media.StoreVideoExternally = checkedValue;
+			 IxteNorConverter.Settings.Media.StoreVideoExternally = checkedValue;
 
 			UpdateSourceCode();
 		}
@@ -741,7 +741,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			 ISpringConverter.Settings.Media.StoreAudioExternally = checkedValue;
+			 IxteNorConverter.Settings.Media.StoreAudioExternally = checkedValue;
 
 			UpdateSourceCode();
 		}
@@ -751,7 +751,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			 ISpringConverter.Settings.Media.StoreFlashExternally = checkedValue;
+			 IxteNorConverter.Settings.Media.StoreFlashExternally = checkedValue;
 
 			UpdateSourceCode();
 		}
@@ -762,7 +762,7 @@ using ixteNor;
 
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			ISpringConverter.Settings.Media.RasterizeChartsAndGraphs = checkedValue;
+			IxteNorConverter.Settings.Media.RasterizeChartsAndGraphs = checkedValue;
 			
 			UpdateSourceCode();
 		}
@@ -773,7 +773,7 @@ using ixteNor;
 			
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			 ISpringConverter.Settings.Media.AdvancedSmartArtProcessing = checkedValue;
+			 IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = checkedValue;
 
             UpdateSourceCode();
 		}
@@ -784,7 +784,7 @@ using ixteNor;
 			
 			bool checkedValue = ((CheckBox)sender).Checked;
 
-			 ISpringConverter.Settings.Media.SaveSmartArtObjectsAsPNG = checkedValue;
+			 IxteNorConverter.Settings.Media.SaveSmartArtObjectsAsPNG = checkedValue;
 			
 			UpdateSourceCode();
 		}
@@ -793,7 +793,7 @@ using ixteNor;
 		{	
 			if (((CheckBox)sender).Focused)
 			{
-				ISpringConverter.Settings.Navigation.AdvanceOnMouseClick = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Navigation.AdvanceOnMouseClick = ((CheckBox)sender).Checked;
 
 				UpdateSourceCode();
 			}
@@ -807,7 +807,7 @@ using ixteNor;
 		{	
 			if(((RadioButton)sender).Focused)
 			{	
-				ISpringConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.AT_NextAnimationStep;
+				IxteNorConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.MCAT_NEXT_STEP;
 
 				UpdateSourceCode();
 			}
@@ -817,7 +817,7 @@ using ixteNor;
 		{	
 			if (((RadioButton)sender).Focused)
 			{
-				ISpringConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.AT_NextSlide;
+				IxteNorConverter.Settings.Navigation.AdvanceType = MouseClickAdvanceType.MCAT_NEXT_SLIDE;
 
 				UpdateSourceCode();
 			}
@@ -828,7 +828,7 @@ using ixteNor;
 		{	
 			if (((Control)sender).Focused)
 			{
-				ISpringConverter.Settings.Navigation.KeyboardEnabled = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Navigation.KeyboardEnabled = ((CheckBox)sender).Checked;
 
 				UpdateSourceCode();
 			}
@@ -844,8 +844,8 @@ using ixteNor;
 				{
 					// The generator's file path is set only after Load succeeds, so the sample
 					// code never points to a file that failed to load.
-					ISpringConverter.Settings.Navigation.Keyboard.Load(openFileDialogKeys.FileName);
-					ISpringConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = openFileDialogKeys.FileName;
+					IxteNorConverter.Settings.Navigation.Keyboard.Load(openFileDialogKeys.FileName);
+					IxteNorConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = openFileDialogKeys.FileName;
 					UpdateNavigationSettings();
 					UpdateSourceCode();
 				}
@@ -862,7 +862,7 @@ using ixteNor;
 			{	
 				if (saveFileDialogKeys.ShowDialog(this) == DialogResult.OK)
 				{
-					ISpringConverter.Settings.Navigation.Keyboard.Save(saveFileDialogKeys.FileName);
+					IxteNorConverter.Settings.Navigation.Keyboard.Save(saveFileDialogKeys.FileName);
 				}
 			
 			}
@@ -874,10 +874,10 @@ using ixteNor;
 
 		private void buttonKeysReset_Click(object sender, EventArgs e)
 		{	
-			ISpringConverter.Settings.Navigation.Keyboard.Reset();
+			IxteNorConverter.Settings.Navigation.Keyboard.Reset();
 			// The empty path tells the generator no keyboard file is in use after a reset to
 			// defaults.
-			ISpringConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
+			IxteNorConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
 			UpdateNavigationSettings();
 			UpdateSourceCode();
 		}
@@ -886,7 +886,7 @@ using ixteNor;
 		{	
 			if (((Control)sender).Focused)
 			{
-				ISpringConverter.Settings.Playback.AutomaticStepAdvance = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Playback.AutomaticStepAdvance = ((CheckBox)sender).Checked;
 
 				UpdateSourceCode();
 			}
@@ -898,7 +898,7 @@ using ixteNor;
 		{	
 			if (((Control)sender).Focused)
 			{
-				ISpringConverter.Settings.Playback.AutoStart = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Playback.AutoStart = ((CheckBox)sender).Checked;
 
 				UpdateSourceCode();
 			}
@@ -913,7 +913,7 @@ using ixteNor;
 			double val = DataHelpers.GetDouble(((TextBox)sender).Text);
 
 			// The step time is limited to 0.1–99.9 seconds before it is stored.
-			ISpringConverter.Settings.Playback.StepAdvanceTime = (float)ValidateNumber(val, 0.1, 99.9);
+			IxteNorConverter.Settings.Playback.StepAdvanceTime = (float)ValidateNumber(val, 0.1, 99.9);
 
 			UpdateSourceCode();
 		}
@@ -940,7 +940,7 @@ using ixteNor;
 		{	
 			if (((Control)sender).Focused)
 			{
-				ISpringConverter.Settings.Playback.ChangeSlidesAutomatically = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Playback.ChangeSlidesAutomatically = ((CheckBox)sender).Checked;
 				UpdateSourceCode();
 			}
 		}
@@ -949,7 +949,7 @@ using ixteNor;
 		{	
 			if (((Control)sender).Focused)
 			{
-				ISpringConverter.Settings.Playback.UseMinimalSlideDuration = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Playback.UseMinimalSlideDuration = ((CheckBox)sender).Checked;
 
 				UpdateSourceCode();
 			}
@@ -965,7 +965,7 @@ using ixteNor;
 			var val = DataHelpers.GetDouble(((TextBox)sender).Text);
 
 			// The minimal slide duration is limited to 0.1–999.9 seconds.
-			ISpringConverter.Settings.Playback.MinimalSlideDuration = (float)ValidateNumber(val, 0.1, 999.9);
+			IxteNorConverter.Settings.Playback.MinimalSlideDuration = (float)ValidateNumber(val, 0.1, 999.9);
 
 			UpdateSourceCode();
 		}
@@ -997,13 +997,13 @@ using ixteNor;
 			switch (((ComboBox)sender).SelectedIndex)
 			{
 				case 0:
-					ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_SELF;
+					IxteNorConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_SELF;
 					break;
 				case 1:
-					ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_BLANK;
+					IxteNorConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_BLANK;
 					break;
 				case 2:
-					ISpringConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_PARENT;
+					IxteNorConverter.Settings.Navigation.HyperlinksTarget = Constants.Strings.LINK_TARGET_PARENT;
 					break;
 				default:
 					break;
@@ -1019,7 +1019,7 @@ using ixteNor;
 		{	
 			if (!((Control)sender).Focused) return;
 
-			ISpringConverter.Settings.Navigation.HyperlinksTarget = ((ComboBox)sender).Text;
+			IxteNorConverter.Settings.Navigation.HyperlinksTarget = ((ComboBox)sender).Text;
 			
 			UpdateSourceCode();
 		}
@@ -1028,7 +1028,7 @@ using ixteNor;
 		{	
 			if (((Control)sender).Focused)
 			{
-				ISpringConverter.Settings.Navigation.EnableHyperlinks = ((CheckBox)sender).Checked;
+				IxteNorConverter.Settings.Navigation.EnableHyperlinks = ((CheckBox)sender).Checked;
 
 				UpdateSourceCode();
 			}
@@ -1045,7 +1045,34 @@ using ixteNor;
 		{	
 			if (!((Control)sender).Focused) return;
 
-			ISpringConverter.Settings.Playback.LoopPresentation = ((CheckBox)sender).Checked;
+			IxteNorConverter.Settings.Playback.LoopPresentation = ((CheckBox)sender).Checked;
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxResumePlayback_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			IxteNorConverter.Settings.Playback.ResumePresentationPlayback = ((CheckBox)sender).Checked;
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxEnableAnimation_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			IxteNorConverter.Settings.Playback.EnableAnimationEffects = ((CheckBox)sender).Checked;
+
+			UpdateSourceCode();
+		}
+
+		private void checkBoxEnableTransition_CheckedChanged(object sender, EventArgs e)
+		{	
+			if (!((Control)sender).Focused) return;
+
+			IxteNorConverter.Settings.Playback.EnableTransitionEffects = ((CheckBox)sender).Checked;
 
 			UpdateSourceCode();
 		}

@@ -322,7 +322,7 @@ namespace IxteNor.CodeBuilder
         {
             toolStripStatusLabel.Text = Lng.Messages.SETUP_AND_CONVERT;
             textBoxOutput.Enabled = true;
-            try { textBoxOutput.Text = ISpringConverter.OutputFileName; }
+            try { textBoxOutput.Text = IxteNorConverter.OutputFileName; }
             catch { }
             buttonBrowseOutput.Enabled = true;
             EnableConvertButtonIfAllowed(true);
@@ -334,21 +334,21 @@ namespace IxteNor.CodeBuilder
             checkBoxGenerateXml.Enabled = true;
             checkBoxLogFile.Enabled = true;
 
-            try { textBoxTitle.Text = ISpringConverter.Presentation.Title; }
+            try { textBoxTitle.Text = IxteNorConverter.Presentation.Title; }
             catch { }
 
-            textBoxWidth.Text = DataHelpers.GetString(ISpringConverter.NativeWidth);
-            textBoxHeight.Text = DataHelpers.GetString(ISpringConverter.NativeHeight);
+            textBoxWidth.Text = DataHelpers.GetString(IxteNorConverter.NativeWidth);
+            textBoxHeight.Text = DataHelpers.GetString(IxteNorConverter.NativeHeight);
             textBoxScale.Text = "100";
             // The thumbnail size is reset to the native slide size on every load, replacing any
             // thumbnail size kept from before.
-            ISpringConverter.ThumbParams.Width = (int)ISpringConverter.NativeWidth;
-            ISpringConverter.ThumbParams.Height = (int)ISpringConverter.NativeHeight;
-            textBoxThumbWidth.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Width);
-            textBoxThumbHeight.Text = DataHelpers.GetString(ISpringConverter.ThumbParams.Height);
+            IxteNorConverter.ThumbParams.Width = (int)IxteNorConverter.NativeWidth;
+            IxteNorConverter.ThumbParams.Height = (int)IxteNorConverter.NativeHeight;
+            textBoxThumbWidth.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Width);
+            textBoxThumbHeight.Text = DataHelpers.GetString(IxteNorConverter.ThumbParams.Height);
 
             int slideCount = 0;
-            try { slideCount = ISpringConverter.Presentation.Slides.Count; }
+            try { slideCount = IxteNorConverter.Presentation.Slides.Count; }
             catch { }
 
             // Builds the count suffix for the "all" option. One slide gives " (1 slide)", 12 gives
@@ -389,7 +389,7 @@ namespace IxteNor.CodeBuilder
 
             radioButtonExportAll.Text = Lng.ALL;
 
-            ISpringConverter.ClosePresentation();
+            IxteNorConverter.ClosePresentation();
 
             ClearSourceCodePanel();
         }
@@ -401,10 +401,10 @@ namespace IxteNor.CodeBuilder
         /// </summary>
         private void UpdateGeneralSettings()
         {
-            labelName.Text = (ISpringConverter.iSPresentationConverter as ixteNor._PresentationConverter).LicenseName;
-            labelSerial.Text = (ISpringConverter.iSPresentationConverter as ixteNor._PresentationConverter).LicenseNumber;
+            labelName.Text = (IxteNorConverter.iSPresentationConverter as ixteNor._PresentationConverter).LicenseName;
+            labelSerial.Text = (IxteNorConverter.iSPresentationConverter as ixteNor._PresentationConverter).LicenseNumber;
 
-            var licenseInfo = ISpringConverter.iSPresentationConverter as ixteNor.LicenseInfo;
+            var licenseInfo = IxteNorConverter.iSPresentationConverter as ixteNor.LicenseInfo;
             bool trial = licenseInfo.Trial;
             // A trial license never lists components. It shows the days left, or the expired
             // message once the count reaches zero or below.
@@ -423,9 +423,9 @@ namespace IxteNor.CodeBuilder
             else
             {
                 string flashSDKComponents = "";
-                if (licenseInfo.ComponentIsActivated(ixteNor.ActivatedComponents.ACTIVATED_AS3_SDK))
+                if (licenseInfo.ComponentIsActivated(ixteNor.ActivatedComponents.AC_AS3_CONVERSION))
                     flashSDKComponents = "• PPT to Flash SDK for AS3, Player SDK for AS3";
-                if (licenseInfo.ComponentIsActivated(ixteNor.ActivatedComponents.ACTIVATED_AS3_COMPONENT))
+                if (licenseInfo.ComponentIsActivated(ixteNor.ActivatedComponents.AC_AS3_PLAYERS))
                 {
                     if (flashSDKComponents.Length > 0)
                         flashSDKComponents += "    ";
@@ -433,9 +433,9 @@ namespace IxteNor.CodeBuilder
                 }
 
                 var flashSDKComponents2 = "";
-                if (licenseInfo.ComponentIsActivated(ixteNor.ActivatedComponents.ACTIVATED_AS2_SDK))
+                if (licenseInfo.ComponentIsActivated(ixteNor.ActivatedComponents.AC_AS2_CONVERSION))
                     flashSDKComponents2 = "• PPT to Flash SDK for AS2, Player SDK for AS2";
-                if (licenseInfo.ComponentIsActivated(ixteNor.ActivatedComponents.ACTIVATED_AS2_COMPONENT))
+                if (licenseInfo.ComponentIsActivated(ixteNor.ActivatedComponents.AC_AS2_PLAYERS))
                 {
                     if (flashSDKComponents2.Length > 0)
                         flashSDKComponents2 += "    ";
@@ -475,8 +475,8 @@ namespace IxteNor.CodeBuilder
                 }
             }
 
-            checkBoxGenerateZip.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.ZipOutput);
-            checkBoxGenerateExe.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.GenerateExe);
+            checkBoxGenerateZip.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.ZipOutput);
+            checkBoxGenerateExe.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.GenerateExe);
 
             // The skin list is rebuilt before OnSkinChanged so the change handler sees the current
             // list.
@@ -486,18 +486,18 @@ namespace IxteNor.CodeBuilder
 
         private void UpdateAppearanceSettings()
         {
-            uint color = ISpringConverter.Settings.Appearance.BackgroundColor;
+            uint color = IxteNorConverter.Settings.Appearance.BackgroundColor;
             // BackgroundColor is stored with red in the low byte, then green, then blue, so the
             // channels are unpacked in reverse of ARGB order. Example: 0x00336699 gives red 0x99,
             // green 0x66, blue 0x33. Alpha is forced to 255 so the panel is always opaque.
             backGroundColor.BackColor = Color.FromArgb(255, (int)color & 0xff, (int)(color >> 8) & 0xff, (int)(color >> 16) & 0xff);
-            checkBoxScreenResOptimiz.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.OptimizeImagesForScreenResolution);
+            checkBoxScreenResOptimiz.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.OptimizeImagesForScreenResolution);
             // The resolution combo is enabled only when optimization is on, and the stored width
             // is applied only in that case.
             comboBoxScreenResolution.Enabled = checkBoxScreenResOptimiz.Checked;
             if (comboBoxScreenResolution.Enabled)
             {
-                int screenWidth = DataHelpers.GetInt(ISpringConverter.Settings.Appearance.ScreenWidth);
+                int screenWidth = DataHelpers.GetInt(IxteNorConverter.Settings.Appearance.ScreenWidth);
                 // When the stored screen width is not in Constants.ScreenResWidth, the combo keeps
                 // its previous selection.
                 for (int i = 0; i < Constants.ScreenResWidth.Length; ++i)
@@ -508,13 +508,13 @@ namespace IxteNor.CodeBuilder
                     }
             }
 
-            checkBoxImageSmoothing.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.SmoothImages);
-            checkBoxFullscreenMode.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.FullScreen);
-            textBoxFrameRate.Text = DataHelpers.GetString(ISpringConverter.Settings.Appearance.FrameRate);
-            checkBoxDisableMenu.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.DisableMenu);
-            checkBoxDisablePrinting.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.DisablePrinting);
-            checkBoxAddPreloader.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.AddPreloader);
-            checkBoxExportSlideBgnd.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Appearance.ExportSlideBackground);
+            checkBoxImageSmoothing.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.SmoothImages);
+            checkBoxFullscreenMode.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.FullScreen);
+            textBoxFrameRate.Text = DataHelpers.GetString(IxteNorConverter.Settings.Appearance.FrameRate);
+            checkBoxDisableMenu.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.DisableMenu);
+            checkBoxDisablePrinting.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.DisablePrinting);
+            checkBoxAddPreloader.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.AddPreloader);
+            checkBoxExportSlideBgnd.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Appearance.ExportSlideBackground);
             // Preloaders are refreshed last because UpdatePreloaders reads the AddPreloader box
             // that was just set.
             UpdatePreloaders();
@@ -526,7 +526,7 @@ namespace IxteNor.CodeBuilder
             comboBoxPreloader.Items.Clear();
 
 
-            var preloaders = (ISpringConverter.iSPresentationConverter as ixteNor._PresentationConverter).Preloaders;
+            var preloaders = (IxteNorConverter.iSPresentationConverter as ixteNor._PresentationConverter).Preloaders;
             // With no installed preloaders the option is switched off and unchecked rather than
             // left pointing at nothing. The preview image is still refreshed on both branches.
             if (preloaders.Count == 0)
@@ -542,9 +542,9 @@ namespace IxteNor.CodeBuilder
                 // back straight after. Selecting the default entry may reset the id through the
                 // change handler, and without the restore the saved choice would be lost before
                 // the match loop runs.
-                var id = DataHelpers.GetString(ISpringConverter.Settings.Appearance.PreloaderId);
+                var id = DataHelpers.GetString(IxteNorConverter.Settings.Appearance.PreloaderId);
                 comboBoxPreloader.SelectedIndex = 0;
-                ISpringConverter.Settings.Appearance.PreloaderId = id;
+                IxteNorConverter.Settings.Appearance.PreloaderId = id;
 
                 bool found = false;
 
@@ -555,7 +555,7 @@ namespace IxteNor.CodeBuilder
                     // The item count is one more than the zero-based preloader index here because
                     // the default entry sits at combo index 0. The first preloader is added as
                     // item 1, and so it is compared with preloaders[0].
-                    if (preloaders[comboBoxPreloader.Items.Count - 1].Id == DataHelpers.GetString(ISpringConverter.Settings.Appearance.PreloaderId))
+                    if (preloaders[comboBoxPreloader.Items.Count - 1].Id == DataHelpers.GetString(IxteNorConverter.Settings.Appearance.PreloaderId))
                     {
                         comboBoxPreloader.SelectedIndex = comboBoxPreloader.Items.Count - 1;
                         found = true;
@@ -566,7 +566,7 @@ namespace IxteNor.CodeBuilder
                 // An id that matches no installed preloader is cleared, so the settings never
                 // point at a preloader the combo cannot show.
                 if (found == false)
-                    ISpringConverter.Settings.Appearance.PreloaderId = "";
+                    IxteNorConverter.Settings.Appearance.PreloaderId = "";
 
                 comboBoxPreloader.Enabled = checkBoxAddPreloader.Checked;
             }
@@ -576,32 +576,32 @@ namespace IxteNor.CodeBuilder
         private void UpdateMediaSettings()
         {
             // Picture compression
-            if (ISpringConverter.Settings.Media.ImageQuality == 0 && ISpringConverter.Settings.Media.JpegImageQuality == 0)
+            if (IxteNorConverter.Settings.Media.ImageQuality == 0 && IxteNorConverter.Settings.Media.JpegImageQuality == 0)
             {
                 radioButtonLosslessImageCompression.Checked = true;
                 trackBarJpegQuality.Enabled = false;
                 labelJpegQuality.Enabled = false;
             }
-            else if (ISpringConverter.Settings.Media.ImageQuality == 0 && ISpringConverter.Settings.Media.JpegImageQuality > 0)
+            else if (IxteNorConverter.Settings.Media.ImageQuality == 0 && IxteNorConverter.Settings.Media.JpegImageQuality > 0)
             {
                 radioButtonSmartImageCompression.Checked = true;
                 trackBarJpegQuality.Enabled = true;
                 labelJpegQuality.Enabled = true;
-                trackBarJpegQuality.Value = DataHelpers.GetInt(ISpringConverter.Settings.Media.JpegImageQuality);
-                labelJpegQuality.Text = DataHelpers.GetString(ISpringConverter.Settings.Media.JpegImageQuality);
+                trackBarJpegQuality.Value = DataHelpers.GetInt(IxteNorConverter.Settings.Media.JpegImageQuality);
+                labelJpegQuality.Text = DataHelpers.GetString(IxteNorConverter.Settings.Media.JpegImageQuality);
             }
-            else if (ISpringConverter.Settings.Media.ImageQuality > 0 && ISpringConverter.Settings.Media.JpegImageQuality > 0)
+            else if (IxteNorConverter.Settings.Media.ImageQuality > 0 && IxteNorConverter.Settings.Media.JpegImageQuality > 0)
             {
                 radioButtonLossyImageCompression.Checked = true;
                 trackBarJpegQuality.Enabled = true;
                 labelJpegQuality.Enabled = true;
-                trackBarJpegQuality.Value = DataHelpers.GetInt(ISpringConverter.Settings.Media.JpegImageQuality);
-                labelJpegQuality.Text = DataHelpers.GetString(ISpringConverter.Settings.Media.JpegImageQuality);
+                trackBarJpegQuality.Value = DataHelpers.GetInt(IxteNorConverter.Settings.Media.JpegImageQuality);
+                labelJpegQuality.Text = DataHelpers.GetString(IxteNorConverter.Settings.Media.JpegImageQuality);
             }
 
             // A GIF quality of zero means lossless. Any other value is shown on the track bar, and
             // the label is taken from the track bar value after it has been assigned.
-            if (ISpringConverter.Settings.Media.GifImageQuality == 0)
+            if (IxteNorConverter.Settings.Media.GifImageQuality == 0)
             {
                 radioButtonLosslessGifCompression.Checked = true;
                 trackBarGifQuality.Enabled = false;
@@ -612,12 +612,12 @@ namespace IxteNor.CodeBuilder
                 radioButtonLossyGifCompression.Checked = true;
                 trackBarGifQuality.Enabled = true;
                 labelGifQuality.Enabled = true;
-                trackBarGifQuality.Value = DataHelpers.GetInt(ISpringConverter.Settings.Media.GifImageQuality);
+                trackBarGifQuality.Value = DataHelpers.GetInt(IxteNorConverter.Settings.Media.GifImageQuality);
                 labelGifQuality.Text = DataHelpers.GetString(trackBarGifQuality.Value);
             }
 
             // Audio export settings
-            if (ISpringConverter.Settings.Media.AudioBitrate == 0)
+            if (IxteNorConverter.Settings.Media.AudioBitrate == 0)
             {
                 checkBoxKeepOriginalAudioQuality.Checked = true;
                 trackBarAudioBitrate.Enabled = false;
@@ -629,9 +629,9 @@ namespace IxteNor.CodeBuilder
                 // Unchecking the keep-original box may zero or change AudioBitrate through its
                 // change handler, so the value is saved first and written back before the label
                 // and track bar are synced to it.
-                var audioBitrate = ISpringConverter.Settings.Media.AudioBitrate;
+                var audioBitrate = IxteNorConverter.Settings.Media.AudioBitrate;
                 checkBoxKeepOriginalAudioQuality.Checked = false;
-                ISpringConverter.Settings.Media.AudioBitrate = audioBitrate;
+                IxteNorConverter.Settings.Media.AudioBitrate = audioBitrate;
                 trackBarAudioBitrate.Enabled = true;
                 labelAudioBitrate.Enabled = true;
                 UpdateAudioBitrateLabel();
@@ -643,9 +643,9 @@ namespace IxteNor.CodeBuilder
 
 
 
-            checkBoxExportAudio.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.ExportAudio);
-            checkBoxExportVideo.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.ExportVideo);
-            checkBoxExportMovies.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.ExportEmbeddedFlash);
+            checkBoxExportAudio.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.ExportAudio);
+            checkBoxExportVideo.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.ExportVideo);
+            checkBoxExportMovies.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.ExportEmbeddedFlash);
 
             // The separate-file options can only be changed while their media type is exported,
             // but their checked state is still loaded from the settings.
@@ -653,27 +653,27 @@ namespace IxteNor.CodeBuilder
             checkBoxExportVideoSeparate.Enabled = checkBoxExportVideo.Checked;
             checkBoxExportMoviesSeparate.Enabled = checkBoxExportMovies.Checked;
 
-            checkBoxExportAudioSeparate.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.StoreAudioExternally);
-            checkBoxExportVideoSeparate.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.StoreVideoExternally);
-            checkBoxExportMoviesSeparate.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.StoreFlashExternally);
+            checkBoxExportAudioSeparate.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.StoreAudioExternally);
+            checkBoxExportVideoSeparate.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.StoreVideoExternally);
+            checkBoxExportMoviesSeparate.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.StoreFlashExternally);
 
-            checkBoxRasterize.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.RasterizeChartsAndGraphs);
+            checkBoxRasterize.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.RasterizeChartsAndGraphs);
 
-            checkBoxAdvancedSmartArtProcessing.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.AdvancedSmartArtProcessing);
-            checkBoxSaveRasterSmartArtsAsPng.Checked = DataHelpers.GetBoolean(ISpringConverter.Settings.Media.SaveSmartArtObjectsAsPNG);
+            checkBoxAdvancedSmartArtProcessing.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing);
+            checkBoxSaveRasterSmartArtsAsPng.Checked = DataHelpers.GetBoolean(IxteNorConverter.Settings.Media.SaveSmartArtObjectsAsPNG);
 
             comboBoxVideoPlayer.Enabled = checkBoxExportVideo.Checked;
 
-            var videoPlayerType = ISpringConverter.Settings.Media.VideoPlayerType;
+            var videoPlayerType = IxteNorConverter.Settings.Media.VideoPlayerType;
             // Any player type other than the two listed falls back to index 0, the first combo
             // entry.
             int index = 0;
             switch (videoPlayerType)
             {
-                case ixteNor.VideoPlayerTypeEnum.VIDEOPLAYERTYPE_FLASH:
+                case ixteNor.VideoPlayerTypeEnum.VPT_NONE:
                     index = 0;
                     break;
-                case ixteNor.VideoPlayerTypeEnum.VIDEOPLAYERTYPE_WINDOWS:
+                case ixteNor.VideoPlayerTypeEnum.VPT_STANDARD_PLAYER:
                     index = 1;
                     break;
             }
@@ -687,7 +687,7 @@ namespace IxteNor.CodeBuilder
         /// </summary>
         private void UpdateVideoBitrateLabel()
         {
-            int bitrate = DataHelpers.GetInt(ISpringConverter.Settings.Media.VideoBitrate);
+            int bitrate = DataHelpers.GetInt(IxteNorConverter.Settings.Media.VideoBitrate);
             for (int i = 0; i < Constants.VideoBitrates.Length; ++i)
                 if (Constants.VideoBitrates[i] >= bitrate)
                 {
@@ -703,7 +703,7 @@ namespace IxteNor.CodeBuilder
         /// </summary>
         private void UpdateAudioBitrateLabel()
         {
-            int bitrate = DataHelpers.GetInt(ISpringConverter.Settings.Media.AudioBitrate);
+            int bitrate = DataHelpers.GetInt(IxteNorConverter.Settings.Media.AudioBitrate);
             for (int i = 0; i < Constants.AudioBitrates.Length; ++i)
                 if (Constants.AudioBitrates[i] >= bitrate)
                 {

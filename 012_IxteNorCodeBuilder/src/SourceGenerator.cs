@@ -327,9 +327,9 @@ namespace IxteNor.CodeBuilder
             SetValue(SourceGenerators.KeyName.preserve_pres_info, CurrentConverter.Settings.PreserveCompletePresentationInfo ? "on" : "off", CurrentConverter.Settings.PreserveCompletePresentationInfo);
             // 18.12.2014 Use raw values for audio bitrate & video bitrate parameters
             Keys[SourceGenerators.KeyName.audio_bitrate].IsDefault = CurrentConverter.Settings.Media.AudioBitrate == DefaultConverter.Settings.Media.AudioBitrate;
-            if (CurrentConverter.Settings.Media.AudioBitrate == AudioBitrateEnum.Original)
+            if (CurrentConverter.Settings.Media.AudioBitrate == AudioBitrateEnum.AB_ORIGINAL)
             {
-                SetValue(SourceGenerators.KeyName.audio_bitrate, "original", AudioBitrateEnum.Original, "AudioBitrateEnum");
+                SetValue(SourceGenerators.KeyName.audio_bitrate, "original", AudioBitrateEnum.AB_ORIGINAL, "AudioBitrateEnum");
             }
             else
             {
@@ -475,7 +475,7 @@ namespace IxteNor.CodeBuilder
             else
             {
                 Keys[SourceGenerators.KeyName.keys_file].PropertyName = "Settings.Navigation.Keyboard.Load";
-                Keys[SourceGenerators.KeyName.keys_file].SourceTarget = SourceGenerators.Source.Both;
+                Keys[SourceGenerators.KeyName.keys_file].SourceTarget = SourceGenerators.Source.NetSettingsFile;
                 SetValue(SourceGenerators.KeyName.keys_file, NETSourceGenerator.KeyboardSettingsFile, NETSourceGenerator.KeyboardSettingsFile);
             }
             // The default flag is set after the branch, and it compares the XML itself even when a
@@ -494,9 +494,9 @@ namespace IxteNor.CodeBuilder
         {
             string value = "";
             // Advance types other than Slide and Step give an empty string.
-            if (mouseClickAdvanceType == MouseClickAdvanceType.Slide)
+            if (mouseClickAdvanceType == MouseClickAdvanceType.MCAT_NEXT_SLIDE)
                 value = "slide";
-            else if (mouseClickAdvanceType == MouseClickAdvanceType.Step)
+            else if (mouseClickAdvanceType == MouseClickAdvanceType.MCAT_NEXT_STEP)
                 value = "step";
             return value;
         }
@@ -507,12 +507,12 @@ namespace IxteNor.CodeBuilder
             // Player types other than None and Standard give an empty string.
             switch (videoPlayerType)
             {
-                case VideoPlayerTypeEnum.None:
+                case VideoPlayerTypeEnum.VPT_NONE:
                     {
                         value = "none";
                         break;
                     }
-                case VideoPlayerTypeEnum.Standard:
+                case VideoPlayerTypeEnum.VPT_STANDARD_PLAYER:
                     {
                         value = "standard";
                         break;
@@ -657,119 +657,119 @@ namespace IxteNor.CodeBuilder
             Keys[SourceGenerators.KeyName.license_number] =
                         new SourceGenerators.ConversionKey("", "", "LicenseNumber", SourceGenerators.Source.NetSource, Lng.KeyHelp.REG_INFO);
             Keys[SourceGenerators.KeyName.cpu] =
-                        new SourceGenerators.ConversionKey("", "cpu", "Settings.CpuLimit", SourceGenerators.Source.Both, Lng.KeyHelp.MAX_CPU_USAGE);
+                        new SourceGenerators.ConversionKey("", "cpu", "Settings.CpuLimit", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.MAX_CPU_USAGE);
             Keys[SourceGenerators.KeyName.log] =
-                        new SourceGenerators.ConversionKey("", "log", "Settings.LogFile", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("", "log", "Settings.LogFile", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.temp] =
-                        new SourceGenerators.ConversionKey("", "temp", "Settings.TemporaryFolder", SourceGenerators.Source.Both, Lng.KeyHelp.TEMP_FOLDER);
+                        new SourceGenerators.ConversionKey("", "temp", "Settings.TemporaryFolder", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.TEMP_FOLDER);
             Keys[SourceGenerators.KeyName.zip] =
-                        new SourceGenerators.ConversionKey("z", "zip", "Settings.ZipOutput", SourceGenerators.Source.Both, Lng.KeyHelp.ZIP);
+                        new SourceGenerators.ConversionKey("z", "zip", "Settings.ZipOutput", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.ZIP);
             Keys[SourceGenerators.KeyName.exe] =
-                        new SourceGenerators.ConversionKey("", "exe", "Settings.GenerateExe", SourceGenerators.Source.Both, Lng.KeyHelp.EXE);
+                        new SourceGenerators.ConversionKey("", "exe", "Settings.GenerateExe", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.EXE);
             Keys[SourceGenerators.KeyName.skin] =
                         new SourceGenerators.ConversionKey("", "skin", "", SourceGenerators.Source.CommandLine, "");
             Keys[SourceGenerators.KeyName.fullscreen] =
-                        new SourceGenerators.ConversionKey("fs", "fullscreen", "Settings.Appearance.FullScreen", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("fs", "fullscreen", "Settings.Appearance.FullScreen", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.printing] =
-                        new SourceGenerators.ConversionKey("p", "printing", "Settings.Appearance.DisablePrinting", SourceGenerators.Source.Both, Lng.KeyHelp.PRINT);
+                        new SourceGenerators.ConversionKey("p", "printing", "Settings.Appearance.DisablePrinting", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.PRINT);
             Keys[SourceGenerators.KeyName.preloader] =
-                        new SourceGenerators.ConversionKey("pl", "preloader", "Settings.Appearance.AddPreloader", SourceGenerators.Source.Both, Lng.KeyHelp.PRELOADER);
+                        new SourceGenerators.ConversionKey("pl", "preloader", "Settings.Appearance.AddPreloader", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.PRELOADER);
             Keys[SourceGenerators.KeyName.preloader_name] =
-                        new SourceGenerators.ConversionKey("pn", "preloader-name", "Settings.Appearance.PreloaderId", SourceGenerators.Source.Both, Lng.KeyHelp.PRELOADER_NAME);
+                        new SourceGenerators.ConversionKey("pn", "preloader-name", "Settings.Appearance.PreloaderId", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.PRELOADER_NAME);
             Keys[SourceGenerators.KeyName.menu] =
-                        new SourceGenerators.ConversionKey("m", "menu", "Settings.Appearance.DisableMenu", SourceGenerators.Source.Both, Lng.KeyHelp.FLASH_MENU);
+                        new SourceGenerators.ConversionKey("m", "menu", "Settings.Appearance.DisableMenu", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.FLASH_MENU);
             Keys[SourceGenerators.KeyName.range] =
                         new SourceGenerators.ConversionKey("r", "range", "", SourceGenerators.Source.CommandLine, Lng.KeyHelp.SLIDE_INDICES);
             Keys[SourceGenerators.KeyName.framerate] =
-                        new SourceGenerators.ConversionKey("f", "framerate", "Settings.Appearance.FrameRate", SourceGenerators.Source.Both, Lng.KeyHelp.FPS);
+                        new SourceGenerators.ConversionKey("f", "framerate", "Settings.Appearance.FrameRate", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.FPS);
             Keys[SourceGenerators.KeyName.bgcolor] =
-                        new SourceGenerators.ConversionKey("b", "bgcolor", "Settings.Appearance.BackgroundColor", SourceGenerators.Source.Both, Lng.KeyHelp.BG_COLOR);
+                        new SourceGenerators.ConversionKey("b", "bgcolor", "Settings.Appearance.BackgroundColor", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.BG_COLOR);
             Keys[SourceGenerators.KeyName.title] =
                         new SourceGenerators.ConversionKey("", "", "Presentation.Title", SourceGenerators.Source.NetSource, Lng.KeyHelp.PRES_TITLE);
             Keys[SourceGenerators.KeyName.width] =
-                        new SourceGenerators.ConversionKey("w", "width", "Presentation.SlideWidth", SourceGenerators.Source.Both, Lng.KeyHelp.WIDTH);
+                        new SourceGenerators.ConversionKey("w", "width", "Presentation.SlideWidth", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.WIDTH);
             Keys[SourceGenerators.KeyName.height] =
-                        new SourceGenerators.ConversionKey("h", "height", "Presentation.SlideHeight", SourceGenerators.Source.Both, Lng.KeyHelp.PRES_HEIGHT);
+                        new SourceGenerators.ConversionKey("h", "height", "Presentation.SlideHeight", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.PRES_HEIGHT);
             Keys[SourceGenerators.KeyName.scale] =
                         new SourceGenerators.ConversionKey("s", "scale", "<percentage>", SourceGenerators.Source.CommandLine, Lng.KeyHelp.SCALE);
             Keys[SourceGenerators.KeyName.screen_size] =
-                        new SourceGenerators.ConversionKey("ss", "screen-size", "Settings.Appearance.OptimizeImagesForScreenResolution", SourceGenerators.Source.Both, Lng.KeyHelp.OPTIMIZE_IMGS);
+                        new SourceGenerators.ConversionKey("ss", "screen-size", "Settings.Appearance.OptimizeImagesForScreenResolution", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.OPTIMIZE_IMGS);
             Keys[SourceGenerators.KeyName.screen_size_width] =
                         new SourceGenerators.ConversionKey("", "", "Settings.Appearance.ScreenWidth", SourceGenerators.Source.NetSource, Lng.KeyHelp.OPTIMIZE_IMGS);
             Keys[SourceGenerators.KeyName.screen_size_height] =
                         new SourceGenerators.ConversionKey("", "", "Settings.Appearance.ScreenHeight", SourceGenerators.Source.NetSource, Lng.KeyHelp.OPTIMIZE_IMGS);
             Keys[SourceGenerators.KeyName.image_smooth] =
-                        new SourceGenerators.ConversionKey("is", "image_smooth", "Settings.Appearance.SmoothImages", SourceGenerators.Source.Both, Lng.KeyHelp.IMG_SMOOTHING);
+                        new SourceGenerators.ConversionKey("is", "image_smooth", "Settings.Appearance.SmoothImages", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.IMG_SMOOTHING);
             Keys[SourceGenerators.KeyName.flash_version] =
-                        new SourceGenerators.ConversionKey("fv", "flash-version", "Settings.SwfVersion", SourceGenerators.Source.Both, Lng.KeyHelp.VERSION);
+                        new SourceGenerators.ConversionKey("fv", "flash-version", "Settings.SwfVersion", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.VERSION);
             Keys[SourceGenerators.KeyName.preserve_pres_info] =
-                        new SourceGenerators.ConversionKey("i", "preserve-complete-info", "Settings.PreserveCompletePresentationInfo", SourceGenerators.Source.Both, Lng.KeyHelp.PRESERVE_COMPLETE_INFO);
+                        new SourceGenerators.ConversionKey("i", "preserve-complete-info", "Settings.PreserveCompletePresentationInfo", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.PRESERVE_COMPLETE_INFO);
             Keys[SourceGenerators.KeyName.audio_bitrate] =
-                        new SourceGenerators.ConversionKey("ab", "audio-bitrate", "Settings.Media.AudioBitrate", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("ab", "audio-bitrate", "Settings.Media.AudioBitrate", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.video_bitrate] =
-                        new SourceGenerators.ConversionKey("vb", "video-bitrate", "Settings.Media.VideoBitrate", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("vb", "video-bitrate", "Settings.Media.VideoBitrate", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.image_quality] =
-                        new SourceGenerators.ConversionKey("iq", "image-quality", "Settings.Media.ImageQuality", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("iq", "image-quality", "Settings.Media.ImageQuality", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.jpeg_image_quality] =
-                        new SourceGenerators.ConversionKey("jiq", "jpeg-image-quality", "Settings.Media.JpegImageQuality", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("jiq", "jpeg-image-quality", "Settings.Media.JpegImageQuality", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.gif_image_quality] =
-                        new SourceGenerators.ConversionKey("giq", "gif-image-quality", "Settings.Media.GifImageQuality", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("giq", "gif-image-quality", "Settings.Media.GifImageQuality", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.export_audio] =
-                        new SourceGenerators.ConversionKey("ea", "export-audio", "Settings.Media.ExportAudio", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("ea", "export-audio", "Settings.Media.ExportAudio", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.export_video] =
-                        new SourceGenerators.ConversionKey("ev", "export-video", "Settings.Media.ExportVideo", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("ev", "export-video", "Settings.Media.ExportVideo", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.export_flash] =
-                        new SourceGenerators.ConversionKey("ef", "export-flash", "Settings.Media.ExportEmbeddedFlash", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("ef", "export-flash", "Settings.Media.ExportEmbeddedFlash", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.external_audio] =
-                        new SourceGenerators.ConversionKey("", "external-audio", "Settings.Media.StoreAudioExternally", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("", "external-audio", "Settings.Media.StoreAudioExternally", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.external_video] =
-                        new SourceGenerators.ConversionKey("", "external-video", "Settings.Media.StoreVideoExternally", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("", "external-video", "Settings.Media.StoreVideoExternally", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.external_flash] =
-                        new SourceGenerators.ConversionKey("", "external-flash", "Settings.Media.StoreFlashExternally", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("", "external-flash", "Settings.Media.StoreFlashExternally", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.rasterize_charts] =
-                        new SourceGenerators.ConversionKey("rc", "rasterize-charts-and-graphs", "Settings.Media.RasterizeChartsAndGraphs", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("rc", "rasterize-charts-and-graphs", "Settings.Media.RasterizeChartsAndGraphs", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.smartart_processing] =
-                        new SourceGenerators.ConversionKey("", "advanced-smart-art-processing", "Settings.Media.AdvancedSmartArtProcessing", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("", "advanced-smart-art-processing", "Settings.Media.AdvancedSmartArtProcessing", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.save_smartarts_as_png] =
-                        new SourceGenerators.ConversionKey("", "save-smart-arts-as-png", "Settings.Media.SaveSmartArtObjectsAsPNG", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("", "save-smart-arts-as-png", "Settings.Media.SaveSmartArtObjectsAsPNG", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.video_player] =
-                        new SourceGenerators.ConversionKey("vp", "video-player", "Settings.Media.VideoPlayerType", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("vp", "video-player", "Settings.Media.VideoPlayerType", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.shape_animations] =
-                        new SourceGenerators.ConversionKey("a", "shape-animations", "Settings.Playback.EnableAnimationEffects ", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("a", "shape-animations", "Settings.Playback.EnableAnimationEffects ", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.transition_effects] =
-                        new SourceGenerators.ConversionKey("t", "transition-effects", "Settings.Playback.EnableTransitionEffects", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("t", "transition-effects", "Settings.Playback.EnableTransitionEffects", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.loop_presentation] =
-                        new SourceGenerators.ConversionKey("lp", "loop-presentation", "Settings.Playback.LoopPresentation", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("lp", "loop-presentation", "Settings.Playback.LoopPresentation", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.enable_hyperlinks] =
-                        new SourceGenerators.ConversionKey("hl", "enable-hyperlinks", "Settings.Navigation.EnableHyperlinks", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("hl", "enable-hyperlinks", "Settings.Navigation.EnableHyperlinks", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.hyperlinks_target] =
-                        new SourceGenerators.ConversionKey("ht", "hyperlinks-target", "Settings.Navigation.HyperlinksTarget", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("ht", "hyperlinks-target", "Settings.Navigation.HyperlinksTarget", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.advance_on_click] =
-                        new SourceGenerators.ConversionKey("c", "advance-on-click", "Settings.Navigation.AdvanceOnMouseClick", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("c", "advance-on-click", "Settings.Navigation.AdvanceOnMouseClick", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.click_advance_type] =
-                        new SourceGenerators.ConversionKey("ct", "click-advance-type", "Settings.Navigation.AdvanceType", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("ct", "click-advance-type", "Settings.Navigation.AdvanceType", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.enable_keyboard_navigation] =
-                        new SourceGenerators.ConversionKey("k", "enable-keyboard-navigation", "Settings.Navigation.KeyboardEnabled", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("k", "enable-keyboard-navigation", "Settings.Navigation.KeyboardEnabled", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.auto_start] =
-                        new SourceGenerators.ConversionKey("", "auto-start", "Settings.Playback.AutoStart", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("", "auto-start", "Settings.Playback.AutoStart", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.auto_step_advance] =
-                        new SourceGenerators.ConversionKey("sa", "auto-step-advance", "Settings.Playback.AutomaticStepAdvance", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("sa", "auto-step-advance", "Settings.Playback.AutomaticStepAdvance", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.step_advance_time] =
-                        new SourceGenerators.ConversionKey("st", "step-advance-time", "Settings.Playback.StepAdvanceTime", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("st", "step-advance-time", "Settings.Playback.StepAdvanceTime", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.slide_change_auto] =
-                        new SourceGenerators.ConversionKey("csa", "change-slides-automatically", "Settings.Playback.ChangeSlidesAutomatically", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("csa", "change-slides-automatically", "Settings.Playback.ChangeSlidesAutomatically", SourceGenerators.Source.NetSettingsFile, "");
             // This key shares its switches with the duration key but goes to .NET code only. That
             // keeps the command line from printing the switch twice.
             Keys[SourceGenerators.KeyName.slide_use_min_time] =
                         new SourceGenerators.ConversionKey("msd", "minimal-slide-duration", "Settings.Playback.UseMinimalSlideDuration", SourceGenerators.Source.NetSource, "");
             Keys[SourceGenerators.KeyName.slide_min_time] =
-                        new SourceGenerators.ConversionKey("msd", "minimal-slide-duration", "Settings.Playback.MinimalSlideDuration", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("msd", "minimal-slide-duration", "Settings.Playback.MinimalSlideDuration", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.resume_presentation_playback] =
-                        new SourceGenerators.ConversionKey("rp", "resume-presentation-playback", "Settings.Playback.ResumePresentationPlayback", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("rp", "resume-presentation-playback", "Settings.Playback.ResumePresentationPlayback", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.settings_file] =
                         new SourceGenerators.ConversionKey("sf", "settings-file", "<file path>", SourceGenerators.Source.None, Lng.KeyHelp.SETTINGS_FILE);
             Keys[SourceGenerators.KeyName.xml] =
-                        new SourceGenerators.ConversionKey("x", "xml", "Presentation.XmlContentFile", SourceGenerators.Source.Both, Lng.KeyHelp.PRES_XML);
+                        new SourceGenerators.ConversionKey("x", "xml", "Presentation.XmlContentFile", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.PRES_XML);
             Keys[SourceGenerators.KeyName.verbose] =
                         new SourceGenerators.ConversionKey("v", "verbose", "", SourceGenerators.Source.CommandLine, Lng.KeyHelp.VERBOSE);
             // Event handling has no switch and no property. Its flag is passed to the .NET
@@ -777,9 +777,9 @@ namespace IxteNor.CodeBuilder
             Keys[SourceGenerators.KeyName.event_handling] =
                         new SourceGenerators.ConversionKey("", "", "", SourceGenerators.Source.None, Lng.KeyHelp.EVENTS);
             Keys[SourceGenerators.KeyName.background_audio] =
-                        new SourceGenerators.ConversionKey("ba", "background-audio", "Presentation.BackgroundAudio.SourceFile", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("ba", "background-audio", "Presentation.BackgroundAudio.SourceFile", SourceGenerators.Source.NetSettingsFile, "");
             Keys[SourceGenerators.KeyName.background_audio_loop] =
-                        new SourceGenerators.ConversionKey("bal", "background-audio-loop", "Presentation.BackgroundAudio.LoopAudio", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("bal", "background-audio-loop", "Presentation.BackgroundAudio.LoopAudio", SourceGenerators.Source.NetSettingsFile, "");
 
             #region Thumbnails Keys
             // Thumbnail keys reuse short switches such as w, h, f and p. They are kept apart from
@@ -795,46 +795,46 @@ namespace IxteNor.CodeBuilder
             Keys[SourceGenerators.KeyName.thumb_quality] =
                         new SourceGenerators.ConversionKey("q", "quality", "<percentage>", SourceGenerators.Source.CommandLine, "", SourceGenerators.KeyOwner.Thumbnails);
             Keys[SourceGenerators.KeyName.thumb_range] =
-                        new SourceGenerators.ConversionKey("r", "range", "<slide indices>", SourceGenerators.Source.Both, Lng.KeyHelp.SLIDE_INDICES, SourceGenerators.KeyOwner.Thumbnails);
+                        new SourceGenerators.ConversionKey("r", "range", "<slide indices>", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.SLIDE_INDICES, SourceGenerators.KeyOwner.Thumbnails);
             Keys[SourceGenerators.KeyName.scan_range] =
-                        new SourceGenerators.ConversionKey("r", "range", "<slide indices>", SourceGenerators.Source.Both, Lng.KeyHelp.SLIDE_INDICES, SourceGenerators.KeyOwner.Scan);
+                        new SourceGenerators.ConversionKey("r", "range", "<slide indices>", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.SLIDE_INDICES, SourceGenerators.KeyOwner.Scan);
             #endregion
 
             Keys[SourceGenerators.KeyName.core_plugins] =
-                        new SourceGenerators.ConversionKey("plug", "add-built-in-plugins", "<plugins>", SourceGenerators.Source.Both, Lng.KeyHelp.PLUGINS);
+                        new SourceGenerators.ConversionKey("plug", "add-built-in-plugins", "<plugins>", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.PLUGINS);
             
             //slides and others will be rendered on slides only (the slide background will be omitted)
             Keys[SourceGenerators.KeyName.export_slide_background] =
-                        new SourceGenerators.ConversionKey("eb", "export-slide-background", "Settings.Appearance.ExportSlideBackground", SourceGenerators.Source.Both, "");
+                        new SourceGenerators.ConversionKey("eb", "export-slide-background", "Settings.Appearance.ExportSlideBackground", SourceGenerators.Source.NetSettingsFile, "");
 
             Keys[SourceGenerators.KeyName.wm_enabled] = new SourceGenerators.ConversionKey("", "", "Settings.Protection.Watermark.Enabled", SourceGenerators.Source.NetSource, Lng.KeyHelp.WM);
-            Keys[SourceGenerators.KeyName.wm_path] = new SourceGenerators.ConversionKey("wm", "watermark", "Settings.Protection.Watermark.Path", SourceGenerators.Source.Both, Lng.KeyHelp.WM_FILE);
-            Keys[SourceGenerators.KeyName.wm_alignment] = new SourceGenerators.ConversionKey("wa", "watermark-alignment", "Settings.Protection.Watermark.Alignment", SourceGenerators.Source.Both, Lng.KeyHelp.WM_ALIGN);
-            Keys[SourceGenerators.KeyName.wm_offsetx] = new SourceGenerators.ConversionKey("wx", "watermark-offset-x", "Settings.Protection.Watermark.OffsetX", SourceGenerators.Source.Both, Lng.KeyHelp.WM_OFFSET_X);
-            Keys[SourceGenerators.KeyName.wm_offsety] = new SourceGenerators.ConversionKey("wy", "watermark-offset-y", "Settings.Protection.Watermark.OffsetY", SourceGenerators.Source.Both, Lng.KeyHelp.WM_OFFSET_Y);
-            Keys[SourceGenerators.KeyName.wm_transparency] = new SourceGenerators.ConversionKey("wt", "watermark-transparency", "Settings.Protection.Watermark.Transparency", SourceGenerators.Source.Both, Lng.KeyHelp.WM_TRANSPARENCY);
-            Keys[SourceGenerators.KeyName.wm_url] = new SourceGenerators.ConversionKey("wu", "watermark-url", "Settings.Protection.Watermark.ClickURL", SourceGenerators.Source.Both, Lng.KeyHelp.WM_URL);
-            Keys[SourceGenerators.KeyName.wm_target] = new SourceGenerators.ConversionKey("wtg", "watermark-target", "Settings.Protection.Watermark.Target", SourceGenerators.Source.Both, Lng.KeyHelp.WM_URL);
-            Keys[SourceGenerators.KeyName.pass] = new SourceGenerators.ConversionKey("pass", "password", "Settings.Protection.Password", SourceGenerators.Source.Both, Lng.KeyHelp.PASS);
-            Keys[SourceGenerators.KeyName.allowed_domain] = new SourceGenerators.ConversionKey("ad", "allowed-domain", "Settings.Protection.AllowDomain", SourceGenerators.Source.Both, Lng.KeyHelp.ALLOWED_DOMAIN);
-            Keys[SourceGenerators.KeyName.restricted_domain] = new SourceGenerators.ConversionKey("rd", "restricted-domain", "Settings.Protection.RestrictedDomain", SourceGenerators.Source.Both, Lng.KeyHelp.RESTRICTED_DOMAIN);
-            Keys[SourceGenerators.KeyName.keys_file] = new SourceGenerators.ConversionKey("ksf", "keyboard-settings-file", "Settings.Navigation.Keyboard.SettingsXML", SourceGenerators.Source.Both, Lng.KeyHelp.KB_SETTINGS_FILE);
-            Keys[SourceGenerators.KeyName.start_time] = new SourceGenerators.ConversionKey("", "start-time", "Settings.Protection.TimeRestrictions.StartDate", SourceGenerators.Source.Both, Lng.KeyHelp.DATE_AFTER);
-            Keys[SourceGenerators.KeyName.end_time] = new SourceGenerators.ConversionKey("", "end-time", "Settings.Protection.TimeRestrictions.EndDate", SourceGenerators.Source.Both, Lng.KeyHelp.DATE_UNTIL);
+            Keys[SourceGenerators.KeyName.wm_path] = new SourceGenerators.ConversionKey("wm", "watermark", "Settings.Protection.Watermark.Path", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.WM_FILE);
+            Keys[SourceGenerators.KeyName.wm_alignment] = new SourceGenerators.ConversionKey("wa", "watermark-alignment", "Settings.Protection.Watermark.Alignment", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.WM_ALIGN);
+            Keys[SourceGenerators.KeyName.wm_offsetx] = new SourceGenerators.ConversionKey("wx", "watermark-offset-x", "Settings.Protection.Watermark.OffsetX", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.WM_OFFSET_X);
+            Keys[SourceGenerators.KeyName.wm_offsety] = new SourceGenerators.ConversionKey("wy", "watermark-offset-y", "Settings.Protection.Watermark.OffsetY", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.WM_OFFSET_Y);
+            Keys[SourceGenerators.KeyName.wm_transparency] = new SourceGenerators.ConversionKey("wt", "watermark-transparency", "Settings.Protection.Watermark.Transparency", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.WM_TRANSPARENCY);
+            Keys[SourceGenerators.KeyName.wm_url] = new SourceGenerators.ConversionKey("wu", "watermark-url", "Settings.Protection.Watermark.ClickURL", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.WM_URL);
+            Keys[SourceGenerators.KeyName.wm_target] = new SourceGenerators.ConversionKey("wtg", "watermark-target", "Settings.Protection.Watermark.Target", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.WM_URL);
+            Keys[SourceGenerators.KeyName.pass] = new SourceGenerators.ConversionKey("pass", "password", "Settings.Protection.Password", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.PASS);
+            Keys[SourceGenerators.KeyName.allowed_domain] = new SourceGenerators.ConversionKey("ad", "allowed-domain", "Settings.Protection.AllowDomain", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.ALLOWED_DOMAIN);
+            Keys[SourceGenerators.KeyName.restricted_domain] = new SourceGenerators.ConversionKey("rd", "restricted-domain", "Settings.Protection.RestrictedDomain", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.RESTRICTED_DOMAIN);
+            Keys[SourceGenerators.KeyName.keys_file] = new SourceGenerators.ConversionKey("ksf", "keyboard-settings-file", "Settings.Navigation.Keyboard.SettingsXML", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.KB_SETTINGS_FILE);
+            Keys[SourceGenerators.KeyName.start_time] = new SourceGenerators.ConversionKey("", "start-time", "Settings.Protection.TimeRestrictions.StartDate", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.DATE_AFTER);
+            Keys[SourceGenerators.KeyName.end_time] = new SourceGenerators.ConversionKey("", "end-time", "Settings.Protection.TimeRestrictions.EndDate", SourceGenerators.Source.NetSettingsFile, Lng.KeyHelp.DATE_UNTIL);
         }
 
         private string GetWatermarkAlignmentString(WatermarkAlignment align)
         {
             switch (align)
             {
-                case WatermarkAlignment.CenterTop: return "center-top";
-                case WatermarkAlignment.RightTop: return "right-top";
-                case WatermarkAlignment.LeftMiddle: return "left-middle";
-                case WatermarkAlignment.CenterMiddle: return "center-middle";
-                case WatermarkAlignment.RightMiddle: return "right-middle";
-                case WatermarkAlignment.LeftBottom: return "left-bottom";
-                case WatermarkAlignment.CenterBottom: return "center-bottom";
-                case WatermarkAlignment.RightBottom: return "right-bottom";
+                case WatermarkAlignment.WA_CENTER_TOP: return "center-top";
+                case WatermarkAlignment.WA_RIGHT_TOP: return "right-top";
+                case WatermarkAlignment.WA_LEFT_MIDDLE: return "left-middle";
+                case WatermarkAlignment.WA_CENTER_MIDDLE: return "center-middle";
+                case WatermarkAlignment.WA_RIGHT_MIDDLE: return "right-middle";
+                case WatermarkAlignment.WA_LEFT_BOTTOM: return "left-bottom";
+                case WatermarkAlignment.WA_CENTER_BOTTOM: return "center-bottom";
+                case WatermarkAlignment.WA_RIGHT_BOTTOM: return "right-bottom";
                 // Any alignment not listed here, left-top included, maps to "left-top".
                 default: return "left-top";
             }
