@@ -475,11 +475,15 @@ namespace IxteNor.CodeBuilder
                 for (int i = 0; i < plugins.Plugins.Count; i++)
                 {
                     string pluginValue = "";
-                    // The JavaScript plugin maps to its SDK enum member, which is emitted as a
+                    // Each connector plugin maps to its SDK enum member, which is emitted as a
                     // name reference.
                     if (plugins.Plugins[i] == Constants.BuiltInPlugins.JS_PLUGIN)
                     {
                         pluginValue = "BuiltInPluginType.JAVASCRIPT_CONNECTOR";
+                    }
+                    else if (plugins.Plugins[i] == Constants.BuiltInPlugins.AS3_PLUGIN)
+                    {
+                        pluginValue = "BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR";
                     }
                     CodeMethodInvokeExpression enableAccess = new CodeMethodInvokeExpression(
                     new CodeVariableReferenceExpression(Constants.Source.CONVERTER), "Settings.Playback.Player.CorePlugins.AddBuiltInPlugin",

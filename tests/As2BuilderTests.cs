@@ -1,0 +1,34 @@
+extern alias as2;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using As2Form = as2::IxteNor.CodeBuilder.MainForm;
+
+namespace Tests
+{
+    [Collection("Builder")]
+    public class As2BuilderTests
+    {
+        [Fact]
+        public void As2WindowGeneratesCodeWithTheAs3Connector()
+        {
+            Ui.Run(() =>
+            {
+                using (As2Form form = new As2Form())
+                {
+                    Assert.Contains("AS2", form.Text);
+                    Assert.Equal(new[] { "Version 8", "Version 9", "Version 10" }, Ui.Get<ComboBox>(form, "comboBoxFlashVersion").Items.Cast<string>());
+                    Ui.Call(form, "OpenPresentation", Pptx.Titled("One"));
+                    form.Show();
+                    Ui.Get<TabControl>(form, "tabControl").SelectedTab = Ui.Get<TabPage>(form, "tabPagePlugins");
+                    CheckBox as3 = Ui.Get<CheckBox>(form, "as3ConnectorCb");
+                    as3.Focus();
+                    as3.Checked = true;
+                    Assert.EndsWith("-plug as3", Ui.Get<RichTextBox>(form, "richTextBoxConsoleCode").Text.Trim());
+                    Ui.Get<TabControl>(form, "tabControlSourceGenearator").SelectedIndex = 1;
+                    Assert.Contains("AddBuiltInPlugin(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR)", Ui.Get<RichTextBox>(form, "richTextBoxSharpCode").Text);
+                }
+            });
+        }
+    }
+}
