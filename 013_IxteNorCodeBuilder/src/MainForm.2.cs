@@ -217,7 +217,7 @@ namespace IxteNor.CodeBuilder
 		{
 			for(int i = 0; i < comboBoxThumbFileFormat.Items.Count; i++)
 			{
-				if(string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), IxteNorConverter.ThumbParams.Extension) == 0)
+				if(string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), IxteNorConverter.ThumbParams.Extension, true) == 0)
 				{
 					comboBoxThumbFileFormat.SelectedIndex = i;
 					break;
@@ -314,7 +314,7 @@ namespace IxteNor.CodeBuilder
 			comboBoxFlashVersion.Items.Clear();
 			// Stays 0 (the lowest allowed version) when the saved SwfVersion is below
 			// minSwfVersion or above the maximum, so a fresh skin with a higher minimum never
-			// leaves the combo unselected.
+			// leaves the combo unselected; the setting follows the selected version.
 			int prevIndex = 0;
 			int ver = IxteNorConverter.Settings.SwfVersion;
 			// One entry per version from minSwfVersion up to MAX_SWF_VERSION, so combo index =
@@ -332,6 +332,7 @@ namespace IxteNor.CodeBuilder
 			}
 
 			comboBoxFlashVersion.SelectedIndex = prevIndex;
+			IxteNorConverter.Settings.SwfVersion = minSwfVersion + prevIndex;
 		}
 		#endregion
 
