@@ -105,8 +105,17 @@ namespace ixteNor
             }
             if (root.Name != "Settings")
                 throw new COMException("Cannot load settings: " + source + " is not a settings file");
-            Reset();
-            FromXml(root);
+            // Read into a fresh copy first, so that a bad value leaves these settings unchanged.
+            EngineSettings read = new EngineSettings();
+            try
+            {
+                read.FromXml(root);
+            }
+            catch (Exception e)
+            {
+                throw new COMException("Cannot load settings: " + e.Message);
+            }
+            FromXml(read.ToXml("Settings"));
         }
 
         public void Reset()
