@@ -545,8 +545,11 @@ namespace IxteNor.CodeBuilder
 				openFileDialogSettings.FileName = SettingsFileName;
 			if (openFileDialogSettings.ShowDialog(this) == DialogResult.OK)
 			{
+				// A file that does not load is not kept, so a later Save does not overwrite it.
+				string previous = SettingsFileName;
 				SettingsFileName = openFileDialogSettings.FileName;
-				OpenSettings();
+				if (!OpenSettings())
+					SettingsFileName = previous;
 			}
 		}
 
@@ -606,7 +609,7 @@ namespace IxteNor.CodeBuilder
 		}
 
 
-		void OpenSettings()
+		bool OpenSettings()
 		{
 			try
 			{
@@ -619,10 +622,12 @@ namespace IxteNor.CodeBuilder
 				UpdateAllSettings();
 
 				IxteNorConverter.CodeGenerator.NETSourceGenerator.KeyboardSettingsFile = "";
+				return true;
 			}
 			catch
 			{
 				Messages.ShowError(SettingsFileName, Lng.Messages.CANT_LOAD_SETTINGS);
+				return false;
 			}
 		}
 
@@ -646,7 +651,7 @@ namespace IxteNor.CodeBuilder
 			}
 			catch
 			{
-				Messages.ShowError(SettingsFileName, Lng.Messages.BROWSE_PRESENTATION);
+				Messages.ShowError(SettingsFileName, Lng.Messages.CANT_SAVE_SETTINGS);
 			}
 		}
 
