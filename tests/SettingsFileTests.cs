@@ -45,6 +45,9 @@ namespace Tests
                 using (MainForm form = new MainForm())
                 {
                     Ui.Call(form, "OpenPresentation", Pptx.Titled("One"));
+                    Ui.Get<iSConverter>(form, "IxteNorConverter").Mode = Mode.Compound;
+                    Ui.Call(form, "UpdateSourceCode");
+                    string plain = Code(form);
                     Settings settings = SettingsOf(form);
                     settings.Appearance.FrameRate = 25;
                     settings.Media.RasterizeChartsAndGraphs = true;
@@ -54,6 +57,7 @@ namespace Tests
                     Ui.Call(form, "UpdateAllSettings");
                     Ui.Call(form, "UpdateSourceCode");
                     string changed = Code(form);
+                    Assert.StartsWith("ixteNorSDK.exe --compound", plain);
                     Assert.EndsWith("--cpu 50 -f 25 -rc on -lp on -pass secret", changed);
 
                     Answer(form, "saveFileDialogSettings", file);
@@ -66,7 +70,7 @@ namespace Tests
                     Assert.False(Ui.Get<CheckBox>(form, "checkBoxLoop").Checked);
                     Assert.Equal("", Ui.Get<TextBox>(form, "textBoxPassword").Text);
                     Assert.Equal(100, Ui.Get<TrackBar>(form, "trackBarCpuLimit").Value);
-                    Assert.EndsWith("deck.swf", Code(form));
+                    Assert.Equal(plain, Code(form));
 
                     Answer(form, "openFileDialogSettings", file);
                     Ui.Click(form, "openToolStripMenuItem_Click");
