@@ -627,7 +627,7 @@ namespace IxteNor.CodeBuilder
         labelGifQuality.Text = DataHelpers.GetString(trackBarGifQuality.Value);
       }
 
-      // ABR_ORIGINAL disables the bitrate trackbar. Any other value is shown as the nearest table
+      // AB_ORIGINAL disables the bitrate trackbar. Any other value is shown as the nearest table
       // step at or above it.
       if (IxteNorConverter.Settings.Media.AudioBitrate == AudioBitrateEnum.AB_ORIGINAL)
       {
