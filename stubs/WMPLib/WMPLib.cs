@@ -1,7 +1,7 @@
 // Stand-in for the Windows Media Player COM library (WMPLib), which is a host program component
 // that is not rebuilt and does not exist under Mono. Only the members the code builder uses are
-// here: setting URL, play() and stop() change the play state and raise PlayStateChange. Nothing
-// is played.
+// here: setting URL (which starts playback, as the player's autoStart does by default), play()
+// and stop() change the play state and raise PlayStateChange. Nothing is played.
 namespace WMPLib
 {
     public enum WMPPlayState
@@ -33,14 +33,14 @@ namespace WMPLib
 
         public WMPPlayState playState { get; private set; }
 
-        /// <summary>Setting a new file stops what was "playing" and makes the player ready.</summary>
+        /// <summary>Setting a new file starts "playing" it at once; an empty one leaves the player idle.</summary>
         public string URL
         {
             get { return url; }
             set
             {
                 url = value ?? "";
-                SetState(url.Length == 0 ? WMPPlayState.wmppsUndefined : WMPPlayState.wmppsReady);
+                SetState(url.Length == 0 ? WMPPlayState.wmppsUndefined : WMPPlayState.wmppsPlaying);
             }
         }
 
