@@ -286,10 +286,9 @@ namespace IxteNor.CodeBuilder
                 return false;
             }
 
-            // The lowercased path is used both for the extension test and for loading the file.
-            watermarkPath = watermarkPath.ToLower();
+            // The extension test ignores case; the file is loaded by its path as written.
             bool isSwf = false;
-            isSwf = watermarkPath.EndsWith(".swf");
+            isSwf = watermarkPath.ToLower().EndsWith(".swf");
 
             if (isSwf)
             {
