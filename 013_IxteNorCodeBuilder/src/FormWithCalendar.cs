@@ -22,8 +22,8 @@ namespace IxteNor.CodeBuilder
 
 
         /// <summary>
-        /// Raised only on Escape or lost focus. Picking a date hides the form without raising this
-        /// event.
+        /// Raised whenever the pop-up hides: on Escape, lost focus, or after a picked date has been
+        /// reported through DateSelected.
         /// </summary>
         public event EventHandler OnClose
         {
@@ -82,7 +82,7 @@ namespace IxteNor.CodeBuilder
                 m_DateSelectedEX(m_eventSender == null ? sender : m_eventSender, e);
             }
             
-            Hide();
+            HideWindow();
         }
         private void monthCalendar_LostFocus(object sender, EventArgs e)
         {
