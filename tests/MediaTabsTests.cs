@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using IxteNor.CodeBuilder;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Miscellaneous, Protection and Navigation tabs: background audio, watermark, dates, keyboard map.</summary>
+    [Collection("Builder")]
+    public class MediaTabsTests
+    {
+        /// <summary>The shown window with a deck open; handlers that act on user input need focus.</summary>
+        static MainForm Open()
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            Ui.Call(form, "OpenPresentation", Pptx.Titled("One"));
+            return form;
+        }
+
+        /// <summary>Brings the control's tab forward and focuses it, as a user's click would.</summary>
+        static T Focus<T>(MainForm form, string name) where T : Control
+        {
+            T control = Ui.Get<T>(form, name);
+            for (Control c = control; c != null; c = c.Parent)
+                if (c is TabPage)
+                    ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+            Application.DoEvents();
+            control.Focus();
+            Application.DoEvents();
+            Assert.True(control.Focused, name + " has focus");
+            return control;
+        }
+
+        /// <summary>Answers the form's next file dialog with the path, typed and confirmed as a user would.</summary>
+        static void Answer(MainForm form, string dialog, string path)
+        {
+            FileDialog fd = Ui.Get<FileDialog>(form, dialog);
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form shown = Ui.Get<Form>(fd, "form");
+                if (shown == null || !shown.Visible)
+                    return;
+                timer.Dispose();
+                Ui.Get<ComboBox>(fd, "fileNameComboBox").Text = path;
+                Ui.Get<Button>(fd, "openSaveButton").PerformClick();
+            };
+            timer.Start();
+        }
+
+        static string Code(MainForm form)
+        {
+            return Ui.Get<RichTextBox>(form, "richTextBoxConsoleCode").Text;
+        }
+
+        [Fact]
+        public void BackgroundAudioPlaysStopsAndLoops()
+        {
+            Ui.Run(() =>
+            {
+                using (MainForm form = Open())
+                {
+                    string audio = Path.Combine(Pptx.TempDir(), "Music.mp3");
+                    File.WriteAllBytes(audio, new byte[16]);
+                    Focus<TextBox>(form, "textBoxAudioFile").Text = audio;
+                    Button play = Ui.Get<Button>(form, "buttonAudioPlayStop");
+                    Assert.Equal("Stop", play.Text);
+                    Ui.Click(form, "buttonAudioPlayStop_Click", "buttonAudioPlayStop");
+                    Assert.Equal("Play", play.Text);
+                    Ui.Click(form, "buttonAudioPlayStop_Click", "buttonAudioPlayStop");
+                    Assert.Equal("Stop", play.Text);
+                    Focus<CheckBox>(form, "checkBoxAudioLoop").Checked = true;
+                    Assert.Contains("-bal on", Code(form));
+                    Assert.Contains("-ba " + audio, Code(form));
+                }
+            });
+        }
+    
+        [Fact]
+        public void PngWatermarkIsPreviewedAtTheChosenPosition()
+        {
+            Ui.Run(() =>
+            {
+                using (MainForm form = Open())
+                {
+                    string png = Path.Combine(Pptx.TempDir(), "Logo.png");
+                    using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(40, 20))
+                        bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                    Answer(form, "openFileDialogWatermark", png);
+                    Focus<CheckBox>(form, "checkBoxWatermarkAdd").Checked = true;
+                    Assert.True(Ui.Get<bool>(form, "m_watermarkImageLoaded"));
+                    Assert.False(Ui.Get<Control>(form, "axShockwaveFlashWatermark").Visible);
+                    Focus<RadioButton>(form, "radioButtonWatermarkPosition4").Checked = true;
+                    Ui.Get<TextBox>(form, "textBoxWatermarkOffsetX").Text = "12";
+                    Assert.Contains("-wm " + png, Code(form));
+                    Assert.Contains("-wa left-middle -wx 12", Code(form));
+                    form.SettingsFileName = Path.Combine(Pptx.TempDir(), "s.xml");
+                    Ui.Call(form, "SaveSettings");
+                    Focus<RadioButton>(form, "radioButtonWatermarkPosition9").Checked = true;
+                    Ui.Call(form, "OpenSettings");
+                    Assert.True(Ui.Get<RadioButton>(form, "radioButtonWatermarkPosition4").Checked);
+                    Assert.Contains("-wa left-middle", Code(form));
+                }
+            });
+        }
+    
+        [Fact]
+        public void DatePickedInTheCalendarFillsDisplayAfter()
+        {
+            Ui.Run(() =>
+            {
+                using (MainForm form = Open())
+                {
+                    Focus<CheckBox>(form, "checkBoxDisplayAfter").Checked = true;
+                    Form popup = Ui.Get<Form>(form, "_calendarForm");
+                    Assert.True(popup.Visible);
+                    DateTime day = new DateTime(2031, 5, 17);
+                    Ui.Call(Ui.Get<MonthCalendar>(popup, "m_monthCalendar"), "OnDateSelected", new DateRangeEventArgs(day, day));
+                    Assert.False(popup.Visible);
+                    Assert.Equal(day.ToShortDateString(), Ui.Get<TextBox>(form, "textBoxDisplayAfter").Text);
+                    Assert.Contains("--start-time 2031.05.17", Code(form));
+                    Assert.True(Ui.Get<Button>(form, "buttonCalendarAfter").Enabled);
+                }
+            });
+        }
+    
+        [Fact]
+        public void KeyboardMapSavesResetsAndLoads()
+        {
+            Ui.Run(() =>
+            {
+                using (MainForm form = Open())
+                {
+                    string dir = Pptx.TempDir(), custom = Path.Combine(dir, "custom.isk"), saved = Path.Combine(dir, "saved.isk");
+                    File.WriteAllText(custom, "<keyboard><key code=\"32\" action=\"nextSlide\"/></keyboard>");
+                    ixteNor.KeyboardSettings keys = Ui.Get<ixteNor.Settings>(Ui.Get<object>(form, "IxteNorConverter"), "Settings").Navigation.Keyboard;
+                    string defaults = keys.SettingsXML;
+                    int shown = Ui.Shown.Count;
+                    Answer(form, "openFileDialogKeys", custom);
+                    Ui.Click(form, "buttonKeysLoad_Click", "buttonKeysLoad");
+                    Assert.Contains("-ksf " + custom, Code(form));
+                    Answer(form, "saveFileDialogKeys", saved);
+                    Ui.Click(form, "buttonKeysSave_Click", "buttonKeysSave");
+                    Ui.Click(form, "buttonKeysReset_Click", "buttonKeysReset");
+                    Assert.Equal(defaults, keys.SettingsXML);
+                    Assert.DoesNotContain("-ksf", Code(form));
+                    Answer(form, "openFileDialogKeys", saved);
+                    Ui.Click(form, "buttonKeysLoad_Click", "buttonKeysLoad");
+                    Assert.Contains("code=\"32\"", keys.SettingsXML);
+                    Assert.Equal(shown, Ui.Shown.Count);
+                }
+            });
+        }
+    }
+}
