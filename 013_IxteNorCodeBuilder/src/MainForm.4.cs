@@ -161,6 +161,7 @@ namespace IxteNor.CodeBuilder
 			textBoxAudioFile.Text = "";
 			checkBoxAudioLoop.Checked = false;
 			IxteNorConverter.Presentation.BackgroundAudio.SourceFile = "";
+			IxteNorConverter.Presentation.BackgroundAudio.LoopAudio = false;
 			UpdateBackgroundAudioControls();
 			UpdateSourceCode();
 		}
