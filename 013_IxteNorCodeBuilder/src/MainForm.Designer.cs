@@ -2931,7 +2931,7 @@ namespace IxteNor.CodeBuilder
             // 
             // openFileDialogAudio
             // 
-            this.openFileDialogAudio.Filter = "Audio (*.wav),*.mp3|*.wav;*.mp3";
+            this.openFileDialogAudio.Filter = "Audio (*.wav,*.mp3)|*.wav;*.mp3";
             // 
             // menuStripSettings
             // 
