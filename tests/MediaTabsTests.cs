@@ -74,6 +74,10 @@ namespace Tests
                     Focus<CheckBox>(form, "checkBoxAudioLoop").Checked = true;
                     Assert.Contains("-bal on", Code(form));
                     Assert.Contains("-ba " + audio, Code(form));
+                    Focus<Button>(form, "buttonAudioRemove");
+                    Ui.Click(form, "buttonAudioRemove_Click", "buttonAudioRemove");
+                    Assert.False(Ui.Get<CheckBox>(form, "checkBoxAudioLoop").Checked);
+                    Assert.DoesNotContain("-ba", Code(form));
                 }
             });
         }
