@@ -157,5 +157,46 @@ namespace Tests
                 }
             });
         }
+    
+        [Fact]
+        public void SwfWatermarkPlaysInTheFlashControlUntilRemoved()
+        {
+            Ui.Run(() =>
+            {
+                using (MainForm form = Open())
+                {
+                    string swf = Path.Combine(Pptx.TempDir(), "Mark.SWF");
+                    File.WriteAllText(swf, "FWS");
+                    Answer(form, "openFileDialogWatermark", swf);
+                    Focus<CheckBox>(form, "checkBoxWatermarkAdd").Checked = true;
+                    AxShockwaveFlashObjects.AxShockwaveFlash flash = Ui.Get<AxShockwaveFlashObjects.AxShockwaveFlash>(form, "axShockwaveFlashWatermark");
+                    Assert.True(flash.Visible && flash.Playing);
+                    Assert.Equal(swf, flash.Movie);
+                    Assert.False(Ui.Get<bool>(form, "m_watermarkImageLoaded"));
+                    Focus<Button>(form, "buttonWatermarkRemove");
+                    Ui.Click(form, "buttonWatermarkRemove_Click", "buttonWatermarkRemove");
+                    Assert.False(flash.Visible || flash.Playing);
+                    Assert.DoesNotContain("-wm", Code(form));
+                }
+            });
+        }
+
+        [Fact]
+        public void UnreadableKeyboardMapIsReportedAndNotUsed()
+        {
+            Ui.Run(() =>
+            {
+                using (MainForm form = Open())
+                {
+                    string bad = Path.Combine(Pptx.TempDir(), "bad.isk");
+                    File.WriteAllText(bad, "not a map");
+                    int shown = Ui.Shown.Count;
+                    Answer(form, "openFileDialogKeys", bad);
+                    Ui.Click(form, "buttonKeysLoad_Click", "buttonKeysLoad");
+                    Assert.Equal(shown + 1, Ui.Shown.Count);
+                    Assert.DoesNotContain("-ksf", Code(form));
+                }
+            });
+        }
     }
 }
