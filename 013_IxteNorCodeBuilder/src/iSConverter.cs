@@ -229,7 +229,7 @@ namespace IxteNor.CodeBuilder
                 // counts over the full list, so the bar can end below 100%.
                 if (itemIndex > 0 && itemIndex <= iSPresentationConverter.Presentation.Slides.Count)
                 {
-                    SaveThumbnail(itemIndex, range.Count);
+                    SaveThumbnail(itemIndex, iSPresentationConverter.Presentation.Slides.Count);
                     // Progress uses the position in the list, not the slide number, e.g. slides
                     // {5,9} report 1/2 and then 2/2.
                     OnSlideProgress(i + 1, range.Count);
@@ -247,6 +247,7 @@ namespace IxteNor.CodeBuilder
             // extension "png" give "<output>\s3.png".
             string imageName = ThumbParams.Prefix + itemIndexStr + "." + ThumbParams.Extension;
             string path = Path.Combine(OutputFileName, imageName);
+            Directory.CreateDirectory(OutputFileName);
 
 
             iSPresentationConverter.Presentation.Slides[itemIndex].SaveImage(path, ThumbParams.Width, ThumbParams.Height, ThumbParams.Quality);
@@ -775,7 +776,7 @@ namespace IxteNor.CodeBuilder
 
         private void is_OnSlideItemProgressChanged(int slideItemIndex, int totalSlideItems)
         {
-            ixteNorEventRecieved(Lng.Status.PROCESSING_SLIDE_ITEM + (slideItemIndex + 1) + " / " + totalSlideItems);
+            ixteNorEventRecieved(Lng.Status.PROCESSING_SLIDE_ITEM + " " + (slideItemIndex + 1) + " / " + totalSlideItems);
             OnItemProgress(slideItemIndex, totalSlideItems);
         }
 
