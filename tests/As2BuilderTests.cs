@@ -20,11 +20,8 @@ namespace Tests
                     Assert.Equal(new[] { "Version 8", "Version 9", "Version 10" }, Ui.Get<ComboBox>(form, "comboBoxFlashVersion").Items.Cast<string>());
                     Ui.Call(form, "OpenPresentation", Pptx.Titled("One"));
                     form.Show();
-                    Ui.Get<TabControl>(form, "tabControl").SelectedTab = Ui.Get<TabPage>(form, "tabPagePlugins");
-                    CheckBox as3 = Ui.Get<CheckBox>(form, "as3ConnectorCb");
-                    as3.Focus();
-                    as3.Checked = true;
-                    Assert.EndsWith("-plug as3", Ui.Get<RichTextBox>(form, "richTextBoxConsoleCode").Text.Trim());
+                    Ui.Focus<CheckBox>(form, "as3ConnectorCb").Checked = true;
+                    Assert.EndsWith("-plug as3", Ui.Code(form).Trim());
                     Ui.Get<TabControl>(form, "tabControlSourceGenearator").SelectedIndex = 1;
                     Assert.Contains("AddBuiltInPlugin(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR)", Ui.Get<RichTextBox>(form, "richTextBoxSharpCode").Text);
                 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using IxteNor.CodeBuilder;
 using Xunit;
 
 namespace Tests
@@ -103,6 +104,51 @@ namespace Tests
                     return method.Invoke(target, args);
             }
             throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        /// <summary>A shown code builder window with the deck opened as Browse opens it.</summary>
+        public static MainForm Open(string deck)
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            Call(form, "OpenPresentation", deck);
+            return form;
+        }
+
+        /// <summary>Brings the control's tab forward and focuses it, as a user's click would: the handlers act on focused controls.</summary>
+        public static T Focus<T>(Form form, string name) where T : Control
+        {
+            T control = Get<T>(form, name);
+            for (Control c = control; c != null; c = c.Parent)
+                if (c is TabPage)
+                    ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+            Application.DoEvents();
+            control.Focus();
+            Application.DoEvents();
+            return control;
+        }
+
+        /// <summary>Answers the form's next file dialog with the path, typed and confirmed as a user would.</summary>
+        public static void Answer(Form form, string dialog, string path)
+        {
+            FileDialog fd = Get<FileDialog>(form, dialog);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form shown = Get<Form>(fd, "form");
+                if (shown == null || !shown.Visible)
+                    return;
+                timer.Dispose();
+                Get<ComboBox>(fd, "fileNameComboBox").Text = path;
+                Get<Button>(fd, "openSaveButton").PerformClick();
+            };
+            timer.Start();
+        }
+
+        /// <summary>The command line pane.</summary>
+        public static string Code(Form form)
+        {
+            return Get<RichTextBox>(form, "richTextBoxConsoleCode").Text;
         }
 
         /// <summary>A control's event handler as the window wires it: (sender, EventArgs.Empty).</summary>

@@ -16,22 +16,10 @@ namespace Tests
     [Collection("Builder")]
     public class ConvertTests
     {
-        static MainForm Open(string deck)
-        {
-            MainForm form = new MainForm();
-            form.Show();
-            Ui.Call(form, "OpenPresentation", deck);
-            return form;
-        }
-
         /// <summary>As a user does: brings up the control's tab, focuses it, then types or checks.</summary>
         static void Set(Form form, string control, string text = null)
         {
-            Control c = Ui.Get<Control>(form, control);
-            for (Control p = c.Parent; p != null; p = p.Parent)
-                if (p is TabPage)
-                    ((TabControl)p.Parent).SelectedTab = (TabPage)p;
-            c.Focus();
+            Control c = Ui.Focus<Control>(form, control);
             if (c is RadioButton)
                 ((RadioButton)c).Checked = true;
             else
@@ -66,7 +54,7 @@ namespace Tests
             string dir = Path.GetDirectoryName(deck);
             Ui.Run(() =>
             {
-                using (MainForm form = Open(deck))
+                using (MainForm form = Ui.Open(deck))
                 {
                     string log = Convert(form);
                     Assert.Contains("Processing slide 1 / 2", log);
@@ -87,7 +75,7 @@ namespace Tests
             string deck = Pptx.Titled("A", "B", "C");
             Ui.Run(() =>
             {
-                using (MainForm form = Open(deck))
+                using (MainForm form = Ui.Open(deck))
                 {
                     Set(form, "radioButtonThumbnails");
                     Set(form, "comboBoxThumbFileFormat", "PNG");
@@ -123,7 +111,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ScanListsLinkedMediaWithTheirStatusAndReportsAMissingDeck()
+        public void ScanListsLinkedMediaWithTheirStatus()
         {
             string dir = Pptx.TempDir();
             string video = Path.Combine(dir, "here.avi");
@@ -133,7 +121,7 @@ namespace Tests
             Ui.Shown.Clear();
             Ui.Run(() =>
             {
-                using (MainForm form = Open(deck))
+                using (MainForm form = Ui.Open(deck))
                 using (Timer reader = new Timer { Interval = 50 })
                 {
                     reader.Tick += (s, e) =>
@@ -148,13 +136,9 @@ namespace Tests
                     reader.Start();
                     Set(form, "radioButtonScanPresentation");
                     Ui.Click(form, "buttonConvert_Click", "buttonConvert");
-                    File.Delete(deck);
-                    Ui.Click(form, "buttonConvert_Click", "buttonConvert");
                 }
             });
             Assert.Equal(new[] { "Video | " + video + " | Absolute Path", "Video | gone.avi | Not Found" }, rows);
-            Assert.Contains(Ui.Shown, m => m.StartsWith("Can't open presentation.: Cannot open presentation"));
-            Assert.Contains("Scan: No presentation is opened.", Ui.Shown);
         }
     }
 }

@@ -16,20 +16,9 @@ namespace Tests
     {
         static readonly string IxteNorDll = Path.Combine(Ui.Root, "bin", "004_ixteNor", "ixteNor.dll");
 
-        /// <summary>Brings the control's tab pages to front and focuses it, as the user's click does.</summary>
-        static T Show<T>(Form form, string name) where T : Control
-        {
-            T control = Ui.Get<T>(form, name);
-            for (Control c = control; c != null; c = c.Parent)
-                if (c is TabPage)
-                    ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-            control.Focus();
-            return control;
-        }
-
         static string Pane(Form form, int tab)
         {
-            Show<TabControl>(form, "tabControlSourceGenearator").SelectedIndex = tab;
+            Ui.Focus<TabControl>(form, "tabControlSourceGenearator").SelectedIndex = tab;
             return Ui.Get<RichTextBox>(form, new[] { "richTextBoxConsoleCode", "richTextBoxSharpCode", "richTextBoxVisualBasicCode" }[tab]).Text;
         }
 
@@ -77,11 +66,11 @@ namespace Tests
                     Ui.Call(form, "OpenPresentation", deck);
                     Assert.Equal("ixteNorSDK.exe --solid " + deck + " " + swf, Pane(form, 0));
 
-                    Show<TextBox>(form, "textBoxTitle").Text = "Changed";
-                    Show<TextBox>(form, "textBoxExportRange").Text = "1-2";
-                    Show<ComboBox>(form, "comboBoxPlayerSkin").SelectedIndex = 2;
+                    Ui.Focus<TextBox>(form, "textBoxTitle").Text = "Changed";
+                    Ui.Focus<TextBox>(form, "textBoxExportRange").Text = "1-2";
+                    Ui.Focus<ComboBox>(form, "comboBoxPlayerSkin").SelectedIndex = 2;
                     Ui.Get<iSConverter>(form, "IxteNorConverter").Settings.Protection.Watermark.Path = mark;   // as the file dialog sets it
-                    Show<CheckBox>(form, "checkBoxWatermarkAdd").Checked = true;
+                    Ui.Focus<CheckBox>(form, "checkBoxWatermarkAdd").Checked = true;
                     Assert.Equal("ixteNorSDK.exe --solid " + deck + " " + swf + " --skin fullAs3 -r 1-2 -wm " + mark, Pane(form, 0));
 
                     string csharp = Pane(form, 1);
@@ -106,11 +95,11 @@ namespace Tests
                 {
                     form.Show();
                     Ui.Call(form, "OpenPresentation", deck);
-                    Show<CheckBox>(form, "checkBoxEventsCSharp").Checked = true;
-                    Show<CheckBox>(form, "checkBoxVerbose").Checked = true;
+                    Ui.Focus<CheckBox>(form, "checkBoxEventsCSharp").Checked = true;
+                    Ui.Focus<CheckBox>(form, "checkBoxVerbose").Checked = true;
                     foreach (string mode in new[] { "CompoudSlides", "StandaloneSlides", "Thumbnails", "ScanPresentation" })
                     {
-                        Show<RadioButton>(form, "radioButton" + mode).Checked = true;
+                        Ui.Focus<RadioButton>(form, "radioButton" + mode).Checked = true;
                         CompileCSharp(Pane(form, 1));
                         CompileVisualBasic(Pane(form, 2));
                     }
@@ -139,8 +128,8 @@ namespace Tests
                 {
                     form.Show();
                     Ui.Call(form, "OpenPresentation", deck);
-                    Show<RadioButton>(form, "radioButtonThumbnails").Checked = true;
-                    Show<TextBox>(form, "textBoxExportRange").Text = "3-1";
+                    Ui.Focus<RadioButton>(form, "radioButtonThumbnails").Checked = true;
+                    Ui.Focus<TextBox>(form, "textBoxExportRange").Text = "3-1";
                     iSConverter converter = Ui.Get<iSConverter>(form, "IxteNorConverter");
                     bool failed = false;
                     converter.ConversionError += (s, e) => failed = true;

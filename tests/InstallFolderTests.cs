@@ -22,7 +22,7 @@ namespace Tests
                 using (MainForm form = new MainForm())
                 {
                     Ui.Call(form, "OpenPresentation", deck);
-                    Assert.Contains("--solid", Ui.Get<RichTextBox>(form, "richTextBoxConsoleCode").Text);
+                    Assert.Contains("--solid", Ui.Code(form));
                     Ui.Click(form, "buttonExecute_Click", "buttonExecute");
                 }
             });

@@ -10,74 +10,29 @@ namespace Tests
     [Collection("Builder")]
     public class MediaTabsTests
     {
-        /// <summary>The shown window with a deck open; handlers that act on user input need focus.</summary>
-        static MainForm Open()
-        {
-            MainForm form = new MainForm();
-            form.Show();
-            Ui.Call(form, "OpenPresentation", Pptx.Titled("One"));
-            return form;
-        }
-
-        /// <summary>Brings the control's tab forward and focuses it, as a user's click would.</summary>
-        static T Focus<T>(MainForm form, string name) where T : Control
-        {
-            T control = Ui.Get<T>(form, name);
-            for (Control c = control; c != null; c = c.Parent)
-                if (c is TabPage)
-                    ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-            Application.DoEvents();
-            control.Focus();
-            Application.DoEvents();
-            Assert.True(control.Focused, name + " has focus");
-            return control;
-        }
-
-        /// <summary>Answers the form's next file dialog with the path, typed and confirmed as a user would.</summary>
-        static void Answer(MainForm form, string dialog, string path)
-        {
-            FileDialog fd = Ui.Get<FileDialog>(form, dialog);
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form shown = Ui.Get<Form>(fd, "form");
-                if (shown == null || !shown.Visible)
-                    return;
-                timer.Dispose();
-                Ui.Get<ComboBox>(fd, "fileNameComboBox").Text = path;
-                Ui.Get<Button>(fd, "openSaveButton").PerformClick();
-            };
-            timer.Start();
-        }
-
-        static string Code(MainForm form)
-        {
-            return Ui.Get<RichTextBox>(form, "richTextBoxConsoleCode").Text;
-        }
-
         [Fact]
         public void BackgroundAudioPlaysStopsAndLoops()
         {
             Ui.Run(() =>
             {
-                using (MainForm form = Open())
+                using (MainForm form = Ui.Open(Pptx.Titled("One")))
                 {
                     string audio = Path.Combine(Pptx.TempDir(), "Music.mp3");
                     File.WriteAllBytes(audio, new byte[16]);
-                    Focus<TextBox>(form, "textBoxAudioFile").Text = audio;
+                    Ui.Focus<TextBox>(form, "textBoxAudioFile").Text = audio;
                     Button play = Ui.Get<Button>(form, "buttonAudioPlayStop");
                     Assert.Equal("Stop", play.Text);
                     Ui.Click(form, "buttonAudioPlayStop_Click", "buttonAudioPlayStop");
                     Assert.Equal("Play", play.Text);
                     Ui.Click(form, "buttonAudioPlayStop_Click", "buttonAudioPlayStop");
                     Assert.Equal("Stop", play.Text);
-                    Focus<CheckBox>(form, "checkBoxAudioLoop").Checked = true;
-                    Assert.Contains("-bal on", Code(form));
-                    Assert.Contains("-ba " + audio, Code(form));
-                    Focus<Button>(form, "buttonAudioRemove");
+                    Ui.Focus<CheckBox>(form, "checkBoxAudioLoop").Checked = true;
+                    Assert.Contains("-bal on", Ui.Code(form));
+                    Assert.Contains("-ba " + audio, Ui.Code(form));
+                    Ui.Focus<Button>(form, "buttonAudioRemove");
                     Ui.Click(form, "buttonAudioRemove_Click", "buttonAudioRemove");
                     Assert.False(Ui.Get<CheckBox>(form, "checkBoxAudioLoop").Checked);
-                    Assert.DoesNotContain("-ba", Code(form));
+                    Assert.DoesNotContain("-ba", Ui.Code(form));
                 }
             });
         }
@@ -87,25 +42,25 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                using (MainForm form = Open())
+                using (MainForm form = Ui.Open(Pptx.Titled("One")))
                 {
                     string png = Path.Combine(Pptx.TempDir(), "Logo.png");
                     using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(40, 20))
                         bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                    Answer(form, "openFileDialogWatermark", png);
-                    Focus<CheckBox>(form, "checkBoxWatermarkAdd").Checked = true;
+                    Ui.Answer(form, "openFileDialogWatermark", png);
+                    Ui.Focus<CheckBox>(form, "checkBoxWatermarkAdd").Checked = true;
                     Assert.True(Ui.Get<bool>(form, "m_watermarkImageLoaded"));
                     Assert.False(Ui.Get<Control>(form, "axShockwaveFlashWatermark").Visible);
-                    Focus<RadioButton>(form, "radioButtonWatermarkPosition4").Checked = true;
+                    Ui.Focus<RadioButton>(form, "radioButtonWatermarkPosition4").Checked = true;
                     Ui.Get<TextBox>(form, "textBoxWatermarkOffsetX").Text = "12";
-                    Assert.Contains("-wm " + png, Code(form));
-                    Assert.Contains("-wa left-middle -wx 12", Code(form));
+                    Assert.Contains("-wm " + png, Ui.Code(form));
+                    Assert.Contains("-wa left-middle -wx 12", Ui.Code(form));
                     form.SettingsFileName = Path.Combine(Pptx.TempDir(), "s.xml");
                     Ui.Call(form, "SaveSettings");
-                    Focus<RadioButton>(form, "radioButtonWatermarkPosition9").Checked = true;
+                    Ui.Focus<RadioButton>(form, "radioButtonWatermarkPosition9").Checked = true;
                     Ui.Call(form, "OpenSettings");
                     Assert.True(Ui.Get<RadioButton>(form, "radioButtonWatermarkPosition4").Checked);
-                    Assert.Contains("-wa left-middle", Code(form));
+                    Assert.Contains("-wa left-middle", Ui.Code(form));
                 }
             });
         }
@@ -115,16 +70,16 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                using (MainForm form = Open())
+                using (MainForm form = Ui.Open(Pptx.Titled("One")))
                 {
-                    Focus<CheckBox>(form, "checkBoxDisplayAfter").Checked = true;
+                    Ui.Focus<CheckBox>(form, "checkBoxDisplayAfter").Checked = true;
                     Form popup = Ui.Get<Form>(form, "_calendarForm");
                     Assert.True(popup.Visible);
                     DateTime day = new DateTime(2031, 5, 17);
                     Ui.Call(Ui.Get<MonthCalendar>(popup, "m_monthCalendar"), "OnDateSelected", new DateRangeEventArgs(day, day));
                     Assert.False(popup.Visible);
                     Assert.Equal(day.ToShortDateString(), Ui.Get<TextBox>(form, "textBoxDisplayAfter").Text);
-                    Assert.Contains("--start-time 2031.05.17", Code(form));
+                    Assert.Contains("--start-time 2031.05.17", Ui.Code(form));
                     Assert.True(Ui.Get<Button>(form, "buttonCalendarAfter").Enabled);
                 }
             });
@@ -135,22 +90,22 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                using (MainForm form = Open())
+                using (MainForm form = Ui.Open(Pptx.Titled("One")))
                 {
                     string dir = Pptx.TempDir(), custom = Path.Combine(dir, "custom.isk"), saved = Path.Combine(dir, "saved.isk");
                     File.WriteAllText(custom, "<keyboard><key code=\"32\" action=\"nextSlide\"/></keyboard>");
                     ixteNor.KeyboardSettings keys = Ui.Get<ixteNor.Settings>(Ui.Get<object>(form, "IxteNorConverter"), "Settings").Navigation.Keyboard;
                     string defaults = keys.SettingsXML;
                     int shown = Ui.Shown.Count;
-                    Answer(form, "openFileDialogKeys", custom);
+                    Ui.Answer(form, "openFileDialogKeys", custom);
                     Ui.Click(form, "buttonKeysLoad_Click", "buttonKeysLoad");
-                    Assert.Contains("-ksf " + custom, Code(form));
-                    Answer(form, "saveFileDialogKeys", saved);
+                    Assert.Contains("-ksf " + custom, Ui.Code(form));
+                    Ui.Answer(form, "saveFileDialogKeys", saved);
                     Ui.Click(form, "buttonKeysSave_Click", "buttonKeysSave");
                     Ui.Click(form, "buttonKeysReset_Click", "buttonKeysReset");
                     Assert.Equal(defaults, keys.SettingsXML);
-                    Assert.DoesNotContain("-ksf", Code(form));
-                    Answer(form, "openFileDialogKeys", saved);
+                    Assert.DoesNotContain("-ksf", Ui.Code(form));
+                    Ui.Answer(form, "openFileDialogKeys", saved);
                     Ui.Click(form, "buttonKeysLoad_Click", "buttonKeysLoad");
                     Assert.Contains("code=\"32\"", keys.SettingsXML);
                     Assert.Equal(shown, Ui.Shown.Count);
@@ -163,20 +118,20 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                using (MainForm form = Open())
+                using (MainForm form = Ui.Open(Pptx.Titled("One")))
                 {
                     string swf = Path.Combine(Pptx.TempDir(), "Mark.SWF");
                     File.WriteAllText(swf, "FWS");
-                    Answer(form, "openFileDialogWatermark", swf);
-                    Focus<CheckBox>(form, "checkBoxWatermarkAdd").Checked = true;
+                    Ui.Answer(form, "openFileDialogWatermark", swf);
+                    Ui.Focus<CheckBox>(form, "checkBoxWatermarkAdd").Checked = true;
                     AxShockwaveFlashObjects.AxShockwaveFlash flash = Ui.Get<AxShockwaveFlashObjects.AxShockwaveFlash>(form, "axShockwaveFlashWatermark");
                     Assert.True(flash.Visible && flash.Playing);
                     Assert.Equal(swf, flash.Movie);
                     Assert.False(Ui.Get<bool>(form, "m_watermarkImageLoaded"));
-                    Focus<Button>(form, "buttonWatermarkRemove");
+                    Ui.Focus<Button>(form, "buttonWatermarkRemove");
                     Ui.Click(form, "buttonWatermarkRemove_Click", "buttonWatermarkRemove");
                     Assert.False(flash.Visible || flash.Playing);
-                    Assert.DoesNotContain("-wm", Code(form));
+                    Assert.DoesNotContain("-wm", Ui.Code(form));
                 }
             });
         }
@@ -186,15 +141,15 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                using (MainForm form = Open())
+                using (MainForm form = Ui.Open(Pptx.Titled("One")))
                 {
                     string bad = Path.Combine(Pptx.TempDir(), "bad.isk");
                     File.WriteAllText(bad, "not a map");
                     int shown = Ui.Shown.Count;
-                    Answer(form, "openFileDialogKeys", bad);
+                    Ui.Answer(form, "openFileDialogKeys", bad);
                     Ui.Click(form, "buttonKeysLoad_Click", "buttonKeysLoad");
                     Assert.Equal(shown + 1, Ui.Shown.Count);
-                    Assert.DoesNotContain("-ksf", Code(form));
+                    Assert.DoesNotContain("-ksf", Ui.Code(form));
                 }
             });
         }

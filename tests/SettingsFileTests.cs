@@ -9,31 +9,9 @@ namespace Tests
     [Collection("Builder")]
     public class SettingsFileTests
     {
-        static string Code(MainForm form)
-        {
-            return Ui.Get<RichTextBox>(form, "richTextBoxConsoleCode").Text;
-        }
-
         static Settings SettingsOf(MainForm form)
         {
             return Ui.Get<iSConverter>(form, "IxteNorConverter").Settings;
-        }
-
-        /// <summary>Picks the path in the window's file dialog as soon as it shows, as a user would.</summary>
-        static void Answer(MainForm form, string dialogName, string path)
-        {
-            FileDialog dialog = Ui.Get<FileDialog>(form, dialogName);
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form shown = Ui.Get<Form>(dialog, "form");
-                if (shown == null || !shown.Visible)
-                    return;
-                timer.Dispose();
-                Ui.Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                Ui.Get<Button>(dialog, "openSaveButton").PerformClick();
-            };
-            timer.Start();
         }
 
         [Fact]
@@ -47,7 +25,7 @@ namespace Tests
                     Ui.Call(form, "OpenPresentation", Pptx.Titled("One"));
                     Ui.Get<iSConverter>(form, "IxteNorConverter").Mode = Mode.Compound;
                     Ui.Call(form, "UpdateSourceCode");
-                    string plain = Code(form);
+                    string plain = Ui.Code(form);
                     Settings settings = SettingsOf(form);
                     settings.Appearance.FrameRate = 25;
                     settings.Media.RasterizeChartsAndGraphs = true;
@@ -56,11 +34,11 @@ namespace Tests
                     settings.CpuLimit = 50;
                     Ui.Call(form, "UpdateAllSettings");
                     Ui.Call(form, "UpdateSourceCode");
-                    string changed = Code(form);
+                    string changed = Ui.Code(form);
                     Assert.StartsWith("ixteNorSDK.exe --compound", plain);
                     Assert.EndsWith("--cpu 50 -f 25 -rc on -lp on -pass secret", changed);
 
-                    Answer(form, "saveFileDialogSettings", file);
+                    Ui.Answer(form, "saveFileDialogSettings", file);
                     Ui.Click(form, "saveAsToolStripMenuItem_Click");
                     Assert.Contains("<Password>secret</Password>", File.ReadAllText(file));
 
@@ -70,16 +48,16 @@ namespace Tests
                     Assert.False(Ui.Get<CheckBox>(form, "checkBoxLoop").Checked);
                     Assert.Equal("", Ui.Get<TextBox>(form, "textBoxPassword").Text);
                     Assert.Equal(100, Ui.Get<TrackBar>(form, "trackBarCpuLimit").Value);
-                    Assert.Equal(plain, Code(form));
+                    Assert.Equal(plain, Ui.Code(form));
 
-                    Answer(form, "openFileDialogSettings", file);
+                    Ui.Answer(form, "openFileDialogSettings", file);
                     Ui.Click(form, "openToolStripMenuItem_Click");
                     Assert.Equal("25", Ui.Get<TextBox>(form, "textBoxFrameRate").Text);
                     Assert.True(Ui.Get<CheckBox>(form, "checkBoxRasterize").Checked);
                     Assert.True(Ui.Get<CheckBox>(form, "checkBoxLoop").Checked);
                     Assert.Equal("secret", Ui.Get<TextBox>(form, "textBoxPassword").Text);
                     Assert.Equal(50, Ui.Get<TrackBar>(form, "trackBarCpuLimit").Value);
-                    Assert.Equal(changed, Code(form));
+                    Assert.Equal(changed, Ui.Code(form));
                     Assert.Equal(file, form.SettingsFileName);
                 }
             });
@@ -100,16 +78,16 @@ namespace Tests
                     SettingsOf(form).Protection.PasswordSettings.Password = "secret";
                     Ui.Call(form, "UpdateAllSettings");
                     Ui.Call(form, "UpdateSourceCode");
-                    string before = Code(form);
+                    string before = Ui.Code(form);
                     foreach (string file in new[] { notes, bad })
                     {
                         Ui.Shown.Clear();
-                        Answer(form, "openFileDialogSettings", file);
+                        Ui.Answer(form, "openFileDialogSettings", file);
                         Ui.Click(form, "openToolStripMenuItem_Click");
                         Assert.Equal(new[] { "Can't load settings file.: " + file }, Ui.Shown);
                         Assert.Equal("secret", Ui.Get<TextBox>(form, "textBoxPassword").Text);
                         Assert.Equal(100, Ui.Get<TrackBar>(form, "trackBarCpuLimit").Value);
-                        Assert.Equal(before, Code(form));
+                        Assert.Equal(before, Ui.Code(form));
                         Assert.Equal("", form.SettingsFileName);
                     }
                     Assert.Equal("just notes", File.ReadAllText(notes));

@@ -815,18 +815,7 @@ namespace IxteNor.CodeBuilder
 
 			if (IxteNorConverter.ProcessType == ProcessType.Scan)
 			{
-				PresentationInfo info;
-				// As Process does for a conversion: a presentation that cannot be reopened or a bad
-				// range is reported instead of escaping the handler.
-				try
-				{
-					info = IxteNorConverter.Presentation.Scan(PresentationScanFlag.PSF_DEFAULT, IxteNorConverter.Range);
-				}
-				catch (Exception)
-				{
-					Messages.ShowError(IxteNorConverter.iSPresentationConverter.LastErrorDescription, Lng.LABEL_SCAN);
-					return;
-				}
+				PresentationInfo info = IxteNorConverter.Presentation.Scan(PresentationScanFlag.PSF_DEFAULT, IxteNorConverter.Range);
 				var exteralResourcesWarningForm = new ExternalResourcesForm(info.ExternalResources);
 				exteralResourcesWarningForm.ShowDialog(this);
 			}

@@ -247,7 +247,6 @@ namespace IxteNor.CodeBuilder
             // extension "png" give "<output>\s3.png".
             string imageName = ThumbParams.Prefix + itemIndexStr + "." + ThumbParams.Extension;
             string path = Path.Combine(OutputFileName, imageName);
-            Directory.CreateDirectory(OutputFileName);
 
 
             iSPresentationConverter.Presentation.Slides[itemIndex].SaveImage(path, ThumbParams.Width, ThumbParams.Height, ThumbParams.Quality);

@@ -39,6 +39,7 @@ namespace ixteNor
 
         public void SaveImage(string destinationFile, int Width, int Height, int quality = 75)
         {
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(destinationFile)));
             using (Bitmap image = new Bitmap(Width, Height))
             {
                 using (Graphics g = Graphics.FromImage(image))
