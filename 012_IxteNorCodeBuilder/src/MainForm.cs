@@ -47,11 +47,11 @@ namespace IxteNor.CodeBuilder
         private bool _handleCreated = false;
 
         /// <summary>
-        /// These hold the restriction start and end times as objects. -1 means no date has been
+        /// These hold the restriction start and end times as objects. null means no date has been
         /// chosen.
         /// </summary>
-        private object _restrictionStartTime = -1;
-        private object _restrictionEndTime = -1;
+        private object _restrictionStartTime = null;
+        private object _restrictionEndTime = null;
         FormWithCalendar _calendarForm = null;
 
         private IContainer components;
