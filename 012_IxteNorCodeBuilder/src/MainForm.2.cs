@@ -189,7 +189,7 @@ namespace IxteNor.CodeBuilder
 		{
 			for (int i = 0; i < comboBoxThumbFileFormat.Items.Count; i++)
 			{
-				if (string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), IxteNorConverter.ThumbParams.Extension) == 0)
+				if (string.Compare(comboBoxThumbFileFormat.Items[i].ToString(), IxteNorConverter.ThumbParams.Extension, true) == 0)
 				{
 					comboBoxThumbFileFormat.SelectedIndex = i;
 					break;
@@ -278,13 +278,14 @@ namespace IxteNor.CodeBuilder
 					// The combo lists versions from minSwfVersion upward, so the item index is the
 					// offset from the minimum. For example, with a minimum of 8 and a configured
 					// version of 10, the index is 2. If the configured version is outside the
-					// range, the first item stays selected.
+					// range, the first item stays selected; the setting follows the selected version.
 					num2 = i - minSwfVersion;
 				}
 				string item = GetSwfVersionString(i);
 				comboBoxFlashVersion.Items.Add(item);
 			}
 			comboBoxFlashVersion.SelectedIndex = num2;
+			IxteNorConverter.Settings.SwfVersion = minSwfVersion + num2;
 		}
 
 		private void UpdateProtectionSettings()
