@@ -247,9 +247,8 @@ namespace IxteNor.CodeBuilder
                 // measured against the full range length, so it may end below 1.0.
                 if (index > 0 && index <= iSPresentationConverter.Presentation.Slides.Count)
                 {
-                    // The status text shows the slide number over the range size, not a position.
-                    // For range "5,7" the status reads "5 / 2".
-                    this.SaveThumbnail(index, range.Count);
+                    // The status text shows the slide number over the slide count, e.g. "5 / 9".
+                    this.SaveThumbnail(index, iSPresentationConverter.Presentation.Slides.Count);
                     OnSlideProgress(i + 1, range.Count);
                 }
             }
@@ -740,7 +739,7 @@ namespace IxteNor.CodeBuilder
         }
         private void is_OnSlideItemProgressChanged(int slideItemIndex, int totalSlideItems)
         {
-            iSpringEventRecieved(Lng.Status.PROCESSING_SLIDE_ITEM + (int)(slideItemIndex + 1) + " / " + totalSlideItems);
+            iSpringEventRecieved(Lng.Status.PROCESSING_SLIDE_ITEM + " " + (int)(slideItemIndex + 1) + " / " + totalSlideItems);
             OnItemProgress(slideItemIndex, totalSlideItems);
         }
         private void is_OnFinishSwfWriting()
