@@ -27,5 +27,21 @@ namespace Tests
                 }
             });
         }
+
+        [Fact]
+        public void As2DisplayAfterOpensTheCalendarWithNoDateInTheCode()
+        {
+            Ui.Run(() =>
+            {
+                using (As2Form form = new As2Form())
+                {
+                    form.Show();
+                    Ui.Call(form, "OpenPresentation", Pptx.Titled("One"));
+                    Ui.Focus<CheckBox>(form, "checkBoxDisplayAfter").Checked = true;
+                    Assert.True(Ui.Get<Form>(form, "_calendarForm").Visible);
+                    Assert.DoesNotContain("--start-time", Ui.Code(form));
+                }
+            });
+        }
     }
 }
