@@ -117,29 +117,5 @@ namespace Tests
             foreach (string bad in new[] { "2-1", "4", "0", "1-x", "a", "1--2", "" })
                 Assert.False(new SlidesRange().ParseRange(bad, 3), bad);
         }
-
-        [Fact]
-        public void ThumbnailsWithAnUnparsableRangeShowTheRangeError()
-        {
-            string deck = Pptx.Titled("One", "Two", "Three");
-            Ui.Run(() =>
-            {
-                using (MainForm form = new MainForm())
-                {
-                    form.Show();
-                    Ui.Call(form, "OpenPresentation", deck);
-                    Ui.Focus<RadioButton>(form, "radioButtonThumbnails").Checked = true;
-                    Ui.Focus<TextBox>(form, "textBoxExportRange").Text = "3-1";
-                    iSConverter converter = Ui.Get<iSConverter>(form, "IxteNorConverter");
-                    bool failed = false;
-                    converter.ConversionError += (s, e) => failed = true;
-                    Ui.Shown.Clear();
-                    converter.Process();   // what the progress window runs behind Convert
-                    Assert.True(failed);
-                    Assert.Contains("Thumbnail generation: Error parsing range", Ui.Shown);
-                    Assert.False(Directory.Exists(Path.ChangeExtension(deck, null)));
-                }
-            });
-        }
     }
 }

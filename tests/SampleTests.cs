@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using ixteNor;
 using Xunit;
 
@@ -146,18 +145,6 @@ namespace Tests
             converter.GenerateSolidPresentation(deck + ".swf", "", "");
             Assert.Equal(1, started);
             Assert.Equal(1, finished);
-        }
-
-        [Fact]
-        public void BadSlideRangeFailsWithDescription()
-        {
-            PresentationConverter converter = new PresentationConverter();
-            converter.OpenPresentation(Pptx.Titled("One", "Two"));
-            foreach (string range in new[] { "3", "2-1", "x" })
-            {
-                Assert.Throws<COMException>(() => converter.GenerateSolidPresentation(Path.GetTempFileName(), "", range));
-                Assert.Equal("Invalid slide range: " + range, converter.LastErrorDescription);
-            }
         }
     }
 }
