@@ -21,7 +21,7 @@ namespace Tests
     public static class Ui
     {
         static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
-        public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "..", ".."));
+        public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(Ui).Assembly.CodeBase).LocalPath), "..", ".."));
 
         static Ui()
         {
@@ -104,6 +104,33 @@ namespace Tests
                     return method.Invoke(target, args);
             }
             throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        static AppDomain as2Build;
+
+        /// <summary>
+        /// Runs the action in a domain that loads the AS2 build from its own folder, as that program
+        /// runs: the ixteNor.dll there reads the AS2 skins beside it. The test assemblies are shadow
+        /// copied, so that Mono binds their references afresh in that domain. The action captures nothing.
+        /// </summary>
+        public static void InAs2Build(CrossAppDomainDelegate action)
+        {
+            string bin = Path.Combine(Root, "bin");
+            if (as2Build == null)
+                as2Build = AppDomain.CreateDomain("AS2", null, new AppDomainSetup { ApplicationBase = bin, PrivateBinPath = "012_IxteNorCodeBuilder;Tests", ShadowCopyFiles = "true", ShadowCopyDirectories = Path.Combine(bin, "Tests") });
+            as2Build.DoCallBack(new As2Call { Action = action }.Run);
+        }
+
+        /// <summary>A failure comes back as its text: xunit's exceptions cannot cross domains.</summary>
+        [Serializable]
+        class As2Call
+        {
+            public CrossAppDomainDelegate Action;
+            public void Run()
+            {
+                try { Action(); }
+                catch (Exception e) { throw new Exception(e.ToString()); }
+            }
         }
 
         /// <summary>A shown code builder window with the deck opened as Browse opens it.</summary>

@@ -30,7 +30,7 @@ namespace IxteNor.CodeBuilder
             /// <summary>
             /// Opened under HKEY_LOCAL_MACHINE by InstallPath to read the install folder.
             /// </summary>
-            public static string REGISTER_PATH = "SOFTWARE\\iSpring Solutions\\iSpring Platform 6";
+            public static string REGISTER_PATH = "SOFTWARE\\ixteNor Solutions\\ixteNor Platform 6";
             public static string REGISTER_INSTALLFOLDER_KEY = "Installation Folder";
             public static string IXTENOR_FILE_NAME = "sysaZa.exe";
             public static string IXTENOR_SUBFOLDER = "PPT to Flash SDK for AS2";

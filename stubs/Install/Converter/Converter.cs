@@ -14,7 +14,7 @@ namespace velneza
         {
             if (args.Length < 3)
             {
-                Console.Out.WriteLine("ixteNorSDK.exe <--solid|--compound|--standalone> <input Ppt> <output> [--skin name] [-r range]");
+                Console.Out.WriteLine(Path.GetFileName(typeof(Converter).Assembly.Location) + " <--solid|--compound|--standalone> <input Ppt> <output> [--skin name] [-r range]");
                 return 1;
             }
 
