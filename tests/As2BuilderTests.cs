@@ -6,13 +6,14 @@ using As2Form = as2::IxteNor.CodeBuilder.MainForm;
 
 namespace Tests
 {
+    /// <summary>The AS2 window, run from its own build folder.</summary>
     [Collection("Builder")]
     public class As2BuilderTests
     {
         [Fact]
         public void As2WindowGeneratesCodeWithTheAs3Connector()
         {
-            Ui.Run(() =>
+            Ui.InAs2Build(() => Ui.Run(() =>
             {
                 using (As2Form form = new As2Form())
                 {
@@ -24,14 +25,22 @@ namespace Tests
                     Assert.EndsWith("-plug as3", Ui.Code(form).Trim());
                     Ui.Get<TabControl>(form, "tabControlSourceGenearator").SelectedIndex = 1;
                     Assert.Contains("AddBuiltInPlugin(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR)", Ui.Get<RichTextBox>(form, "richTextBoxSharpCode").Text);
+
+                    ComboBox skins = Ui.Focus<ComboBox>(form, "comboBoxPlayerSkin");
+                    Assert.Equal("None", skins.Text);
+                    for (int i = skins.Items.Count - 1; i >= 0; i--)
+                    {
+                        skins.SelectedIndex = i;
+                        Assert.InRange(Ui.Get<ixteNor.Settings>(Ui.Get<object>(form, "IxteNorConverter"), "Settings").SwfVersion, 8, 10);
+                    }
                 }
-            });
+            }));
         }
 
         [Fact]
         public void As2DisplayAfterOpensTheCalendarWithNoDateInTheCode()
         {
-            Ui.Run(() =>
+            Ui.InAs2Build(() => Ui.Run(() =>
             {
                 using (As2Form form = new As2Form())
                 {
@@ -41,7 +50,7 @@ namespace Tests
                     Assert.True(Ui.Get<Form>(form, "_calendarForm").Visible);
                     Assert.DoesNotContain("--start-time", Ui.Code(form));
                 }
-            });
+            }));
         }
     }
 }
