@@ -1,4 +1,5 @@
 extern alias as2;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -33,6 +34,10 @@ namespace Tests
                         skins.SelectedIndex = i;
                         Assert.InRange(Ui.Get<ixteNor.Settings>(Ui.Get<object>(form, "IxteNorConverter"), "Settings").SwfVersion, 8, 10);
                     }
+
+                    // Closing clears the converter; once cleared before, closing still goes through.
+                    Ui.Call(Ui.Get<object>(form, "IxteNorConverter"), "Clear");
+                    Ui.Call(form, "OnClosing", new CancelEventArgs());
                 }
             }));
         }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using IxteNor.CodeBuilder;
@@ -20,6 +21,10 @@ namespace Tests
                     Assert.Equal("None", skins.Text);
                     Assert.Contains("6.0", form.Text);
                     Assert.Equal(3, Ui.Get<ComboBox>(form, "comboBoxPreloader").Items.Count);
+
+                    // Closing clears the converter; once cleared before, closing still goes through.
+                    Ui.Get<iSConverter>(form, "IxteNorConverter").Clear();
+                    Ui.Call(form, "OnClosing", new CancelEventArgs());
                 }
             });
         }

@@ -112,7 +112,7 @@ namespace IxteNor.CodeBuilder
         {
             try
             {
-                if (_iSConverter.PresentationOpened)
+                if (_iSConverter != null && _iSConverter.PresentationOpened)
                 {
                     _iSConverter.Presentation.Close();
                 }
