@@ -605,6 +605,7 @@ namespace IxteNor.CodeBuilder
                     if (iSpringKey != null)
                     {
                         _installPath = DataHelpers.GetString(iSpringKey.GetValue(Constants.Strings.REGISTER_INSTALLFOLDER_KEY));
+                        iSpringKey.Close();
                     }
                     else
                     {

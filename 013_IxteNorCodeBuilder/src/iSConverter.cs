@@ -636,6 +636,7 @@ namespace IxteNor.CodeBuilder
                     if (key != null)
                     {
                         _installPath = DataHelpers.GetString(key.GetValue(Constants.Strings.REGISTER_INSTALLFOLDER_KEY));
+                        key.Close();
                     }
                     else
                     {
