@@ -731,7 +731,7 @@ namespace IxteNor.CodeBuilder
 			textBoxFileName.Text = fileName;
 			IxteNorConverter.InputFileName = fileName;
 			// Advanced SmartArt processing is turned off while the presentation opens and is
-			// switched back on only after OpenPresentation returns true.
+			// switched back on afterwards, whether or not OpenPresentation returns true.
 			bool flag = IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing;
 			if (flag)
 			{
@@ -745,6 +745,10 @@ namespace IxteNor.CodeBuilder
 				}
 				EnablePresentationSettings();
 				OnModeChanged();
+			}
+			else if (flag)
+			{
+				IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = true;
 			}
 		}
 

@@ -790,7 +790,7 @@ namespace IxteNor.CodeBuilder
 				IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = false;
 
 			// AdvancedSmartArtProcessing is switched off only for the open call and switched back
-			// on only after a successful open. If opening fails, the setting stays false.
+			// on after it, whether the open succeeds or fails.
 			if (IxteNorConverter.OpenPresentation())
 			{
 				if (oldValue)
@@ -799,6 +799,8 @@ namespace IxteNor.CodeBuilder
 				EnablePresentationSettings();
 				OnModeChanged();
 			}
+			else if (oldValue)
+				IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = true;
 		}
 
 		private void buttonConvert_Click(object sender, EventArgs e)
