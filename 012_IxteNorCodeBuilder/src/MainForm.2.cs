@@ -771,8 +771,10 @@ namespace IxteNor.CodeBuilder
 			}
 			else
 			{
-				// A fresh progress form is created for each run, and its events are subscribed on
-				// that instance only.
+				// A fresh progress form is created for each run, the previous one is disposed, and
+				// its events are subscribed on the new instance only.
+				if (_progressForm != null)
+					_progressForm.Dispose();
 				ProgressForm = new ProgressForm();
 				ProgressForm.SetConverter(IxteNorConverter);
 				ProgressForm.OpenOutputFolder += ProgressForm_OpenOutputFolder;

@@ -823,6 +823,8 @@ namespace IxteNor.CodeBuilder
 			}
 			else
 			{
+				if (_progressForm != null)
+					_progressForm.Dispose();
 				ProgressForm = new ProgressForm();
 				ProgressForm.SetConverter(IxteNorConverter);
 				ProgressForm.OpenOutputFolder += ProgressForm_OpenOutputFolder;
