@@ -116,8 +116,9 @@ using ixteNor;
 			if (IxteNorConverter.AspectRatio > 0)
 			{
 				// The height is truncated, not rounded. With a width of 1000 and a ratio of 1.5,
-				// 666.67 becomes 666.
-				int h = ValidateHeight((int)(w / IxteNorConverter.AspectRatio));
+				// 666.67 becomes 666. It is reckoned from the native sides, so a whole height
+				// comes out whole and is not cut one short.
+				int h = ValidateHeight((int)(w * IxteNorConverter.NativeHeight / IxteNorConverter.NativeWidth));
 
 				IxteNorConverter.Presentation.SlideHeight = h;
 

@@ -124,8 +124,8 @@ namespace IxteNor.CodeBuilder
             {
                 // The height is width divided by the ratio, truncated. For example, width 800 with
                 // ratio 4/3 gives 600. A ratio of 0 or below means unknown, so the height is left
-                // as it is.
-                int verifiedHeight = ValidateHeight((int)(width / IxteNorConverter.AspectRatio));
+                // as it is. It is reckoned from the native sides, so a whole height stays whole.
+                int verifiedHeight = ValidateHeight((int)(width * IxteNorConverter.NativeHeight / IxteNorConverter.NativeWidth));
                 IxteNorConverter.Presentation.SlideHeight = verifiedHeight;
                 targetHeightTextBox.Text = DataHelpers.GetString(verifiedHeight);
             }

@@ -715,8 +715,8 @@ namespace IxteNor.CodeBuilder
 			{
 				// Height follows width through the aspect ratio and is truncated by the cast; 320
 				// wide at ratio 1.333 gives 240. Guarded by a ratio above 0 so no division by zero
-				// happens.
-				int new_height = ValidateHeight((int)(new_width / IxteNorConverter.AspectRatio));
+				// happens. It is reckoned from the native sides, so a whole height stays whole.
+				int new_height = ValidateHeight((int)(new_width * IxteNorConverter.NativeHeight / IxteNorConverter.NativeWidth));
 				IxteNorConverter.ThumbParams.Height = new_height;
 				targetHeightTextBox.Text = DataHelpers.GetString(new_height);
 			}
