@@ -502,19 +502,24 @@ using ixteNor;
 		private void updatePreloaderImage()
 		{
 			// An empty PreloaderId with the first item selected shows the preview of
-			// Preloaders[1]. Other items with an empty id clear the preview.
+			// Preloaders[1]. Other items with an empty id clear the preview. The image shown
+			// before is disposed once replaced.
+			System.Drawing.Image previousImage = preloaderPreviewBox.Image;
 			if (PreloaderId.Length > 0 || comboBoxPreloader.SelectedIndex == 0)
 			{
 				string selectedPreloaderId = PreloaderId.Length > 0 ? PreloaderId : ((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Preloaders[1].Id;
 				Preloader preloader = (Preloader)((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Preloaders[selectedPreloaderId];
 
-				Stream previewStream = File.OpenRead(preloader.PreviewPath);
+				// The file is read whole and closed; the image keeps the memory stream it may
+				// still decode from.
+				Stream previewStream = new MemoryStream(File.ReadAllBytes(preloader.PreviewPath));
 				System.Drawing.Image previewImage = System.Drawing.Image.FromStream(previewStream);
-				previewStream.Close();
 				preloaderPreviewBox.Image = previewImage;
 			}
 			else
 				preloaderPreviewBox.Image = null;
+			if (previousImage != null)
+				previousImage.Dispose();
 		}
 
 		/// <summary>

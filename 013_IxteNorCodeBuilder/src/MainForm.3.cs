@@ -477,17 +477,21 @@ namespace IxteNor.CodeBuilder
 	    private void updatePreloaderImage() {
 	        // The preview is cleared only when no preloader id is set and the combo is not on its
 	        // first item. With an empty id on the first item, the preview falls back to the
-	        // preloader at position 1 of the SDK list.
+	        // preloader at position 1 of the SDK list. The image shown before is disposed once
+	        // replaced.
+	        var previousImage = preloaderPreviewBox.Image;
 	        if (!(PreloaderId.Length == 0 && comboBoxPreloader.SelectedIndex != 0)) {
 	            var preloaderId = PreloaderId.Length != 0
 	                ? PreloaderId
 	                : IxteNorConverter.iSPresentationConverter.Preloaders[1].Id;
 	            var preloader = IxteNorConverter.iSPresentationConverter.Preloaders[preloaderId];
-	            var stream = File.OpenRead(preloader.PreviewPath);
+	            // The file is read whole and closed; the image keeps the memory stream it may
+	            // still decode from.
+	            var stream = new MemoryStream(File.ReadAllBytes(preloader.PreviewPath));
 	            var bitmap = System.Drawing.Image.FromStream(stream);
-	            stream.Close();
 	            this.preloaderPreviewBox.Image = bitmap;
 	        } else { preloaderPreviewBox.Image = null; }
+	        if (previousImage != null) previousImage.Dispose();
 	    }
 
 	    #endregion

@@ -304,7 +304,11 @@ namespace IxteNor.CodeBuilder
                     pictureBoxWatermark.Visible = true;
                     axShockwaveFlashWatermark.Visible = false;
 
-                    m_watermarkImage = Image.FromFile(watermarkPath);
+                    // The image loaded before is disposed, so its file is no longer held.
+                    Image watermarkImage = Image.FromFile(watermarkPath);
+                    if (m_watermarkImage != null)
+                        m_watermarkImage.Dispose();
+                    m_watermarkImage = watermarkImage;
 
                     // recalc scaled image and wrapping bounding rect
                     Size boundSize = pictureBoxWatermark.Size;
@@ -454,7 +458,11 @@ namespace IxteNor.CodeBuilder
                 graphics.DrawImage(alphaBitmap, m_watermarkRect.X, m_watermarkRect.Y, m_watermarkRect.Width, m_watermarkRect.Height);
                 // draw rect border
                 graphics.DrawRectangle(grayPen, m_watermarkRect.X, m_watermarkRect.Y, m_watermarkRect.Width, m_watermarkRect.Height);
+                alphaBitmapGraphics.Dispose();
+                alphaBitmap.Dispose();
             }
+            whiteBrush.Dispose();
+            grayPen.Dispose();
         }
 
         private void watermark_Click(object sender, System.EventArgs e)
