@@ -128,9 +128,9 @@ namespace IxteNor.CodeBuilder
                     _codeStreamWriter.Flush();
                     source = StringFromStream(_codeStream);
                     // Delegate creation uses CodeThisReferenceExpression, so CodeDom writes
-                    // "this.Handler". All the generated members are static, so every "this." is
-                    // removed from the text to leave bare method names.
-                    source = source.Replace("this.", "");
+                    // "this.Handler". All the generated members are static, so "this." is removed
+                    // where a delegate names a handler, leaving string literals as they are.
+                    source = source.Replace("(this." + Constants.Source.CONVERTER + "_", "(" + Constants.Source.CONVERTER + "_");
                 }
                 else if (_language == LanguageEnum.VBNet)
                 {
@@ -141,8 +141,8 @@ namespace IxteNor.CodeBuilder
                     _codeStreamWriter.Flush();
                     source = StringFromStream(_codeStream);
                     // Same as the C# branch: "Me." comes from the this-reference in the delegate
-                    // creation, and the handlers are Shared, so it is stripped from the output.
-                    source = source.Replace("Me.", "");
+                    // creation, and the handlers are Shared, so it is stripped after AddressOf.
+                    source = source.Replace("AddressOf Me." + Constants.Source.CONVERTER + "_", "AddressOf " + Constants.Source.CONVERTER + "_");
                 }
             } 
             catch{}
