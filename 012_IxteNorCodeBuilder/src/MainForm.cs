@@ -552,9 +552,9 @@ namespace IxteNor.CodeBuilder
                 {
                     comboBoxPreloader.Items.Add(preloader.Name);
 
-                    // The item count is one more than the zero-based preloader index here because
-                    // the default entry sits at combo index 0. The first preloader is added as
-                    // item 1, and so it is compared with preloaders[0].
+                    // The default entry sits at combo index 0, so the preloader just added is item
+                    // Items.Count - 1, and that is also its place in the collection, which counts
+                    // from 1 (as Preloaders[1] in updatePreloaderImage does).
                     if (preloaders[comboBoxPreloader.Items.Count - 1].Id == DataHelpers.GetString(IxteNorConverter.Settings.Appearance.PreloaderId))
                     {
                         comboBoxPreloader.SelectedIndex = comboBoxPreloader.Items.Count - 1;
