@@ -49,6 +49,7 @@ namespace velneza
                     }
                     Console.WriteLine(", " + animationCount + " animation(s)");
                 }
+                converter.Presentation.Close();
             }
             catch (Exception)
             {

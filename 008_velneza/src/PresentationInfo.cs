@@ -60,6 +60,7 @@ namespace velneza
                     // without text.
                     Console.WriteLine(", " + animationsCount + " animation(s)");
                 }
+                presentationConverter.Presentation.Close();
             }
             catch (Exception)
             {
