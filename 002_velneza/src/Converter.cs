@@ -3,7 +3,7 @@ using System.IO;
 using ixteNor;
 
 namespace velneza {
-    class converter {
+    class Converter {
         static void Main(string[] args) {
             if (args.Length < 2) {
                 Console.Out.WriteLine("01_simple.exe <input Ppt> <output SWF>");
