@@ -4,7 +4,7 @@ using ixteNor;
 
 namespace velneza
 {
-	 class converter
+	 class Converter
 	{
 		 static void Main(string[] args)
 			{
