@@ -20,7 +20,7 @@ namespace velneza
                 	// The prefix is optional; with only two arguments an empty prefix is passed.
                 	converter.GenerateStandaloneSlides(args[1], (args.Length > 2) ? args[2] : "");
                 	converter.Presentation.Close();
-            } catch (Exception e){
+            } catch (Exception){
                 // The exception itself is not printed; the message comes from the converter's
                 // LastErrorDescription, so the converter must still be in scope here.
                 Console.Out.WriteLine("Error: " + converter.LastErrorDescription);               
