@@ -55,7 +55,7 @@ namespace velneza
         /// </summary>
         private static void fs_OnIdle()
         {
-            //Do noting
+            // Do nothing
         }
 
         private static void fs_OnFinishProcessingVideo()
