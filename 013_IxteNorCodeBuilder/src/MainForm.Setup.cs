@@ -261,10 +261,10 @@ namespace IxteNor.CodeBuilder
 
 			int i = 0;
 			string newSkin;
-			foreach(Skin skin1 in IxteNorConverter.iSPresentationConverter.Skins)
+			foreach(Skin availableSkin in IxteNorConverter.iSPresentationConverter.Skins)
 			{
-				comboBoxPlayerSkin.Items.Add(skin1.Name);
-				newSkin = skinIndex == -1 ? skin1.Id : skin1.Name;
+				comboBoxPlayerSkin.Items.Add(availableSkin.Name);
+				newSkin = skinIndex == -1 ? availableSkin.Id : availableSkin.Name;
 				if(newSkin == skin)
 				{
 					comboBoxPlayerSkin.SelectedIndex = i;
