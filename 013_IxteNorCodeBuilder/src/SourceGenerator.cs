@@ -299,22 +299,22 @@ namespace IxteNor.CodeBuilder
             Keys[KeyName.video_bitrate].IsDefault = (CurrentConverter.Settings.Media.VideoBitrate == DefaultConverter.Settings.Media.VideoBitrate);
             SetValue(KeyName.video_bitrate, GetEnumValue(CurrentConverter.Settings.Media.VideoBitrate), CurrentConverter.Settings.Media.VideoBitrate);
 
-            var imageBitrateIsDefault = (CurrentConverter.Settings.Media.ImageQuality == DefaultConverter.Settings.Media.ImageQuality);
-            Keys[KeyName.image_quality].IsDefault = imageBitrateIsDefault;
+            var imageQualityIsDefault = (CurrentConverter.Settings.Media.ImageQuality == DefaultConverter.Settings.Media.ImageQuality);
+            Keys[KeyName.image_quality].IsDefault = imageQualityIsDefault;
             SetValue(KeyName.image_quality, CurrentConverter.Settings.Media.ImageQuality.GetString(), CurrentConverter.Settings.Media.ImageQuality);
 
             // JPEG quality counts as default when it equals the current overall image quality. It
             // also counts as default when both it and the overall quality match their default
             // values. So a JPEG quality that follows the general quality is never emitted on its
             // own.
-            var jpegBitrateIsDefault = (CurrentConverter.Settings.Media.JpegImageQuality == CurrentConverter.Settings.Media.ImageQuality);
-            Keys[KeyName.jpeg_image_quality].IsDefault = jpegBitrateIsDefault || (imageBitrateIsDefault && CurrentConverter.Settings.Media.JpegImageQuality == DefaultConverter.Settings.Media.JpegImageQuality);
+            var jpegQualityIsDefault = (CurrentConverter.Settings.Media.JpegImageQuality == CurrentConverter.Settings.Media.ImageQuality);
+            Keys[KeyName.jpeg_image_quality].IsDefault = jpegQualityIsDefault || (imageQualityIsDefault && CurrentConverter.Settings.Media.JpegImageQuality == DefaultConverter.Settings.Media.JpegImageQuality);
             SetValue(KeyName.jpeg_image_quality, CurrentConverter.Settings.Media.JpegImageQuality.GetString(), CurrentConverter.Settings.Media.JpegImageQuality);
 
             // This follows the same rule as JPEG: GIF quality is only emitted when it differs from
             // the current overall image quality, and also from the default pair.
-            var gifBitrateIsDefault = (CurrentConverter.Settings.Media.GifImageQuality == CurrentConverter.Settings.Media.ImageQuality);
-            Keys[KeyName.gif_image_quality].IsDefault = gifBitrateIsDefault || (imageBitrateIsDefault && CurrentConverter.Settings.Media.GifImageQuality == DefaultConverter.Settings.Media.GifImageQuality);
+            var gifQualityIsDefault = (CurrentConverter.Settings.Media.GifImageQuality == CurrentConverter.Settings.Media.ImageQuality);
+            Keys[KeyName.gif_image_quality].IsDefault = gifQualityIsDefault || (imageQualityIsDefault && CurrentConverter.Settings.Media.GifImageQuality == DefaultConverter.Settings.Media.GifImageQuality);
             SetValue(KeyName.gif_image_quality, CurrentConverter.Settings.Media.GifImageQuality.GetString(), CurrentConverter.Settings.Media.GifImageQuality);
 
             Keys[KeyName.export_audio].IsDefault = (CurrentConverter.Settings.Media.ExportAudio == DefaultConverter.Settings.Media.ExportAudio);
@@ -424,31 +424,31 @@ namespace IxteNor.CodeBuilder
             SetValue(KeyName.export_slide_background, CurrentConverter.Settings.Appearance.ExportSlideBackground ? "on" : "off", CurrentConverter.Settings.Appearance.ExportSlideBackground);
 
             //Watermark
-            var isWm0 = !CurrentConverter.Settings.Protection.Watermark.Enabled;
+            var watermarkOff = !CurrentConverter.Settings.Protection.Watermark.Enabled;
             // Watermark keys after Enabled are treated as default while the watermark is off,
             // whatever values they hold.
             Keys[KeyName.wm_enabled].IsDefault = CurrentConverter.Settings.Protection.Watermark.Enabled == DefaultConverter.Settings.Protection.Watermark.Enabled;
             SetValue(KeyName.wm_enabled, "", CurrentConverter.Settings.Protection.Watermark.Enabled);
 
-            Keys[KeyName.wm_path].IsDefault = isWm0 || CurrentConverter.Settings.Protection.Watermark.Path == DefaultConverter.Settings.Protection.Watermark.Path;
+            Keys[KeyName.wm_path].IsDefault = watermarkOff || CurrentConverter.Settings.Protection.Watermark.Path == DefaultConverter.Settings.Protection.Watermark.Path;
             SetValue(KeyName.wm_path, CurrentConverter.Settings.Protection.Watermark.Path, CurrentConverter.Settings.Protection.Watermark.Path);
 
-            Keys[KeyName.wm_alignment].IsDefault = isWm0 || CurrentConverter.Settings.Protection.Watermark.Alignment == DefaultConverter.Settings.Protection.Watermark.Alignment;
+            Keys[KeyName.wm_alignment].IsDefault = watermarkOff || CurrentConverter.Settings.Protection.Watermark.Alignment == DefaultConverter.Settings.Protection.Watermark.Alignment;
             SetValue(KeyName.wm_alignment, GetWatermarkAlignmentString(CurrentConverter.Settings.Protection.Watermark.Alignment), CurrentConverter.Settings.Protection.Watermark.Alignment, "WatermarkAlignment");
 
-            Keys[KeyName.wm_offsetx].IsDefault = isWm0 || CurrentConverter.Settings.Protection.Watermark.OffsetX == DefaultConverter.Settings.Protection.Watermark.OffsetX;
+            Keys[KeyName.wm_offsetx].IsDefault = watermarkOff || CurrentConverter.Settings.Protection.Watermark.OffsetX == DefaultConverter.Settings.Protection.Watermark.OffsetX;
             SetValue(KeyName.wm_offsetx, CurrentConverter.Settings.Protection.Watermark.OffsetX.GetString(), CurrentConverter.Settings.Protection.Watermark.OffsetX);
 
-            Keys[KeyName.wm_offsety].IsDefault = isWm0 || CurrentConverter.Settings.Protection.Watermark.OffsetY == DefaultConverter.Settings.Protection.Watermark.OffsetY;
+            Keys[KeyName.wm_offsety].IsDefault = watermarkOff || CurrentConverter.Settings.Protection.Watermark.OffsetY == DefaultConverter.Settings.Protection.Watermark.OffsetY;
             SetValue(KeyName.wm_offsety, CurrentConverter.Settings.Protection.Watermark.OffsetY.GetString(), CurrentConverter.Settings.Protection.Watermark.OffsetY);
 
-            Keys[KeyName.wm_transparency].IsDefault = isWm0 || CurrentConverter.Settings.Protection.Watermark.Transparency == DefaultConverter.Settings.Protection.Watermark.Transparency;
+            Keys[KeyName.wm_transparency].IsDefault = watermarkOff || CurrentConverter.Settings.Protection.Watermark.Transparency == DefaultConverter.Settings.Protection.Watermark.Transparency;
             SetValue(KeyName.wm_transparency, CurrentConverter.Settings.Protection.Watermark.Transparency.GetString().Replace(",", "."), CurrentConverter.Settings.Protection.Watermark.Transparency);
 
-            Keys[KeyName.wm_url].IsDefault = isWm0 || CurrentConverter.Settings.Protection.Watermark.ClickURL == DefaultConverter.Settings.Protection.Watermark.ClickURL;
+            Keys[KeyName.wm_url].IsDefault = watermarkOff || CurrentConverter.Settings.Protection.Watermark.ClickURL == DefaultConverter.Settings.Protection.Watermark.ClickURL;
             SetValue(KeyName.wm_url, CurrentConverter.Settings.Protection.Watermark.ClickURL, CurrentConverter.Settings.Protection.Watermark.ClickURL);
 
-            Keys[KeyName.wm_target].IsDefault = isWm0 || CurrentConverter.Settings.Protection.Watermark.Target == DefaultConverter.Settings.Protection.Watermark.Target;
+            Keys[KeyName.wm_target].IsDefault = watermarkOff || CurrentConverter.Settings.Protection.Watermark.Target == DefaultConverter.Settings.Protection.Watermark.Target;
             SetValue(KeyName.wm_target, CurrentConverter.Settings.Protection.Watermark.Target, CurrentConverter.Settings.Protection.Watermark.Target);
 
             //Protection
