@@ -350,14 +350,14 @@ namespace IxteNor.CodeBuilder
             Size enclosedSize = new Size();
 
             // calc the minimum ratio between bounds and source dimmentions 
-            double wRatio = (double)source.Width / (double)bounds.Width;
-            double hRatio = (double)source.Height / (double)bounds.Height;
+            double wRatio = (double)source.Width / bounds.Width;
+            double hRatio = (double)source.Height / bounds.Height;
             double ratio = Math.Max(wRatio, hRatio);
             if (ratio > 1)
             {
                 // scale the source to enclose in the bounds
-                enclosedSize.Width = (int)((double)source.Width / ratio + 0.5);
-                enclosedSize.Height = (int)((double)source.Height / ratio + 0.5);
+                enclosedSize.Width = (int)(source.Width / ratio + 0.5);
+                enclosedSize.Height = (int)(source.Height / ratio + 0.5);
             }
             else
             {

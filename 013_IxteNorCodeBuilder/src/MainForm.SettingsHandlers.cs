@@ -233,7 +233,7 @@ namespace IxteNor.CodeBuilder
                 int frameRate = DataHelpers.GetInt((sender as TextBox).Text);
                 // The rate is clamped to 1..100 frames per second while typing. Unparsable text is
                 // passed to the clamp the same way as any number.
-                IxteNorConverter.Settings.Appearance.FrameRate = (float)ValidateNumber(frameRate, 1, 100);
+                IxteNorConverter.Settings.Appearance.FrameRate = ValidateNumber(frameRate, 1, 100);
                 UpdateSourceCode();
 
             }

@@ -488,8 +488,7 @@ namespace IxteNor.CodeBuilder
 	  /// </summary>
     private void UpdateAppearanceSettings()
     {
-      var l_cl = IxteNorConverter.Settings.Appearance.BackgroundColor;
-      UInt32 l_color = (UInt32)l_cl;
+      UInt32 l_color = IxteNorConverter.Settings.Appearance.BackgroundColor;
       // BackgroundColor is read with red in the low byte, then green, then blue, the reverse of
       // Color's ARGB order. For example 0x00FF8000 gives R=0x00, G=0x80, B=0xFF. Alpha is forced
       // to 255 so the panel is always opaque.
@@ -528,7 +527,7 @@ namespace IxteNor.CodeBuilder
     private void UpdatePreloaders()
     {
       comboBoxPreloader.Items.Clear();
-      ixteNor.Preloaders l_Preloaders = ((ixteNor._PresentationConverter)IxteNorConverter.iSPresentationConverter).Preloaders;
+      ixteNor.Preloaders l_Preloaders = IxteNorConverter.iSPresentationConverter.Preloaders;
 
       // With no preloaders available, the preloader option is unchecked and disabled, so an
       // earlier setting cannot stay on with nothing to choose.

@@ -720,7 +720,7 @@ namespace IxteNor.CodeBuilder
                 {
                     // The result is a fraction from 0 to 1, e.g. 3 of 12 gives 0.25. A total of 0
                     // reports 0.
-                    resultProgress = ((double)slideIndex / (double)totalSlides);
+                    resultProgress = (double)slideIndex / totalSlides;
                 }
                 FlashSpringSlideProgress(this, new SingleEventArgs<double>(resultProgress));
             }
@@ -733,7 +733,7 @@ namespace IxteNor.CodeBuilder
                 double resultProgress = 0;
                 if (totalSlideItems > 0)
                 {
-                    resultProgress = ((double)slideItemIndex / (double)totalSlideItems);
+                    resultProgress = (double)slideItemIndex / totalSlideItems;
                 }
                 FlashSpringItemProgress(this, new SingleEventArgs<double>(resultProgress));
             }

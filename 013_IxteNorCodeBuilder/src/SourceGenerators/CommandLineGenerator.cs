@@ -36,7 +36,7 @@ namespace IxteNor.CodeBuilder.SourceGenerators
             }
 
             // ProcessType and KeyOwner list their members in the same order.
-            KeyOwner owner = (KeyOwner)(int)processType;
+            KeyOwner owner = (KeyOwner)processType;
             foreach (KeyValuePair<KeyName, ConversionKey> pair in keys)
             {
                 ConversionKey key = pair.Value;
