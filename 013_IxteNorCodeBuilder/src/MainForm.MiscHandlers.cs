@@ -962,7 +962,7 @@ namespace IxteNor.CodeBuilder
 				int index = comboBoxPlayerSkin.SelectedIndex + 1;
 				if (index > 0 && index <= IxteNorConverter.iSPresentationConverter.Skins.Count)
 				{
-					return (IxteNorConverter.iSPresentationConverter.Skins)[index].Id;
+					return IxteNorConverter.iSPresentationConverter.Skins[index].Id;
 				}
 				return "";
 			}

@@ -114,13 +114,13 @@ namespace IxteNor.CodeBuilder
                 switch ((sender as ComboBox).SelectedIndex)
                 {
                     case 0:
-                        IxteNorConverter.Settings.Protection.Watermark.Target = IxteNor.CodeBuilder.Constants.Strings.LINK_TARGET_SELF;
+                        IxteNorConverter.Settings.Protection.Watermark.Target = Constants.Strings.LINK_TARGET_SELF;
                         break;
                     case 1:
-                        IxteNorConverter.Settings.Protection.Watermark.Target = IxteNor.CodeBuilder.Constants.Strings.LINK_TARGET_BLANK;
+                        IxteNorConverter.Settings.Protection.Watermark.Target = Constants.Strings.LINK_TARGET_BLANK;
                         break;
                     case 2:
-                        IxteNorConverter.Settings.Protection.Watermark.Target = IxteNor.CodeBuilder.Constants.Strings.LINK_TARGET_PARENT;
+                        IxteNorConverter.Settings.Protection.Watermark.Target = Constants.Strings.LINK_TARGET_PARENT;
                         break;
                 }
 
@@ -287,8 +287,7 @@ namespace IxteNor.CodeBuilder
             }
 
             // The extension test ignores case; the file is loaded by its path as written.
-            bool isSwf = false;
-            isSwf = watermarkPath.ToLower().EndsWith(".swf");
+            bool isSwf = watermarkPath.ToLower().EndsWith(".swf");
 
             if (isSwf)
             {
@@ -313,8 +312,7 @@ namespace IxteNor.CodeBuilder
                     // recalc scaled image and wrapping bounding rect
                     Size boundSize = pictureBoxWatermark.Size;
                     Size imageSize = m_watermarkImage.Size;
-                    Size scaledImageSize = new Size(0, 0);
-                    scaledImageSize = EncloseSizeNoExpand(imageSize, boundSize);
+                    Size scaledImageSize = EncloseSizeNoExpand(imageSize, boundSize);
 
                     // Centres the scaled image in the box. For a 400x100 image in a 200x100 box,
                     // the scaled size is 200x50, X is 0 and Y is 25. Width and height are reduced
