@@ -209,17 +209,17 @@ namespace IxteNor.CodeBuilder
             _classConverter.TypeAttributes = TypeAttributes.Public;
             _codeNamespace.Types.Add(_classConverter);
 
-            CodeMemberMethod ourMethod = new CodeMemberMethod();
-            ourMethod.Attributes = MemberAttributes.Static;
-            ourMethod.Name = "Main";
-            ourMethod.Parameters.Add(new CodeParameterDeclarationExpression(new CodeTypeReference("String[]"), "args"));
-            _classConverter.Members.Add(ourMethod);
+            CodeMemberMethod mainMethod = new CodeMemberMethod();
+            mainMethod.Attributes = MemberAttributes.Static;
+            mainMethod.Name = "Main";
+            mainMethod.Parameters.Add(new CodeParameterDeclarationExpression(new CodeTypeReference("String[]"), "args"));
+            _classConverter.Members.Add(mainMethod);
 
-            CodeStatement pres = new CodeVariableDeclarationStatement("PresentationConverter", 
+            CodeStatement converterDeclaration = new CodeVariableDeclarationStatement("PresentationConverter", 
                 Constants.Source.CONVERTER, new CodeObjectCreateExpression("PresentationConverter"));
-            ourMethod.Statements.Add(pres);
+            mainMethod.Statements.Add(converterDeclaration);
             _tryCatchStatement = new CodeTryCatchFinallyStatement();
-            ourMethod.Statements.Add(_tryCatchStatement);
+            mainMethod.Statements.Add(_tryCatchStatement);
             // The catch has no variable name. Instead of the exception, the error text comes from
             // the converter's LastErrorDescription.
             CodeCatchClause catchClause = new CodeCatchClause(null, new CodeTypeReference("Exception"));
@@ -237,12 +237,12 @@ namespace IxteNor.CodeBuilder
 
             // Static print helper used by the catch clause and by every event handler. It writes
             // one line to the console.
-            CodeMemberMethod prm = new CodeMemberMethod();
-            prm.Attributes = MemberAttributes.Static | MemberAttributes.Private | MemberAttributes.Final;
-            prm.Name = Constants.Source.PRINT_METHOD;
-            prm.Parameters.Add(new CodeParameterDeclarationExpression(new CodeTypeReference("String"), "message"));
-            _classConverter.Members.Add(prm);
-            prm.Statements.Add(
+            CodeMemberMethod printMethod = new CodeMemberMethod();
+            printMethod.Attributes = MemberAttributes.Static | MemberAttributes.Private | MemberAttributes.Final;
+            printMethod.Name = Constants.Source.PRINT_METHOD;
+            printMethod.Parameters.Add(new CodeParameterDeclarationExpression(new CodeTypeReference("String"), "message"));
+            _classConverter.Members.Add(printMethod);
+            printMethod.Statements.Add(
                 new CodeMethodInvokeExpression(null, 
                 "Console.Out.WriteLine",
                 new CodeVariableReferenceExpression("message")));
@@ -446,10 +446,10 @@ namespace IxteNor.CodeBuilder
                     // file is set. Otherwise it falls through to a plain property assignment.
                     if (pair.Key == KeyName.keys_file && _keyboardSettingsFile != "")
                     {
-                        CodeMethodInvokeExpression enableAccess = new CodeMethodInvokeExpression(
+                        CodeMethodInvokeExpression loadKeyboardSettings = new CodeMethodInvokeExpression(
                         new CodeVariableReferenceExpression(Constants.Source.CONVERTER), pair.Value.PropertyName,
                         new CodePrimitiveExpression(pair.Value.Value));
-                        _tryCatchStatement.TryStatements.Add(enableAccess);
+                        _tryCatchStatement.TryStatements.Add(loadKeyboardSettings);
                     }
                     else if (pair.Key == KeyName.start_time || pair.Key == KeyName.end_time)
                     {
@@ -485,11 +485,11 @@ namespace IxteNor.CodeBuilder
                     {
                         pluginValue = "BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR";
                     }
-                    CodeMethodInvokeExpression enableAccess = new CodeMethodInvokeExpression(
+                    CodeMethodInvokeExpression addPlugin = new CodeMethodInvokeExpression(
                     new CodeVariableReferenceExpression(Constants.Source.CONVERTER), "Settings.Playback.Player.CorePlugins.AddBuiltInPlugin",
                     new CodeVariableReferenceExpression(pluginValue));
 
-                    _tryCatchStatement.TryStatements.Add(enableAccess);
+                    _tryCatchStatement.TryStatements.Add(addPlugin);
 
                     parameterAdded = true;
                 }
@@ -604,14 +604,14 @@ namespace IxteNor.CodeBuilder
             // convert range string to value
             string range = !_keys[KeyName.scan_range].IsDefault ? _keys[KeyName.scan_range].OriginalValue.ToString() : "";
 
-            CodeStatement p = new CodeVariableDeclarationStatement("PresentationInfo", "presentationInfo", new CodeMethodInvokeExpression(
+            CodeStatement scanDeclaration = new CodeVariableDeclarationStatement("PresentationInfo", "presentationInfo", new CodeMethodInvokeExpression(
                 new CodeVariableReferenceExpression(Constants.Source.CONVERTER + ".Presentation"),
                 "Scan", new CodeVariableReferenceExpression("PresentationScanFlag.PSF_DEFAULT"), new CodePrimitiveExpression(range)));
-            _tryCatchStatement.TryStatements.Add(p);
+            _tryCatchStatement.TryStatements.Add(scanDeclaration);
 
-            CodeStatement e = new CodeVariableDeclarationStatement("ExternalResources", "externalResources", new CodePropertyReferenceExpression(
+            CodeStatement resourcesDeclaration = new CodeVariableDeclarationStatement("ExternalResources", "externalResources", new CodePropertyReferenceExpression(
                 new CodeVariableReferenceExpression("presentationInfo"), "ExternalResources"));
-            _tryCatchStatement.TryStatements.Add(e);
+            _tryCatchStatement.TryStatements.Add(resourcesDeclaration);
 
             // The emitted loop runs i from 1 through Count inclusive. For example, Count 3 visits
             // indices 1, 2 and 3.
@@ -633,11 +633,11 @@ namespace IxteNor.CodeBuilder
         private void AddPresentationClosing()
         {
             // Call Presentation.Close
-            CodePropertyReferenceExpression closePresentation = new CodePropertyReferenceExpression(
+            CodePropertyReferenceExpression presentation = new CodePropertyReferenceExpression(
                 new CodeVariableReferenceExpression(Constants.Source.CONVERTER), "Presentation");
-            CodeMethodInvokeExpression startPres = new CodeMethodInvokeExpression(
-                closePresentation, "Close");
-            _tryCatchStatement.TryStatements.Add(startPres);
+            CodeMethodInvokeExpression closeCall = new CodeMethodInvokeExpression(
+                presentation, "Close");
+            _tryCatchStatement.TryStatements.Add(closeCall);
         }
 
         private void InvokeGenerateMethod(string dest, string MethodName, string skinName)
@@ -696,8 +696,8 @@ namespace IxteNor.CodeBuilder
             {
                 valueExpression = new CodePrimitiveExpression(value);
             }
-            CodeAssignStatement ass = new CodeAssignStatement(new CodeVariableReferenceExpression(property), valueExpression);
-            _tryCatchStatement.TryStatements.Add(ass);
+            CodeAssignStatement assignment = new CodeAssignStatement(new CodeVariableReferenceExpression(property), valueExpression);
+            _tryCatchStatement.TryStatements.Add(assignment);
         }
         private void ParametersAddDateTimeKey(ConversionKey key)
         {
@@ -731,8 +731,8 @@ namespace IxteNor.CodeBuilder
                         valueExpression = new CodeObjectCreateExpression(date.GetType().ToString(), parameters);
                     }
 
-                    CodeAssignStatement ass = new CodeAssignStatement(new CodeVariableReferenceExpression(propertyName), valueExpression);
-                    _tryCatchStatement.TryStatements.Add(ass);
+                    CodeAssignStatement assignment = new CodeAssignStatement(new CodeVariableReferenceExpression(propertyName), valueExpression);
+                    _tryCatchStatement.TryStatements.Add(assignment);
                 }
                 catch {}
             }
