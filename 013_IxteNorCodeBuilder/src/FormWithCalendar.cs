@@ -16,8 +16,8 @@ namespace IxteNor.CodeBuilder
         /// </summary>
         public event DateRangeEventHandler DateSelected
         {
-            add { m_DateSelectedEX += value; }
-            remove { m_DateSelectedEX -= value; }
+            add { m_dateSelected += value; }
+            remove { m_dateSelected -= value; }
         }
 
 
@@ -27,8 +27,8 @@ namespace IxteNor.CodeBuilder
         /// </summary>
         public event EventHandler OnClose
         {
-            add { m__OnClose += value; }
-            remove { m__OnClose -= value; }
+            add { m_onClose += value; }
+            remove { m_onClose -= value; }
         }
 
         public FormWithCalendar()
@@ -77,9 +77,9 @@ namespace IxteNor.CodeBuilder
 
         private void monthCalendar_DateSelected(object sender, DateRangeEventArgs e)
         {
-            if (m_DateSelectedEX != null)
+            if (m_dateSelected != null)
             {
-                m_DateSelectedEX(m_eventSender == null ? sender : m_eventSender, e);
+                m_dateSelected(m_eventSender == null ? sender : m_eventSender, e);
             }
             
             HideWindow();
@@ -97,10 +97,10 @@ namespace IxteNor.CodeBuilder
         }
         void HideWindow()
         {
-            Hide(); if (m__OnClose != null) m__OnClose(m_eventSender == null ? this : m_eventSender, new EventArgs());
+            Hide(); if (m_onClose != null) m_onClose(m_eventSender == null ? this : m_eventSender, new EventArgs());
         }
-        DateRangeEventHandler m_DateSelectedEX;
-        EventHandler m__OnClose;
+        DateRangeEventHandler m_dateSelected;
+        EventHandler m_onClose;
         MonthCalendar m_monthCalendar;
         Point m_location;
         object m_eventSender;
