@@ -33,7 +33,6 @@ namespace IxteNor.CodeBuilder
 
         public FormWithCalendar()
         {
-            m_monthCalendar = new MonthCalendar();
             SuspendLayout();
 
             m_monthCalendar = new MonthCalendar();
@@ -45,7 +44,6 @@ namespace IxteNor.CodeBuilder
             m_monthCalendar.LostFocus += new EventHandler(monthCalendar_LostFocus);
             m_monthCalendar.KeyDown += new KeyEventHandler(monthCalendar_KeyDown);
             m_monthCalendar.Visible = true; m_monthCalendar.Focus();
-            this.Controls.Add(m_monthCalendar);
             this.Controls.Add(m_monthCalendar);
             AutoScaleMode = AutoScaleMode.None;
             FormBorderStyle = FormBorderStyle.None;
