@@ -313,7 +313,7 @@ namespace IxteNor.CodeBuilder
 			return new_width;
 		}
 
-		private int ValidateHeight(int width)
+		private int ValidateHeight(int height)
 		{
 			int new_height = 1;
 
@@ -322,11 +322,11 @@ namespace IxteNor.CodeBuilder
 				// For a landscape slide the height cap shrinks so the matching width stays within
 				// MAX_SIZE; with MAX_SIZE 1000 and ratio 1.6, height is capped at 625. A ratio of
 				// exactly 1 takes the other branch with the full cap.
-				new_height = ValidateNumber(width, 1, (int)(Constants.MAX_SIZE / IxteNorConverter.AspectRatio));
+				new_height = ValidateNumber(height, 1, (int)(Constants.MAX_SIZE / IxteNorConverter.AspectRatio));
 			}
 			else
 			{
-				new_height = ValidateNumber(width, 1, Constants.MAX_SIZE);
+				new_height = ValidateNumber(height, 1, Constants.MAX_SIZE);
 			}
 
 			return new_height;
