@@ -802,11 +802,11 @@ namespace IxteNor.CodeBuilder
         private string GetCmdLineDateString(object date)
         {
             string str = "";
-            DateTime strDate = new DateTime();
-            if (date != null && date.GetType() == strDate.GetType())
+            DateTime dateValue = new DateTime();
+            if (date != null && date.GetType() == dateValue.GetType())
             {
-                strDate = (DateTime)date;
-                str = strDate.Year.ToString("d4") + "." + strDate.Month.ToString("d2") + "." + strDate.Day.ToString("d2");
+                dateValue = (DateTime)date;
+                str = dateValue.Year.ToString("d4") + "." + dateValue.Month.ToString("d2") + "." + dateValue.Day.ToString("d2");
             }
             return str;
         }
