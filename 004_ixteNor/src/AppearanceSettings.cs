@@ -9,7 +9,7 @@ namespace ixteNor {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("81F4825A-BED0-4C24-AC5F-9C30C2BA7CA0")]
-    [TypeLibTypeAttribute(((short)(4288)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface AppearanceSettings {
         
         /// <summary>

@@ -7,7 +7,7 @@ namespace ixteNor {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("3FBF477A-144D-45C2-B60E-A90963D8D483")]
-    [TypeLibTypeAttribute(((short)(4288)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface BackgroundAudioSettings {
         
         /// <summary>

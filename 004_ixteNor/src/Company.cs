@@ -7,7 +7,7 @@ namespace ixteNor {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("F561610E-273A-4300-A47A-4CA5BA231A1D")]
-    [TypeLibTypeAttribute(((short)(4288)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface Company {
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace ixteNor {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("B1A83A2E-6E59-4625-8FF3-FC05A2E1056E")]
-    [TypeLibTypeAttribute(((short)(4288)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface CorePlugin {
         
         /// <summary>

@@ -7,7 +7,7 @@ namespace ixteNor {
     /// </summary>
     [ComImportAttribute()]
     [GuidAttribute("8B2CDD51-5C14-4813-981E-ADAC0CE3C868")]
-    [TypeLibTypeAttribute(((short)(4288)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface CorePlugins : System.Collections.IEnumerable {
         
         /// <summary>
@@ -25,12 +25,12 @@ namespace ixteNor {
         
         /// <summary>
         /// DispId -4 is the standard COM enumerator slot. The custom marshaler turns the COM
-        /// IEnumVARIANT into a .NET IEnumerator so foreach works. The value 65 marks the function
-        /// as hidden and restricted in the type library.
+        /// IEnumVARIANT into a .NET IEnumerator so foreach works. The TypeLibFunc flags mark the
+        /// function as hidden and restricted in the type library.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [DispId(-4)]
-        [TypeLibFuncAttribute(((short)(65)))]
+        [TypeLibFuncAttribute(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMar" +
             "shalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new System.Collections.IEnumerator GetEnumerator();

@@ -8,7 +8,7 @@ namespace ixteNor
     /// Dual, dispatchable interface; members are reached by DispId, so declaration order carries no
     /// meaning.
     /// </summary>
-    [Guid("E11F1BF4-325D-4FF4-9C2B-D5004922E627"), TypeLibType((short) 0x10c0), ComImport]
+    [Guid("E11F1BF4-325D-4FF4-9C2B-D5004922E627"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible), ComImport]
     public interface NavigationSettings
     {
         /// <summary>

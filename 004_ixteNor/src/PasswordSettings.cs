@@ -4,10 +4,7 @@ namespace ixteNor
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    /// <summary>
-    /// 4288 is the same flag set written elsewhere as 0x10c0.
-    /// </summary>
-    [TypeLibType((short) 4288), ComImport, Guid("86185356-EC5B-4C44-8AB5-3D55D2EB56AB")]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible), ComImport, Guid("86185356-EC5B-4C44-8AB5-3D55D2EB56AB")]
     public interface PasswordSettings
     {
         /// <summary>

@@ -8,15 +8,15 @@ namespace ixteNor
     /// Timing values are floats on the native side; keep the float type or the marshalled value
     /// will not fit.
     /// </summary>
-    [Guid("298E8803-1BDE-47D7-B66C-1CDA1F5EB359"), ComImport, TypeLibType((short) 4288)]
+    [Guid("298E8803-1BDE-47D7-B66C-1CDA1F5EB359"), ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface PlaybackSettings
     {
         /// <summary>
-        /// Both accessors carry TypeLibFunc 0x40, so this property is hidden in the type library
+        /// Both accessors carry TypeLibFuncFlags.FHidden, so this property is hidden in the type library
         /// and is still callable.
         /// </summary>
         [DispId(9)]
-        bool AutomaticSlideAdvance { [TypeLibFunc((short) 0x40), MethodImpl(MethodImplOptions.InternalCall), DispId(9)] get; [param: In] [TypeLibFunc((short) 0x40), DispId(9), MethodImpl(MethodImplOptions.InternalCall)] set; }
+        bool AutomaticSlideAdvance { [TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall), DispId(9)] get; [param: In] [TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(9), MethodImpl(MethodImplOptions.InternalCall)] set; }
 
         [DispId(10)]
         bool AutomaticStepAdvance { [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] get; [param: In] [DispId(10), MethodImpl(MethodImplOptions.InternalCall)] set; }
@@ -55,7 +55,7 @@ namespace ixteNor
         /// The setter is declared before the getter; this has no effect, since calls go by DispId.
         /// </summary>
         [DispId(12)]
-        float SlideAdvanceTime { [param: In] [DispId(12), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40)] set; [DispId(12), TypeLibFunc((short) 0x40), MethodImpl(MethodImplOptions.InternalCall)] get; }
+        float SlideAdvanceTime { [param: In] [DispId(12), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(TypeLibFuncFlags.FHidden)] set; [DispId(12), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(11)]
         float StepAdvanceTime { [DispId(11), MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] set; }

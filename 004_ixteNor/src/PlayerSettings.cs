@@ -7,7 +7,7 @@ namespace ixteNor
     /// <summary>
     /// Exposes only the core plugin collection, reached through a read-only property.
     /// </summary>
-    [Guid("06A7D775-4305-4A30-83D5-ABC2AB7829C4"), ComImport, TypeLibType((short) 0x10c0)]
+    [Guid("06A7D775-4305-4A30-83D5-ABC2AB7829C4"), ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface PlayerSettings
     {
         /// <summary>

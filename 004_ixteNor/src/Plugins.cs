@@ -7,7 +7,7 @@ namespace ixteNor
     /// <summary>
     /// Entry point to the video plugins; read-only.
     /// </summary>
-    [Guid("B8054808-FA4A-475A-9223-51E1C3A8D35D"), ComImport, TypeLibType((short) 0x10c0)]
+    [Guid("B8054808-FA4A-475A-9223-51E1C3A8D35D"), ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface Plugins
     {
         /// <summary>

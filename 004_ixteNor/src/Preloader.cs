@@ -8,7 +8,7 @@ namespace ixteNor
     /// Every member is read-only; a preloader is described here and is never edited through this
     /// interface.
     /// </summary>
-    [Guid("C670439F-F1E1-418E-A922-E796597B9149"), ComImport, TypeLibType((short) 4288)]
+    [Guid("C670439F-F1E1-418E-A922-E796597B9149"), ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface Preloader
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace ixteNor
     /// <summary>
     /// Enumerable over COM through the hidden DispId -4 enumerator.
     /// </summary>
-    [TypeLibType((short) 0x10c0), ComImport, Guid("E35D2C06-D517-4DD4-9610-45736451FF87")]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible), ComImport, Guid("E35D2C06-D517-4DD4-9610-45736451FF87")]
     public interface Preloaders : IEnumerable
     {
         [DispId(1)]
@@ -25,7 +25,7 @@ namespace ixteNor
         /// The custom marshaler turns the COM IEnumVARIANT into an IEnumerator, so foreach works on
         /// this collection.
         /// </summary>
-        [DispId(-4), TypeLibFunc((short) 0x41), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(-4), TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new IEnumerator GetEnumerator();
         /// <summary>

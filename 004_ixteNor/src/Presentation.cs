@@ -8,7 +8,7 @@ namespace ixteNor
     /// Returned by the converter after a presentation is opened; sizes, audio, presenters and
     /// slides are all reached through it.
     /// </summary>
-    [Guid("D775EFEE-9F94-4313-97F2-E659A2839EE9"), ComImport, TypeLibType((short) 4288)]
+    [Guid("D775EFEE-9F94-4313-97F2-E659A2839EE9"), ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface Presentation
     {
         /// <summary>
@@ -40,10 +40,10 @@ namespace ixteNor
         bool HasDefaultPresenter { [MethodImpl(MethodImplOptions.InternalCall), DispId(12)] get; }
 
         /// <summary>
-        /// Hidden by TypeLibFunc 0x40, like Width; prefer SlideHeight.
+        /// Hidden by TypeLibFuncFlags.FHidden, like Width; prefer SlideHeight.
         /// </summary>
         [DispId(2)]
-        int Height { [TypeLibFunc((short) 0x40), DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall), DispId(2), TypeLibFunc((short) 0x40)] set; }
+        int Height { [TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall), DispId(2), TypeLibFunc(TypeLibFuncFlags.FHidden)] set; }
 
         [DispId(0xb)]
         Presenters Presenters { [DispId(0xb), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
@@ -76,6 +76,6 @@ namespace ixteNor
         Slides Slides { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(1)]
-        int Width { [TypeLibFunc((short) 0x40), DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [TypeLibFunc((short) 0x40), DispId(1), MethodImpl(MethodImplOptions.InternalCall)] set; }
+        int Width { [TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(1), MethodImpl(MethodImplOptions.InternalCall)] set; }
     }
 }

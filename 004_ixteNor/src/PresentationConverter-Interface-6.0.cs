@@ -5,12 +5,12 @@ namespace ixteNor
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// TypeLibType 4288 combines the dispatchable, dual, nonextensible and OLE-automation flags, so
-    /// calls bind through the vtable in declaration order; reordering members breaks them. The same
-    /// value is used on every interface in this file.
+    /// The TypeLibType flags make the interface dispatchable, dual and nonextensible, so calls bind
+    /// through the vtable in declaration order; reordering members breaks them. The same flags are
+    /// used on every interface in this file.
     /// </summary>
     [ComImport]
-    [TypeLibType(4288)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     [Guid("B112DD06-7A22-4332-9059-0C4CEE157095")]
     public interface PresentationInfo
     {
@@ -25,19 +25,19 @@ namespace ixteNor
     /// </summary>
     [Guid("45A40810-CF30-4084-B446-2E4A74D792D3")]
     [ComSourceInterfaces(typeof(_ixteNorEvents))]
-    [TypeLibType(2)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ClassInterface(ClassInterfaceType.None)]
     public partial class PresentationConverterClass : _PresentationConverter, PresentationConverter, _ixteNorEvents_Event
     {
         /// <summary>
-        /// TypeLibFunc 64 marks the member as hidden in the type library. It stays callable by
-        /// DispId.
+        /// TypeLibFuncFlags.FHidden marks the member as hidden in the type library. It stays
+        /// callable by DispId.
         /// </summary>
         [DispId(3)]
-        [TypeLibFunc(64)]
+        [TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual partial void ClosePresentation();
         [DispId(4)]
-        [TypeLibFunc(64)]
+        [TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual partial void ClosePowerPoint();
         /// <summary>
         /// The source is marshaled as a VARIANT, so any value that COM can carry in a VARIANT may
@@ -90,7 +90,7 @@ namespace ixteNor
     /// moving a member would shift the vtable slots.
     /// </summary>
     [Guid("1E05A2C7-39A5-49D9-81C6-E3B4E29FCFB0")]
-    [TypeLibType(4288)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     [ComImport]
     public interface Presenter
     {
@@ -192,7 +192,7 @@ namespace ixteNor
         }
     }
 
-    [TypeLibType(4288)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     [Guid("DD579ACD-3333-47CB-8C6A-C934B3453E05")]
     [ComImport]
     public interface Presenters : IEnumerable
@@ -209,7 +209,7 @@ namespace ixteNor
         /// IEnumVARIANT into an IEnumerator, so foreach over Presenters works. The "new" modifier
         /// replaces IEnumerable.GetEnumerator so that this marshaling applies.
         /// </summary>
-        [DispId(-4), TypeLibFunc(65), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        [DispId(-4), TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new IEnumerator GetEnumerator();
 
@@ -236,7 +236,7 @@ namespace ixteNor
 
     [Guid("710EEF7E-8FAA-4CE2-9914-E5EC292BDD34")]
     [ComImport]
-    [TypeLibType(4288)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface ProtectionSettings
     {
         [DispId(1)]
@@ -273,7 +273,7 @@ namespace ixteNor
 
     [ComImport]
     [Guid("54B12DB5-31ED-4212-AE83-4DABA09F5185")]
-    [TypeLibType(4288)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     public interface PublishSettings
     {
         /// <summary>
@@ -307,17 +307,17 @@ namespace ixteNor
     /// DispIds for each shared member. It also implements WrapperHelper, which the other class does
     /// not.
     /// </summary>
-    [ComSourceInterfaces(typeof(_ixteNorEvents)), Guid("14A69BDB-CC80-492D-AED1-729FB1874CC4"), ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(2)]
+    [ComSourceInterfaces(typeof(_ixteNorEvents)), Guid("14A69BDB-CC80-492D-AED1-729FB1874CC4"), ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public partial class PresentationConverter2007Class : _PresentationConverter, PresentationConverter2007, _ixteNorEvents_Event, WrapperHelper
     {
         /// <summary>
-        /// TypeLibFunc 0x40 is 64, the same hidden flag that PresentationConverterClass uses for
+        /// TypeLibFuncFlags.FHidden, the same hidden flag that PresentationConverterClass uses for
         /// ClosePresentation and ClosePowerPoint.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(3), TypeLibFunc(0x40)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(3), TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual extern void ClosePresentation();
         
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(4), TypeLibFunc(0x40)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(4), TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual extern void ClosePowerPoint();
         /// <summary>
         /// The source is marshaled as a VARIANT here too, with the same DispId 8 as in

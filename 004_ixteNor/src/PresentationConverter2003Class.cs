@@ -8,7 +8,7 @@ namespace ixteNor
     /// ComImport class with no managed bodies; every member is dispatched to the registered COM
     /// object with this GUID, and event wiring comes from the named source interface.
     /// </summary>
-    [Guid("08433C38-E5FB-4F22-9D21-C7CCDABCBDB4"), TypeLibType((short) 2), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("ixteNor._ixteNorEvents\0\0"), ComImport]
+    [Guid("08433C38-E5FB-4F22-9D21-C7CCDABCBDB4"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces(typeof(_ixteNorEvents)), ComImport]
     public partial class PresentationConverter2003Class : _PresentationConverter, PresentationConverter2003, _ixteNorEvents_Event, WrapperHelper
     {
         /// <summary>
@@ -24,12 +24,12 @@ namespace ixteNor
         [MethodImpl(MethodImplOptions.InternalCall), DispId(12)]
         public virtual extern void CancelConversion([In] bool deleteGeneratedFiles = true);
         /// <summary>
-        /// TypeLibFunc 0x40 marks this member as hidden in the type library; it stays callable from
-        /// managed code.
+        /// TypeLibFuncFlags.FHidden marks this member as hidden in the type library; it stays
+        /// callable from managed code.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40), DispId(4)]
+        [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(4)]
         public virtual extern void ClosePowerPoint();
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(3), TypeLibFunc((short) 0x40)]
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(3), TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual extern void ClosePresentation();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x1a)]
         public virtual extern void DeactivateLicense();
