@@ -1,5 +1,3 @@
-#pragma warning disable 1699
-
 namespace ixteNor
 {
     internal sealed partial class _ixteNorEvents_EventProvider : _ixteNorEvents_Event, System.IDisposable
@@ -9,17 +7,9 @@ namespace ixteNor
 
         private void Init ()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint pTmpConnectionPoint = null;
-            System.Guid tmpGUID = new System.Guid (new byte[] {
-                                                   0xea, 0xd0, 0x96, 0xf7, 
-                                                   0x21, 0xca, 0x45, 0x40, 
-                                                   0x97, 0xb0, 0x57, 0xc2, 
-                                                   0xed, 0xeb, 0x1f, 0xb8});
+            System.Guid tmpGUID = typeof(_ixteNorEvents).GUID;
             m_ConnectionPointContainer.FindConnectionPoint (
-                ref tmpGUID, out pTmpConnectionPoint);
-            m_ConnectionPoint = 
-                (System.Runtime.InteropServices.ComTypes.IConnectionPoint)
-                pTmpConnectionPoint;
+                ref tmpGUID, out m_ConnectionPoint);
             m_aEventSinkHelpers = new System.Collections.ArrayList ();
         }
 
@@ -33,9 +23,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnStartConversionDelegate = handler;
                 
@@ -78,9 +66,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnStartCollectingDataDelegate = handler;
                 
@@ -123,9 +109,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnStartProcessingDataDelegate = handler;
                 
@@ -168,9 +152,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnStartSwfWritingDelegate = handler;
                 
@@ -213,9 +195,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnSlideProgressChangedDelegate = handler;
                 
@@ -258,9 +238,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnSlideItemProgressChangedDelegate = handler;
                 
@@ -303,9 +281,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnStartProcessingVideoDelegate = handler;
                 
@@ -348,9 +324,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnVideoProgressChangedDelegate = handler;
                 
@@ -393,9 +367,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnFinishProcessingVideoDelegate = handler;
                 
@@ -438,9 +410,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnFinishCollectingDataDelegate = handler;
                 
@@ -483,9 +453,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnFinishProcessingDataDelegate = handler;
                 
@@ -528,9 +496,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnFinishSwfWritingDelegate = handler;
                 
@@ -573,9 +539,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnFinishConversionDelegate = handler;
                 
@@ -618,9 +582,7 @@ namespace ixteNor
                     Init ();
                 }
                 _ixteNorEvents_SinkHelper tmpSinkHelper = new _ixteNorEvents_SinkHelper ();
-                int cookie = 0;
-                m_ConnectionPoint.Advise (tmpSinkHelper, out cookie);
-                tmpSinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise (tmpSinkHelper, out tmpSinkHelper.m_dwCookie);
                 
                 tmpSinkHelper.m_OnIdleDelegate = handler;
                 
