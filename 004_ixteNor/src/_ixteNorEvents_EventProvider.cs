@@ -1,6 +1,6 @@
 namespace ixteNor
 {
-    internal sealed partial class _ixteNorEvents_EventProvider : _ixteNorEvents_Event, System.IDisposable
+    internal sealed class _ixteNorEvents_EventProvider : _ixteNorEvents_Event, System.IDisposable
     {
         private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
         private System.Collections.ArrayList m_aEventSinkHelpers;
@@ -627,5 +627,20 @@ namespace ixteNor
             typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null); 
             System.GC.SuppressFinalize(this);
         }
+
+        event _ixteNorEvents_OnStartConversionEventHandler _ixteNorEvents_Event.OnStartConversion { add { add_OnStartConversion(value); } remove { remove_OnStartConversion(value); } }
+        event _ixteNorEvents_OnStartCollectingDataEventHandler _ixteNorEvents_Event.OnStartCollectingData { add { add_OnStartCollectingData(value); } remove { remove_OnStartCollectingData(value); } }
+        event _ixteNorEvents_OnStartProcessingDataEventHandler _ixteNorEvents_Event.OnStartProcessingData { add { add_OnStartProcessingData(value); } remove { remove_OnStartProcessingData(value); } }
+        event _ixteNorEvents_OnStartSwfWritingEventHandler _ixteNorEvents_Event.OnStartSwfWriting { add { add_OnStartSwfWriting(value); } remove { remove_OnStartSwfWriting(value); } }
+        event _ixteNorEvents_OnSlideProgressChangedEventHandler _ixteNorEvents_Event.OnSlideProgressChanged { add { add_OnSlideProgressChanged(value); } remove { remove_OnSlideProgressChanged(value); } }
+        event _ixteNorEvents_OnSlideItemProgressChangedEventHandler _ixteNorEvents_Event.OnSlideItemProgressChanged { add { add_OnSlideItemProgressChanged(value); } remove { remove_OnSlideItemProgressChanged(value); } }
+        event _ixteNorEvents_OnStartProcessingVideoEventHandler _ixteNorEvents_Event.OnStartProcessingVideo { add { add_OnStartProcessingVideo(value); } remove { remove_OnStartProcessingVideo(value); } }
+        event _ixteNorEvents_OnVideoProgressChangedEventHandler _ixteNorEvents_Event.OnVideoProgressChanged { add { add_OnVideoProgressChanged(value); } remove { remove_OnVideoProgressChanged(value); } }
+        event _ixteNorEvents_OnFinishProcessingVideoEventHandler _ixteNorEvents_Event.OnFinishProcessingVideo { add { add_OnFinishProcessingVideo(value); } remove { remove_OnFinishProcessingVideo(value); } }
+        event _ixteNorEvents_OnFinishCollectingDataEventHandler _ixteNorEvents_Event.OnFinishCollectingData { add { add_OnFinishCollectingData(value); } remove { remove_OnFinishCollectingData(value); } }
+        event _ixteNorEvents_OnFinishProcessingDataEventHandler _ixteNorEvents_Event.OnFinishProcessingData { add { add_OnFinishProcessingData(value); } remove { remove_OnFinishProcessingData(value); } }
+        event _ixteNorEvents_OnFinishSwfWritingEventHandler _ixteNorEvents_Event.OnFinishSwfWriting { add { add_OnFinishSwfWriting(value); } remove { remove_OnFinishSwfWriting(value); } }
+        event _ixteNorEvents_OnFinishConversionEventHandler _ixteNorEvents_Event.OnFinishConversion { add { add_OnFinishConversion(value); } remove { remove_OnFinishConversion(value); } }
+        event _ixteNorEvents_OnIdleEventHandler _ixteNorEvents_Event.OnIdle { add { add_OnIdle(value); } remove { remove_OnIdle(value); } }
     }
 }
