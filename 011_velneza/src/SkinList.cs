@@ -11,7 +11,7 @@ namespace velneza
             // message.
             try
             {
-                // ixteNor is a name of PIA, Interop.ixteNor.dll
+                // ixteNor is the namespace of the interop library, ixteNor.dll
                 PresentationConverter converter = new PresentationConverterClass();
                 // Each skin prints as two lines, name and id, then the required Flash Player
                 // version; an empty Skins collection prints nothing.
