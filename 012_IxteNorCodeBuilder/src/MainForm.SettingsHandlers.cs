@@ -29,7 +29,7 @@ using ixteNor;
 
 			string val = ((TextBox)sender).Text;
 			
-			((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Presentation.Title = val;
+			IxteNorConverter.iSPresentationConverter.Presentation.Title = val;
 
 			UpdateSourceCode();
 		}
@@ -40,7 +40,7 @@ using ixteNor;
 			// minSwfVersion.
 			if (!((Control)sender).Focused || comboBoxFlashVersion.SelectedIndex < 0) return;
 
-			((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Settings.SwfVersion = minSwfVersion + comboBoxFlashVersion.SelectedIndex;
+			IxteNorConverter.iSPresentationConverter.Settings.SwfVersion = minSwfVersion + comboBoxFlashVersion.SelectedIndex;
 			
 			UpdateSourceCode();
 		}
@@ -174,8 +174,8 @@ using ixteNor;
 
 			// The scale is a percentage of the native size. With NativeWidth 720 and 50, the width
 			// is 360, and the cast truncates any fraction.
-			int w = ValidateWidth((int)(double)(IxteNorConverter.NativeWidth * val / 100));
-			int h = ValidateHeight((int)(double)(IxteNorConverter.NativeHeight * val / 100));
+			int w = ValidateWidth((int)(IxteNorConverter.NativeWidth * val / 100));
+			int h = ValidateHeight((int)(IxteNorConverter.NativeHeight * val / 100));
 
 			IxteNorConverter.Presentation.SlideWidth = w;
 			IxteNorConverter.Presentation.SlideHeight = h;
@@ -207,7 +207,7 @@ using ixteNor;
 			
 			// BackgroundColor holds red in the low byte, green in bits 8–15 and blue in bits
 			// 16–23. The dialog is seeded opaque from that layout.
-			colorDialogBackground.Color = Color.FromArgb(255 , ((int)((apSettings.BackgroundColor & 0xff))),((int)(((uint)apSettings.BackgroundColor >> 8) & 0xff)),((int)(((uint)apSettings.BackgroundColor >> 16) & 0xff)));
+			colorDialogBackground.Color = Color.FromArgb(255 , (int)(apSettings.BackgroundColor & 0xff), (int)((apSettings.BackgroundColor >> 8) & 0xff), (int)((apSettings.BackgroundColor >> 16) & 0xff));
 
 			if (colorDialogBackground.ShowDialog(this) == DialogResult.OK)
 			{
@@ -217,9 +217,9 @@ using ixteNor;
 
 				// The value is rebuilt from zero in that layout. With R=0x12, G=0x34 and B=0x56
 				// the result is 0x563412.
-				apSettings.BackgroundColor = (uint)0;
+				apSettings.BackgroundColor = 0;
 
-				apSettings.BackgroundColor = apSettings.BackgroundColor + (uint)col.R;
+				apSettings.BackgroundColor = apSettings.BackgroundColor + col.R;
 				apSettings.BackgroundColor = apSettings.BackgroundColor + ((uint)col.G << 8);
 				apSettings.BackgroundColor = apSettings.BackgroundColor + ((uint)col.B << 16);
 
@@ -234,7 +234,7 @@ using ixteNor;
 			var val = DataHelpers.GetInt(((TextBox)sender).Text);
 
 			// The frame rate is limited to 1–100 before it is stored.
-			IxteNorConverter.Settings.Appearance.FrameRate = (float)ValidateNumber(val, 1, 100);
+			IxteNorConverter.Settings.Appearance.FrameRate = ValidateNumber(val, 1, 100);
 			
 			UpdateSourceCode();
 		}
@@ -507,8 +507,8 @@ using ixteNor;
 			System.Drawing.Image previousImage = preloaderPreviewBox.Image;
 			if (PreloaderId.Length > 0 || comboBoxPreloader.SelectedIndex == 0)
 			{
-				string selectedPreloaderId = PreloaderId.Length > 0 ? PreloaderId : ((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Preloaders[1].Id;
-				Preloader preloader = (Preloader)((_PresentationConverter)IxteNorConverter.iSPresentationConverter).Preloaders[selectedPreloaderId];
+				string selectedPreloaderId = PreloaderId.Length > 0 ? PreloaderId : IxteNorConverter.iSPresentationConverter.Preloaders[1].Id;
+				Preloader preloader = IxteNorConverter.iSPresentationConverter.Preloaders[selectedPreloaderId];
 
 				// The file is read whole and closed; the image keeps the memory stream it may
 				// still decode from.

@@ -554,7 +554,7 @@ namespace IxteNor.CodeBuilder
 			// The converter may raise this event off the UI thread, so the update is marshalled
 			// with Invoke. Invoke needs a window handle, which is why nothing is done until
 			// MainForm_Load has set _handleCreated.
-			SimpleDelegate codeGeneratorUpdatedDelegate = (SimpleDelegate) delegate {
+			SimpleDelegate codeGeneratorUpdatedDelegate = delegate {
 				UpdateSourceCodePanel(sender);
 			};
 			Invoke(codeGeneratorUpdatedDelegate);
@@ -596,7 +596,7 @@ namespace IxteNor.CodeBuilder
 			}
 			// e.Arg is a fraction from 0 to 1, scaled to the bar maximum. For example, 0.37 with a
 			// maximum of 100 gives 37.
-			toolStripProgressBarConversion.ProgressBar.Value = (int)Math.Round(e.Arg * (double)toolStripProgressBarConversion.ProgressBar.Maximum);
+			toolStripProgressBarConversion.ProgressBar.Value = (int)Math.Round(e.Arg * toolStripProgressBarConversion.ProgressBar.Maximum);
 			ProgressForm.UpdateSlideProgress(e.Arg);
 		}
 

@@ -526,7 +526,7 @@ namespace IxteNor.CodeBuilder
             comboBoxPreloader.Items.Clear();
 
 
-            var preloaders = (IxteNorConverter.iSPresentationConverter as ixteNor._PresentationConverter).Preloaders;
+            var preloaders = IxteNorConverter.iSPresentationConverter.Preloaders;
             // With no installed preloaders the option is switched off and unchecked rather than
             // left pointing at nothing. The preview image is still refreshed on both branches.
             if (preloaders.Count == 0)

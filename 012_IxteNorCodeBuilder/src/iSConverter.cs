@@ -693,7 +693,7 @@ namespace IxteNor.CodeBuilder
                 {
                     // The result is a fraction from 0 to 1, not a percentage. For example, 3 of 12
                     // gives 0.25, and a zero total gives 0.
-                    progress = (double)slideIndex / (double)totalSlides;
+                    progress = (double)slideIndex / totalSlides;
                 }
                 this.FlashSpringSlideProgress(this, new SingleEventArgs<double>(progress));
             }
@@ -705,7 +705,7 @@ namespace IxteNor.CodeBuilder
                 double progress = 0;
                 if (totalSlideItems > 0)
                 {
-                    progress = (double)slideItemIndex / (double)totalSlideItems;
+                    progress = (double)slideItemIndex / totalSlideItems;
                 }
                 this.FlashSpringItemProgress(this, new SingleEventArgs<double>(progress));
             }
@@ -735,12 +735,12 @@ namespace IxteNor.CodeBuilder
         {
             // The SDK's slide index is shown here as index + 1, but the raw index is passed on to
             // progress. So slide 0 of 10 reports 0.0.
-            iSpringEventRecieved(Lng.Status.PROCESSING_SLIDE + " " + ((int)(slideIndex + 1)) + " / " + totalSlides);
+            iSpringEventRecieved(Lng.Status.PROCESSING_SLIDE + " " + (slideIndex + 1) + " / " + totalSlides);
             OnSlideProgress(slideIndex, totalSlides);
         }
         private void is_OnSlideItemProgressChanged(int slideItemIndex, int totalSlideItems)
         {
-            iSpringEventRecieved(Lng.Status.PROCESSING_SLIDE_ITEM + " " + (int)(slideItemIndex + 1) + " / " + totalSlideItems);
+            iSpringEventRecieved(Lng.Status.PROCESSING_SLIDE_ITEM + " " + (slideItemIndex + 1) + " / " + totalSlideItems);
             OnItemProgress(slideItemIndex, totalSlideItems);
         }
         private void is_OnFinishSwfWriting()
