@@ -37,11 +37,11 @@ namespace IxteNor.CodeBuilder
 			{
 				radioButtonNextStep.Checked = true;
 			}
-			bool flag = DataHelpers.GetBoolean(navigation.KeyboardEnabled);
-			checkBoxEnableKeyboardNavigation.Checked = flag;
-			buttonKeysLoad.Enabled = flag;
-			buttonKeysSave.Enabled = flag;
-			buttonKeysReset.Enabled = flag;
+			bool enabled = DataHelpers.GetBoolean(navigation.KeyboardEnabled);
+			checkBoxEnableKeyboardNavigation.Checked = enabled;
+			buttonKeysLoad.Enabled = enabled;
+			buttonKeysSave.Enabled = enabled;
+			buttonKeysReset.Enabled = enabled;
 			checkBoxEnableAnimation.Checked = DataHelpers.GetBoolean(playback.EnableAnimationEffects);
 			checkBoxEnableTransition.Checked = DataHelpers.GetBoolean(playback.EnableTransitionEffects);
 			checkBoxAutoStart.Checked = DataHelpers.GetBoolean(playback.AutoStart);
@@ -83,27 +83,27 @@ namespace IxteNor.CodeBuilder
 				labelHyperlinksTargets.Enabled = false;
 				comboBoxHyperlinksTargets.Enabled = false;
 			}
-			string text = navigation.HyperlinksTarget;
-			int num = 0;
-			bool flag2 = false;
+			string target = navigation.HyperlinksTarget;
+			int i = 0;
+			bool found = false;
 			foreach (string item in comboBoxHyperlinksTargets.Items)
 			{
 				// A stored target can be shorter than the combo item text, so containment is used
 				// and the first matching item wins. An unmatched value is shown as free text.
-				if (item.Contains(text))
+				if (item.Contains(target))
 				{
-				    flag2 = true;
+				    found = true;
 					break;
 				}
-				num++;
+				i++;
 			}
-			if (flag2)
+			if (found)
 			{
-				comboBoxHyperlinksTargets.SelectedIndex = num;
+				comboBoxHyperlinksTargets.SelectedIndex = i;
 			}
 			else
 			{
-				comboBoxHyperlinksTargets.Text = text;
+				comboBoxHyperlinksTargets.Text = target;
 			}
 		}
 
@@ -353,30 +353,30 @@ namespace IxteNor.CodeBuilder
 			// Transparency is stored as 0..1 and shown as a percentage, so 0.25 becomes 25.
 			trackBarWatermarkTransparency.Value = (int)(IxteNorConverter.Settings.Protection.Watermark.Transparency * 100f);
 			UpdateWatermarkTransparencyLabel();
-			string value = IxteNorConverter.Settings.Protection.Watermark.Target;
-			int num = 0;
-			bool flag = false;
+			string target = IxteNorConverter.Settings.Protection.Watermark.Target;
+			int i = 0;
+			bool found = false;
 			foreach (string item in comboBoxWatermarkTarget.Items)
 			{
 				// Same containment matching as the hyperlink target: first item containing the
 				// value, otherwise free text.
-				if (item.Contains(value))
+				if (item.Contains(target))
 				{
-				    flag = true;
+				    found = true;
 					break;
 				}
-				num++;
+				i++;
 			}
-			if (flag)
+			if (found)
 			{
-				comboBoxWatermarkTarget.SelectedIndex = num;
+				comboBoxWatermarkTarget.SelectedIndex = i;
 			}
 			else
 			{
-				comboBoxWatermarkTarget.Text = value;
+				comboBoxWatermarkTarget.Text = target;
 			}
-			bool flag2 = IxteNorConverter.Settings.Protection.PasswordSettings.Password != "";
-			if (flag2)
+			bool usePassword = IxteNorConverter.Settings.Protection.PasswordSettings.Password != "";
+			if (usePassword)
 			{
 				checkBoxUsePassword.Checked = true;
 				textBoxPassword.Text = IxteNorConverter.Settings.Protection.PasswordSettings.Password;
