@@ -126,59 +126,59 @@ namespace IxteNor.CodeBuilder
 
 		private void UpdateGenerateDescriptionXmlControls(bool enabled)
 		{
-			string text = "";
+			string path = "";
 			if (enabled)
 			{
 				// The description XML is placed beside the output file. When disabled, an empty
 				// name turns it off.
-				text = Path.Combine(Path.GetDirectoryName(IxteNorConverter.OutputFileName), Constants.Strings.XML_DESCRIPTION_FILE_NAME);
+				path = Path.Combine(Path.GetDirectoryName(IxteNorConverter.OutputFileName), Constants.Strings.XML_DESCRIPTION_FILE_NAME);
 			}
 			if (IxteNorConverter.iSPresentationConverter.PresentationOpened)
 			{
-				IxteNorConverter.iSPresentationConverter.Presentation.XmlContentFile = text;
+				IxteNorConverter.iSPresentationConverter.Presentation.XmlContentFile = path;
 			}
-			textBoxXmlFileName.Text = text;
+			textBoxXmlFileName.Text = path;
 			textBoxXmlFileName.Enabled = enabled;
 			buttonXmlFileBrowse.Enabled = enabled;
 		}
 
 		private void UpdateGenerateLogFileControls(bool enabled)
 		{
-			string text = "";
+			string path = "";
 			if (enabled)
 			{
 				// The log file is placed beside the output file. When disabled, an empty name
 				// turns logging off.
-				text = Path.Combine(Path.GetDirectoryName(IxteNorConverter.OutputFileName), Constants.Strings.LOG_FILE_NAME);
+				path = Path.Combine(Path.GetDirectoryName(IxteNorConverter.OutputFileName), Constants.Strings.LOG_FILE_NAME);
 			}
-			IxteNorConverter.Settings.LogFile = text;
-			textBoxLogFileName.Text = text;
+			IxteNorConverter.Settings.LogFile = path;
+			textBoxLogFileName.Text = path;
 			textBoxLogFileName.Enabled = enabled;
 			buttonLogFileBrowse.Enabled = enabled;
 		}
 
 		private void UpdateBackgroundAudioControls()
 		{
-			bool flag = File.Exists(textBoxAudioFile.Text);
-			buttonAudioPlayStop.Enabled = flag;
+			bool audioFileExists = File.Exists(textBoxAudioFile.Text);
+			buttonAudioPlayStop.Enabled = audioFileExists;
 			// The button shows Stop only while audio plays and the file still exists.
-			buttonAudioPlayStop.Text = _soundPlaying && flag ? Lng.LABEL_STOP : Lng.LABEL_PLAY;
-			buttonAudioRemove.Enabled = flag;
-			checkBoxAudioLoop.Enabled = flag;
+			buttonAudioPlayStop.Text = _soundPlaying && audioFileExists ? Lng.LABEL_STOP : Lng.LABEL_PLAY;
+			buttonAudioRemove.Enabled = audioFileExists;
+			checkBoxAudioLoop.Enabled = audioFileExists;
 		}
 
 		private void UpdatePluginSettings()
 		{
 			as3ConnectorCb.Checked = false;
 			jsConnectorCb.Checked = false;
-			foreach (CorePlugin item in IxteNorConverter.Settings.Playback.Player.CorePlugins)
+			foreach (CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
 			{
 				// Plugin names are compared with the string form of the built-in plugin types.
-				if (item.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
+				if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.JAVASCRIPT_CONNECTOR))
 				{
 					jsConnectorCb.Checked = true;
 				}
-			    else if (item.Name == DataHelpers.GetString(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR))
+			    else if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR))
 				{
 					as3ConnectorCb.Checked = true;
 				}
@@ -636,13 +636,13 @@ namespace IxteNor.CodeBuilder
 		private void PrepareInterfaceControls()
 		{
 			EnableConvertButtonIfAllowed(enable: false);
-			string text = Lng.MAIN_FORM_TITLE;
+			string title = Lng.MAIN_FORM_TITLE;
 			// Placeholders in the localized title are filled with fixed values and the SDK
 			// version.
-			text = text.Replace("{AS_VERSION}", "2");
-			text = text.Replace("{X64}", "");
-		    text = text.Replace("{VERSION}", IxteNorConverter.iSPresentationConverter.Version);
-		    Text = text;
+			title = title.Replace("{AS_VERSION}", "2");
+			title = title.Replace("{X64}", "");
+		    title = title.Replace("{VERSION}", IxteNorConverter.iSPresentationConverter.Version);
+		    Text = title;
 			comboBoxScreenResolution.Items.Clear();
 			for (int i = 0; i < Constants.ScreenResWidth.Length; i++)
 			{
@@ -665,9 +665,9 @@ namespace IxteNor.CodeBuilder
 		private string GetPresenattionFileFilter()
 		{
 			// Version 2007 or later adds the Open XML and ODP extensions to the filter.
-			bool flag = IxteNorConverter.iSPresentationConverter.PresentationVersionSupported >= 2007;
+			bool supportsNew2007Formats = IxteNorConverter.iSPresentationConverter.PresentationVersionSupported >= 2007;
 			StringBuilder filters = new StringBuilder();
-			if (flag)
+			if (supportsNew2007Formats)
 			{
 				filters.Append(Lng.PRES_AND_SLIDESHOWS + " (*.ppt, *.pptx, *.pptm, *.pps, *.ppsx, *.odp)");
 				filters.Append("|*.ppt;*.pptx;*.pptm;*.pps;*.ppsx;*.odp");
@@ -732,21 +732,21 @@ namespace IxteNor.CodeBuilder
 			IxteNorConverter.InputFileName = fileName;
 			// Advanced SmartArt processing is turned off while the presentation opens and is
 			// switched back on afterwards, whether or not OpenPresentation returns true.
-			bool flag = IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing;
-			if (flag)
+			bool oldValue = IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing;
+			if (oldValue)
 			{
 				IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = false;
 			}
 			if (IxteNorConverter.OpenPresentation())
 			{
-				if (flag)
+				if (oldValue)
 				{
 					IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = true;
 				}
 				EnablePresentationSettings();
 				OnModeChanged();
 			}
-			else if (flag)
+			else if (oldValue)
 			{
 				IxteNorConverter.Settings.Media.AdvancedSmartArtProcessing = true;
 			}
@@ -1007,9 +1007,9 @@ namespace IxteNor.CodeBuilder
 		{
 			if ((sender as Control).Focused)
 			{
-				bool @checked = (sender as CheckBox).Checked;
+				bool zipOutput = (sender as CheckBox).Checked;
 				// Zipping changes the output name, so the mode-dependent refresh is rerun.
-				IxteNorConverter.Settings.ZipOutput = @checked;
+				IxteNorConverter.Settings.ZipOutput = zipOutput;
 				OnModeChanged();
 			}
 		}
