@@ -223,16 +223,16 @@ namespace IxteNor.CodeBuilder
 			int selectedIndex = comboBoxPlayerSkin.SelectedIndex;
 			string text = (selectedIndex == -1) ? Constants.NONE_SKIN_ID : comboBoxPlayerSkin.Text;
 			comboBoxPlayerSkin.Items.Clear();
-			int num = 0;
+			int i = 0;
 			foreach (ixteNor.Skin skin in IxteNorConverter.iSPresentationConverter.Skins)
 			{
 				comboBoxPlayerSkin.Items.Add(skin.Name);
-				string Left = (selectedIndex == -1) ? skin.Id : skin.Name;
-				if (Left == text)
+				string newSkin = (selectedIndex == -1) ? skin.Id : skin.Name;
+				if (newSkin == text)
 				{
-					comboBoxPlayerSkin.SelectedIndex = num;
+					comboBoxPlayerSkin.SelectedIndex = i;
 				}
-				num++;
+				i++;
 			}
 		}
 
@@ -258,20 +258,18 @@ namespace IxteNor.CodeBuilder
 		private void UpdateTargetFlashVersion()
 		{
 			// The skins collection is read here as 1-based, so the list index is shifted by one
-			// and checked against 1..Count. With nothing selected, num is 0 and the previous
+			// and checked against 1..Count. With nothing selected, skinIndex is 0 and the previous
 			// minSwfVersion is kept.
-			int num = comboBoxPlayerSkin.SelectedIndex + 1;
-			if (num > 0 && num <= IxteNorConverter.iSPresentationConverter.Skins.Count)
+			int skinIndex = comboBoxPlayerSkin.SelectedIndex + 1;
+			if (skinIndex > 0 && skinIndex <= IxteNorConverter.iSPresentationConverter.Skins.Count)
 			{
-				minSwfVersion = IxteNorConverter.iSPresentationConverter.Skins[num].SwfVersion;
+				minSwfVersion = IxteNorConverter.iSPresentationConverter.Skins[skinIndex].SwfVersion;
 				IxteNorConverter.CodeGenerator.MinSwfVersion = minSwfVersion;
 			}
 			comboBoxFlashVersion.Items.Clear();
-			int num2 = 0;
+			int prevIndex = 0;
 			int swfVersion = IxteNorConverter.Settings.SwfVersion;
-			int num3 = minSwfVersion;
-			int num4 = Constants.MAX_SWF_VERSION;
-			for (int i = num3; i <= num4; i++)
+			for (int i = minSwfVersion; i <= Constants.MAX_SWF_VERSION; i++)
 			{
 				if (i == swfVersion)
 				{
@@ -279,13 +277,13 @@ namespace IxteNor.CodeBuilder
 					// offset from the minimum. For example, with a minimum of 8 and a configured
 					// version of 10, the index is 2. If the configured version is outside the
 					// range, the first item stays selected; the setting follows the selected version.
-					num2 = i - minSwfVersion;
+					prevIndex = i - minSwfVersion;
 				}
 				string item = GetSwfVersionString(i);
 				comboBoxFlashVersion.Items.Add(item);
 			}
-			comboBoxFlashVersion.SelectedIndex = num2;
-			IxteNorConverter.Settings.SwfVersion = minSwfVersion + num2;
+			comboBoxFlashVersion.SelectedIndex = prevIndex;
+			IxteNorConverter.Settings.SwfVersion = minSwfVersion + prevIndex;
 		}
 
 		private void UpdateProtectionSettings()
