@@ -423,15 +423,15 @@ using ixteNor;
 			}
 			catch
 			{
-				bool hasJsPlugin = false;
+				bool hasAs3Plugin = false;
 				foreach (ixteNor.CorePlugin plugin in IxteNorConverter.Settings.Playback.Player.CorePlugins)
 					if (plugin.Name == DataHelpers.GetString(BuiltInPluginType.ACTIONSCRIPT3_CONNECTOR))
 					{
-						hasJsPlugin = true;
+						hasAs3Plugin = true;
 						break;
 					}
 
-				((CheckBox)sender).Checked = hasJsPlugin;
+				((CheckBox)sender).Checked = hasAs3Plugin;
 			}
 
 			BuildPluginsList();
