@@ -535,9 +535,9 @@ using ixteNor;
 				int trackVal = trackBarAudioBitrate.Value;
 				// The track bar value indexes Constants.AudioBitrates, so the bar range must match
 				// that table.
-				var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
+				var audioBitrate = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
 
-				IxteNorConverter.Settings.Media.AudioBitrate = audioBitrates;
+				IxteNorConverter.Settings.Media.AudioBitrate = audioBitrate;
 			}
 
 			UpdateSourceCode();
@@ -652,9 +652,9 @@ using ixteNor;
 			if (!((Control)sender).Focused) return;
 
 			var trackVal = ((TrackBar)sender).Value;
-			var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
+			var audioBitrate = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
 
-			IxteNorConverter.Settings.Media.AudioBitrate = audioBitrates;
+			IxteNorConverter.Settings.Media.AudioBitrate = audioBitrate;
 
 			UpdateAudioBitrateLabel();
 
@@ -684,9 +684,9 @@ using ixteNor;
 			else
 			{
 				var trackVal = trackBarAudioBitrate.Value;
-				var audioBitrates = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
+				var audioBitrate = (AudioBitrateEnum)Constants.AudioBitrates[trackVal];
 
-				IxteNorConverter.Settings.Media.AudioBitrate = audioBitrates;
+				IxteNorConverter.Settings.Media.AudioBitrate = audioBitrate;
 			}
 
 			UpdateMediaSettings();
