@@ -93,7 +93,7 @@ namespace IxteNor.CodeBuilder
         {
             // Reading the property is enough, because the getter lazily creates the COM converter.
             // This is what surfaces a missing SDK inside the constructor's try block.
-            ixteNor._PresentationConverter __iSpring = this.iSPresentationConverter;
+            ixteNor._PresentationConverter converter = this.iSPresentationConverter;
         }
         #endregion
 
