@@ -26,7 +26,7 @@ namespace IxteNor.CodeBuilder
         PresentationSettings _defaultPresentationSettings;
         ThumbnailParams _defaultThumbnailParams;
 
-        IxteNor.CodeBuilder.SourceGenerators.CommandLineGenerator _commandLineGenerator;
+        SourceGenerators.CommandLineGenerator _commandLineGenerator;
         NETSourceGenerator _netSourceGenerator;
         Dictionary<SourceGenerators.KeyName, SourceGenerators.ConversionKey> _keys;
 
@@ -122,13 +122,13 @@ namespace IxteNor.CodeBuilder
             get { return CurrentConverter.Settings; }
         }
 
-        public IxteNor.CodeBuilder.SourceGenerators.CommandLineGenerator CommandLineGenerator
+        public SourceGenerators.CommandLineGenerator CommandLineGenerator
         {
             get
             {
                 if (_commandLineGenerator == null)
                 {
-                    _commandLineGenerator = new IxteNor.CodeBuilder.SourceGenerators.CommandLineGenerator();
+                    _commandLineGenerator = new SourceGenerators.CommandLineGenerator();
                 }
                 return _commandLineGenerator;
             }

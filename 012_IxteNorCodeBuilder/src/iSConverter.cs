@@ -63,8 +63,8 @@ namespace IxteNor.CodeBuilder
             _settings = new iSSettings();
             this.InputFileName = "";
             this.OutputFileName = "";
-            this.Mode = IxteNor.CodeBuilder.Mode.Solid;
-            this.ProcessType = IxteNor.CodeBuilder.ProcessType.Conversion;
+            this.Mode = Mode.Solid;
+            this.ProcessType = ProcessType.Conversion;
             try
             {
                 this.InitializeISpring();
